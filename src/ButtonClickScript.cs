@@ -1,0 +1,105 @@
+using UnityEngine;
+
+public class ButtonClickScript : MonoBehaviour {
+
+	Vector3 target;
+	Vector3 down;
+	float predela;
+	private Camera myCamera;
+	private int current_level;
+	private GameObject current_level_go;
+	private Transform CarmerPos;
+	private Vector3 Current_Level_v3=new Vector3();
+	private float carmertolevetsub;
+
+	public Transform startTransform;
+	public Transform endTransform;
+	public float distance;
+
+	private Vector3 current;
+	private Vector3 cur_ScreenToWorld;
+	private float dela;
+	// Use this for initialization
+	void Start ()
+	{
+		myCamera = GetComponent<Camera>();
+		CarmerPos = gameObject.transform;
+		// current_level is zero-based, so the next level's button is named current_level+1.
+		current_level = GameDataManager.Instance.getCurrentLevelNum()-1;
+
+		carmertolevetsub = transform.position.z - distance;
+
+		// Once every level is done there is no button past the last one, so the last level is
+		// targeted instead.
+		if(current_level < Commondata.GameTotalLevelNumber)
+		{
+			current_level_go = GameObject.Find((current_level+1).ToString()).gameObject;
+		}
+		else
+		{
+			current_level_go = GameObject.Find(current_level.ToString()).gameObject;
+		}
+		Current_Level_v3 = CarmerPos.position;
+		// The bounds test uses an offset of 15 but the placement uses 20, so a level just inside
+		// the end bound can leave the camera up to 5 units past it.
+		if(current_level_go.transform.position.z+carmertolevetsub+15 > endTransform.position.z)
+		{
+			Current_Level_v3.z = endTransform.position.z;	
+		}else if(current_level_go.transform.position.z+carmertolevetsub+15 < startTransform.position.z){
+			Current_Level_v3.z = startTransform.position.z;		
+		}else{
+			Current_Level_v3.z = current_level_go.transform.position.z+carmertolevetsub+20;		
+		}
+		CarmerPos.position= Current_Level_v3;
+		
+	}
+	/// <summary>
+	/// True when NGUI's raycast hits a collider, so drags that start on UI widgets don't scroll the
+	/// map.
+	/// </summary>
+	public static bool IsMouseOverUI(){
+		Vector3 m = Input.mousePosition;
+		GameObject selectObj = UICamera.Raycast(m)?UICamera.lastHit.collider.gameObject  : null;
+		if(selectObj != null) 
+		{
+			return true;
+		}
+		return false;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		if (Input.GetMouseButton(0) && !IsMouseOverUI()) 
+		{
+		if(Input.GetMouseButtonDown(0))
+		{
+			down =Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, myCamera.nearClipPlane));
+			
+			
+		}
+		if (Input.GetMouseButton(0))
+		{
+			current = transform.position;
+			cur_ScreenToWorld = 
+				Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, myCamera.nearClipPlane));
+			
+			// Vertical drag in world units is scaled by 1000 onto the camera's z; down.y then
+			// advances by the same amount, so each frame applies only new movement.
+			dela=cur_ScreenToWorld.y-down.y;
+			current.z+=dela*1000;
+			// An unchanged delta returns without moving, which also skips a repeated identical
+			// step.
+			if(dela==predela)
+			{
+				return;
+			}
+			current=new Vector3(current.x,current.y,Mathf.Clamp(current.z,startTransform.position.z,endTransform.position.z));
+				
+			transform.position=current;
+			predela=dela;
+			down.y+=dela;
+		}
+		}
+	}
+}

@@ -1,0 +1,86 @@
+using UnityEngine;
+using GameDataEditor;
+/// <summary>
+/// Sets every level button up to level_num to a locked or unlocked sprite.
+/// </summary>
+public class MapBubbtonTextureChange : MonoBehaviour
+{
+
+    public Sprite[] button_sprite_normal;
+    public Sprite[] button_sprite_boss;
+
+    GDEglobal_dataData data;
+
+    // Use this for initialization
+    void Start()
+    {
+        if (!GDEDataManager.Init("12Animal_data"))
+        {
+            Debug.Log("Status: Something went wrong. GDEDataManager was not initialized!");
+            return;
+        }
+        if (!GDEDataManager.DataDictionary.TryGetCustom(GDEItemKeys.global_data_global_item, out data))
+        {
+            Debug.Log("Status: Something went wrong. Couldn't load Read Scene data!");
+            return;
+        }
+        // level_num counts cleared levels, so the playable level is one more, e.g. 4 cleared gives
+        // level 5.
+        int nowLevel = data.level_num + 1; //현재 레벨
+        // Only cleared levels are looped over, so buttons above level_num keep the sprite set in
+        // the scene.
+        for (int i = 1; i <= data.level_num; i++)
+        {
+            // Always 1 here, so the boss branch never runs.
+            int levelType = 1; // 기본 : 1, 보스 : 2
+
+            string forName = "" + i;
+            // Buttons are found by name, which must be the plain level number; a missing object
+            // throws here.
+            GameObject temp = GameObject.Find(forName);
+            UIButtonExtended bs = temp.GetComponent<UIButtonExtended>();
+            GameObject backgroundObject = temp.transform.Find ("Background").gameObject;
+            UISprite usp = backgroundObject.GetComponent<UISprite> ();
+            if (levelType == 1)
+            {
+                // Index 1 is the locked sprite and index 0 the unlocked one; all four button
+                // states use the same sprite.
+                if (nowLevel < int.Parse(forName))
+                {
+                    usp.spriteName = button_sprite_normal[1].name;
+                    bs.normalSprite = button_sprite_normal[1].name;
+                    bs.hoverSprite = button_sprite_normal[1].name;
+                    bs.pressedSprite = button_sprite_normal[1].name;
+                    bs.disabledSprite = button_sprite_normal[1].name;
+                }
+                else
+                {
+                    usp.spriteName = button_sprite_normal[0].name;
+                    bs.normalSprite = button_sprite_normal[0].name;
+                    bs.hoverSprite = button_sprite_normal[0].name;
+                    bs.pressedSprite = button_sprite_normal[0].name;
+                    bs.disabledSprite = button_sprite_normal[0].name;
+                }
+            }
+            else if (levelType == 2)
+            {
+                if (nowLevel < int.Parse(forName))
+                {
+                    usp.spriteName = button_sprite_boss[1].name;
+                    bs.normalSprite = button_sprite_boss[1].name;
+                    bs.hoverSprite = button_sprite_boss[1].name;
+                    bs.pressedSprite = button_sprite_boss[1].name;
+                    bs.disabledSprite = button_sprite_boss[1].name;
+                }
+                else
+                {
+                    usp.spriteName = button_sprite_boss[0].name;
+                    bs.normalSprite = button_sprite_boss[0].name;
+                    bs.hoverSprite = button_sprite_boss[0].name;
+                    bs.pressedSprite = button_sprite_boss[0].name;
+                    bs.disabledSprite = button_sprite_boss[0].name;
+                }
+            }
+        }
+    }
+}
