@@ -57,6 +57,7 @@ public class GoogleLogin : MonoBehaviour
 			// The loaded handler is attached after LoadLeaderBoards is requested, so a result
 			// raised synchronously inside that call would be missed.
 			GooglePlayManager.ActionLeaderboardsLoaded += OnLeaderBoardsLoaded;
+			GooglePlayManager.ActionAchievementsLoaded += OnAchivmentsLoaded;
 		} else {
             Debug.Log("Connection failed with code: " + result.code);
 		}

@@ -53,9 +53,7 @@ public class NotificationController : MonoBehaviour {
     }
 
     public void CancelDailyReward() {
-        // The check reads the "HasNotifi" key, while DailyRewardNotification sets
-        // "HasDailyRewardNotifi".
-        if (PlayerPrefs.GetInt("HasNotifi", 0) == 1)
+        if (PlayerPrefs.GetInt("HasDailyRewardNotifi", 0) == 1)
         {
             PlayerPrefs.SetInt("HasDailyRewardNotifi",0);
             NotificationManager.Cancel(PlayerPrefs.GetInt("DailyRewardNotificationID", 0));

@@ -20,10 +20,13 @@ public class UserSaveController : Singleton<UserSaveController>
     private int DownLoadLevel;
     private JsonData jsonRecover;
 
+    // The save server's address comes from the host's setting (the stand-in on 127.0.0.1).
+    private static string baseUrl { get { return StandIn.Settings.SaveServer; } }
+
     public void Delete()
     {
         var client = new HttpClient();
-        client.Delete(new System.Uri("http://203.0.113.10:5010/gdata/5a1d598304ee3c0a2e20f17d/?key=API_KEY_PLACEHOLDER"), HttpCompletionOption.AllResponseContent, r =>
+        client.Delete(new System.Uri(baseUrl + "/gdata/5a1d598304ee3c0a2e20f17d/?key=API_KEY_PLACEHOLDER"), HttpCompletionOption.AllResponseContent, r =>
         {
         });
     }
@@ -74,7 +77,7 @@ public class UserSaveController : Singleton<UserSaveController>
         var client = new HttpClient();
         var json = JsonUtility.ToJson(user);
         JsonContent content = new JsonContent(json, Encoding.UTF8, "application/json");
-        client.Post(new Uri("http://203.0.113.10:5010/gdata/?key=API_KEY_PLACEHOLDER"), content, HttpCompletionOption.AllResponseContent, r =>
+        client.Post(new Uri(baseUrl + "/gdata/?key=API_KEY_PLACEHOLDER"), content, HttpCompletionOption.AllResponseContent, r =>
         {
             if (r.StatusCode == HttpStatusCode.OK)
             {
@@ -122,7 +125,7 @@ public class UserSaveController : Singleton<UserSaveController>
         var client = new HttpClient();
         UserProfile user = new UserProfile();
         string id = string.Empty;
-        client.GetString(new System.Uri("http://203.0.113.10:5010/gdata/?key=API_KEY_PLACEHOLDER&name=" + Uri.EscapeDataString(username)), r =>
+        client.GetString(new System.Uri(baseUrl + "/gdata/?key=API_KEY_PLACEHOLDER&name=" + Uri.EscapeDataString(username)), r =>
         {
             Debug.Log("Put   r = " + r.Data);
             user = JsonUtility.FromJson<UserProfile>(r.Data);
@@ -134,7 +137,7 @@ public class UserSaveController : Singleton<UserSaveController>
             if (!id.Equals(string.Empty))
             {
                 JsonContent content = new JsonContent(json, Encoding.UTF8, "application/json");
-                client.Put(new Uri("http://203.0.113.10:5010/gdata/" + Uri.EscapeDataString(id) + "/?key=API_KEY_PLACEHOLDER"), content, HttpCompletionOption.AllResponseContent, r2 =>
+                client.Put(new Uri(baseUrl + "/gdata/" + Uri.EscapeDataString(id) + "/?key=API_KEY_PLACEHOLDER"), content, HttpCompletionOption.AllResponseContent, r2 =>
                 {
                 }, null);
             }
@@ -154,7 +157,7 @@ public class UserSaveController : Singleton<UserSaveController>
     void Get(string userName)
     {
         var client = new HttpClient();
-        client.GetString(new System.Uri("http://203.0.113.10:5010/gdata/?key=API_KEY_PLACEHOLDER&name=" + Uri.EscapeDataString(userName)), r =>
+        client.GetString(new System.Uri(baseUrl + "/gdata/?key=API_KEY_PLACEHOLDER&name=" + Uri.EscapeDataString(userName)), r =>
         {
             if (r.StatusCode == HttpStatusCode.OK)
             {
