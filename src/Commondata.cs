@@ -21,4 +21,15 @@ public class Commondata {
 	
 	public static bool pause = false;
 
+	/// <summary>
+	/// Booster kinds; the values are the numbers GameUIManager.changePropertystatus and
+	/// PropertyControl.CreatePropertyBootm take.
+	/// </summary>
+	public enum PropertyStatus {
+		REFRESH = 1,
+		ONE = 2,
+		NINE = 3,
+		HORIZONTAL = 4,
+		VERTICAL = 5
+	}
 }
