@@ -20,6 +20,21 @@ namespace Host
 			}
 			using (HostSession session = new HostSession(data, seed))
 			{
+				// The save server stand-in runs beside the game when the setting points at this machine.
+				SaveServer server = null;
+				Uri save = new Uri(Settings.SaveServer);
+				if (save.IsLoopback)
+				{
+					try
+					{
+						server = new SaveServer(save.Port);
+						server.Start();
+					}
+					catch (Exception)
+					{
+						server = null;
+					}
+				}
 				session.Boot();
 				Console.WriteLine("scene: " + Player.ActiveScene);
 				int logged = Player.Log.Count;
@@ -35,6 +50,10 @@ namespace Host
 					{
 						Console.WriteLine(output);
 					}
+				}
+				if (server != null)
+				{
+					server.Stop();
 				}
 			}
 			return 0;
