@@ -24,6 +24,8 @@ namespace Host
 			{
 				ap.bgm = new AudioClip[1];
 			}
+			// The Facebook wrapper keeps the first copy alive across scenes; a later copy removes itself.
+			Add<FacebookProfile>("FacebookProfile");
 			BuildMap();
 			GameObject shield = Obj(Root + "/ShieldLayer", false);
 			GameObject shop = BuildShop();
