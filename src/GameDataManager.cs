@@ -359,7 +359,7 @@ public class GameDataManager : MonoBehaviour
     public int getLevelStars(int level)
     {
         int num;
-        if (GameData.level_infos.Count > level - 1)
+        if (level > 0 && GameData.level_infos.Count > level - 1)
         {
             num = GameData.level_infos[level - 1][0];
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One shared component of type T: Instance finds the live one, or makes an object for it.
+/// One shared component of type T: Instance finds the live one, or makes an object for it that is kept across scenes.
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -16,7 +16,10 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 				instance = FindObjectOfType<T>();
 				if (instance == null)
 				{
-					instance = new GameObject(typeof(T).Name).AddComponent<T>();
+					// A made one serves every scene, so what it holds (e.g. the signed-in user) stays.
+					GameObject go = new GameObject(typeof(T).Name);
+					DontDestroyOnLoad(go);
+					instance = go.AddComponent<T>();
 				}
 			}
 			return instance;

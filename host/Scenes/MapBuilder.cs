@@ -55,6 +55,7 @@ namespace Host
 			pm.panel = new[] { play.gameObject, pm.heartPanel, pm.panelDailyReward, Obj(Root + "/PanelLucky"),
 				mission.gameObject, Obj(Root + "/PanelSnow"), Obj(Root + "/PanelCookie"), Obj(Root + "/PanelGift"),
 				shop, pm.ratePanel, pm.adsPanel, pm.panelShow, shield };
+			SocialPanels.Build();
 			Fill();
 		}
 
