@@ -79,11 +79,11 @@ namespace Host
 				case "show":
 					return Show();
 				case "board":
-					return "board: the board has not come in yet";
+					return GameSceneBuilder.BoardText();
 				case "tap":
-					return "tap: the board has not come in yet";
+					return GameSceneBuilder.Tap(int.Parse(w[1]), int.Parse(w[2]));
 				case "swap":
-					return "swap: the board has not come in yet";
+					return GameSceneBuilder.Swap(int.Parse(w[1]), int.Parse(w[2]), int.Parse(w[3]), int.Parse(w[4]));
 				case "quit":
 					Quit = true;
 					return "bye";
@@ -92,9 +92,13 @@ namespace Host
 			}
 		}
 
-		/// <summary>A button click: the public method on the scene's active component of that type.</summary>
+		/// <summary>A button click: the public method on the scene's component of that type, an active one first.</summary>
 		string Call(string target, string arg)
 		{
+			// "name:Type.Method" clicks the component on the object of that name, e.g. level button "12".
+			int colon = target.IndexOf(':');
+			string objectName = colon < 0 ? null : target.Substring(0, colon);
+			target = target.Substring(colon + 1);
 			int dot = target.LastIndexOf('.');
 			string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
 			Type type = FindType(typeName);
@@ -102,10 +106,13 @@ namespace Host
 			{
 				return "no such type: " + typeName;
 			}
-			Component c = Active(type).FirstOrDefault();
+			// A button may call a component on a hidden panel (as a scene's button wiring does),
+			// so an active component is taken first and a hidden one after it.
+			Func<Component, bool> named = x => objectName == null || x.gameObject.name == objectName;
+			Component c = Active(type).FirstOrDefault(named) ?? Player.Objects.Select(o => o.GetComponent(type)).FirstOrDefault(x => x != null && named(x));
 			if (c == null)
 			{
-				return "no active " + typeName + " in " + Player.ActiveScene;
+				return "no " + typeName + " in " + Player.ActiveScene;
 			}
 			MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
 				.FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == (arg == null ? 0 : 1));

@@ -105,7 +105,7 @@ namespace Host
 					}
 					else if (ft.IsArray)
 					{
-						f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
+						f.SetValue(target, Array.CreateInstance(ft.GetElementType(), new int[ft.GetArrayRank()]));
 					}
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
 					{

@@ -231,6 +231,7 @@ public class GameUIManager : MonoBehaviour {
         wc = this.GetComponent<WinningConditions>();
         gm = this.GetComponent<GameManager>();
         GEAcontrolr = this.GetComponent<GEAControlr>();
+        ac = FindObjectOfType<AnimationConterol>();
 
         initAds();
 
