@@ -44,8 +44,9 @@ public class WinningConditions : MonoBehaviour {
 	public bool treasureEndsGame;
 	public int[] spawnTreasuerType = new int[0];
 	public int numOfTreasures;
-	public int maxOnScreen;
-	public int chanceToSpawn;
+	// Level files set these for treasure levels only; random monsters spawn by these defaults.
+	public int maxOnScreen = 2;
+	public int chanceToSpawn = 20;
 	public List<Vector2> treasureGoal = new List<Vector2>();
 
 	public bool isChristmasTreeGame;

@@ -61,6 +61,7 @@ namespace Host
 				Kind<BalloonPiece>("Kinds/BalloonPiece", "Balloon", 1),
 				Kind<CountDownBoom>("Kinds/CountDownBoom", "CountDownBoom", Colours),
 				Kind<ConiPiece>("Kinds/ConiPiece", "Coin", Colours),
+				Kind<RandomMonsterPiece>("Kinds/RandomMonsterPiece", "RandomMonster", Colours),
 			};
 			// Balloons match no colour; balloons and countdown bombs show their count on the piece.
 			gm.pieceTypes[8].isMatchable = false;
