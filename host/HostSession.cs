@@ -81,7 +81,7 @@ namespace Host
 				case "board":
 					return GameSceneBuilder.BoardText();
 				case "tap":
-					return GameSceneBuilder.Tap(int.Parse(w[1]), int.Parse(w[2]));
+					return w.Length == 2 ? GameSceneBuilder.Press(w[1]) : GameSceneBuilder.Tap(int.Parse(w[1]), int.Parse(w[2]));
 				case "swap":
 					return GameSceneBuilder.Swap(int.Parse(w[1]), int.Parse(w[2]), int.Parse(w[3]), int.Parse(w[4]));
 				case "quit":

@@ -8,6 +8,9 @@ using System.Collections.Generic;
 /// pieceArray: index into GameManager.pieceTypes (0 a normal piece).
 /// colorArray: 0 a weighted random colour, n the colour slot n - 1.
 /// EmptyPieceArray: true where a cell starts without a piece.
+/// The edge lists (sub panels, "kind|strength") have (boardWidth + 1) * (boardHeight + 1) entries,
+/// rows from the top down again: subPanelTBArray holds the edge above each cell, subPanelLRArray
+/// the edge left of it, both at x + (boardHeight - 1 - y) * (boardWidth + 1).
 /// </summary>
 public class BoardLayout {
 	public bool[] EmptyPieceArray;
@@ -44,6 +47,10 @@ public class BoardLayout {
 
 	public int cellIndex(int x, int y, int width, int height) {
 		return x + (height - 1 - y) * width;
+	}
+
+	public int edgeIndex(int x, int y, int width, int height) {
+		return x + (height - 1 - y) * (width + 1);
 	}
 
 	public int valueAt(int[] values, int x, int y, int width, int height, int fallback) {

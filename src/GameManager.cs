@@ -56,6 +56,9 @@ public class GameManager : MonoBehaviour {
 
 	private WinningConditions wc;
 	private BoardLayout layout = new BoardLayout();
+	/// <summary>The edge (wall) above each cell and the one left of it, or null.</summary>
+	private SubBoardPanel[,] edgeAbove, edgeLeft;
+	private List<SubBoardPanel> edges = new List<SubBoardPanel>();
 	private List<GamePiece> movingPieces = new List<GamePiece>();
 	private List<Board> lastSwap = new List<Board>();
 	private int pendingDestroys;
@@ -99,6 +102,7 @@ public class GameManager : MonoBehaviour {
 			int kind = Mathf.Clamp(layout.valueAt(layout.panelArray, x, y, boardWidth, boardHeight, 0), 0, panelTypes.Length - 1);
 			b.panel.setType(panelTypes[kind], layout.valueAt(layout.pStrength, x, y, boardWidth, boardHeight, 1), layout.valueAt(layout.snowPanelSkinArray, x, y, boardWidth, boardHeight, 0));
 		}
+		buildEdges();
 		for (int y = 0; y < boardHeight; y++) {
 			for (int x = 0; x < boardWidth; x++) {
 				Board b = board[x, y];
@@ -121,6 +125,48 @@ public class GameManager : MonoBehaviour {
 		}
 		DotCheckGravity = true;
 		DotCheckBoard = false;
+	}
+
+	/// <summary>
+	/// The edges between cells from the level's sub-panel lists: kind n is the nth SubPanelDefinition
+	/// on subPanelManager (1 a wall), 0 none.
+	/// </summary>
+	void buildEdges() {
+		edgeAbove = new SubBoardPanel[boardWidth, boardHeight];
+		edgeLeft = new SubBoardPanel[boardWidth, boardHeight];
+		SubPanelDefinition[] kinds = subPanelManager != null ? subPanelManager.GetComponents<SubPanelDefinition>() : new SubPanelDefinition[0];
+		foreach (Board b in board) {
+			int x = b.arrayRef[0], y = b.arrayRef[1];
+			int i = layout.edgeIndex(x, y, boardWidth, boardHeight);
+			edgeAbove[x, y] = makeEdge(kinds, layout.subPanelTBArray, layout.spTBStrength, i, SubPanelType.Horizontal, b, b.top);
+			edgeLeft[x, y] = makeEdge(kinds, layout.subPanelLRArray, layout.spLRStrength, i, SubPanelType.Vertical, b.left, b);
+		}
+	}
+
+	SubBoardPanel makeEdge(SubPanelDefinition[] kinds, int[] types, int[] strengths, int i, SubPanelType spt, Board first, Board second) {
+		int kind = types != null && i < types.Length ? types[i] : 0;
+		if (kind <= 0 || kind > kinds.Length) {
+			return null;
+		}
+		SubBoardPanel e = new SubBoardPanel();
+		e.spt = spt;
+		e.masters[0] = first;
+		e.masters[1] = second;
+		e.setType(kinds[kind - 1], strengths[i]);
+		edges.Add(e);
+		return e;
+	}
+
+	/// <summary>Pieces may fall into the cell from above it.</summary>
+	bool fallsInto(int x, int y) {
+		return edgeAbove[x, y] == null || edgeAbove[x, y].allowsGravity();
+	}
+
+	/// <summary>The edge between two neighbouring cells lets them swap.</summary>
+	bool edgeSwitchable(Board a, Board b) {
+		Board low = a.arrayRef[1] < b.arrayRef[1] ? a : b, right = a.arrayRef[0] > b.arrayRef[0] ? a : b;
+		SubBoardPanel e = a.arrayRef[1] != b.arrayRef[1] ? edgeAbove[low.arrayRef[0], low.arrayRef[1]] : edgeLeft[right.arrayRef[0], right.arrayRef[1]];
+		return e == null || e.isSwitchable();
 	}
 
 	bool startsMatch(Board b, int colour) {
@@ -183,6 +229,9 @@ public class GameManager : MonoBehaviour {
 					b.piece.pd.onGameStart(b);
 				}
 			}
+			foreach (SubBoardPanel e in edges) {
+				e.spnd.onGameStart(e);
+			}
 		}
 		movePieces();
 		if (!DotCheckGravity || !DotCheckBoard) {
@@ -227,6 +276,9 @@ public class GameManager : MonoBehaviour {
 			if (b.piece != null) {
 				b.piece.pd.onBoardStabilize(b);
 			}
+		}
+		foreach (SubBoardPanel e in edges) {
+			e.spnd.onBoardStabilize(e);
 		}
 		if (gameState == GameState.GameActive && !isCheckingPossibleMoves && !hasPossibleMove()) {
 			StartCoroutine(reshuffle());
@@ -273,7 +325,10 @@ public class GameManager : MonoBehaviour {
 		notifyBoardHasChanged();
 	}
 
-	/// <summary>Empty cells take the nearest piece above them, or a new piece from above the board.</summary>
+	/// <summary>
+	/// Empty cells take the nearest piece above them, or a new piece from above the board; a panel
+	/// or an edge that holds pieces back stops the search.
+	/// </summary>
 	void applyGravity() {
 		for (int x = 0; x < boardWidth; x++) {
 			int spawned = 0;
@@ -283,7 +338,7 @@ public class GameManager : MonoBehaviour {
 					continue;
 				}
 				Board from = null;
-				bool open = true;
+				bool open = fallsInto(x, y);
 				for (int yy = y + 1; yy < boardHeight && from == null && open; yy++) {
 					Board c = board[x, yy];
 					if (c.piece != null) {
@@ -292,7 +347,7 @@ public class GameManager : MonoBehaviour {
 						} else {
 							open = false;
 						}
-					} else if (!c.panel.allowsGravity()) {
+					} else if (!c.panel.allowsGravity() || !fallsInto(x, yy)) {
 						open = false;
 					}
 				}
@@ -619,7 +674,7 @@ public class GameManager : MonoBehaviour {
 
 	bool canSwapCells(Board a, Board b) {
 		return a.piece != null && b.piece != null && !a.piece.marked && !b.piece.marked && !a.piece.destroyed && !b.piece.destroyed
-			&& a.panel.isSwitchable() && b.panel.isSwitchable();
+			&& a.panel.isSwitchable() && b.panel.isSwitchable() && edgeSwitchable(a, b);
 	}
 
 	void swapData(Board a, Board b) {
@@ -825,6 +880,9 @@ public class GameManager : MonoBehaviour {
 			if (b.piece != null) {
 				b.piece.pd.onPlayerMove(b);
 			}
+		}
+		foreach (SubBoardPanel e in edges) {
+			e.spnd.onPlayerMove(e);
 		}
 		// A swap the tutorial asked for moves it on.
 		if (Guidedata.guide_state) {

@@ -155,6 +155,7 @@ public class WinningConditions : MonoBehaviour {
 	private int shownTime = -1;
 	private int lastMoves;
 	private int bearLife = -1;
+	private int shownBlood = -1;
 	private int goalsDone;
 
 	void Awake () {
@@ -239,7 +240,22 @@ public class WinningConditions : MonoBehaviour {
 		} else {
 			gum.makeAinmationWin();
 		}
-		yield return new WaitForSeconds(1.5f);
+		float shown = Time.time + 1.5f;
+		// The finale of a level that drops coins: each move left turns a piece into a line piece,
+		// they go off together, and coins may drop into the cleared cells meanwhile.
+		if (CanDropCoin && isMaxMovesGame && allowedMoves > gm.moves) {
+			GameOverWithOutSpecial = false;
+			for (int left = allowedMoves - gm.moves; left > 0; left--) {
+				randomSpecial(gm.pieceTypes[Random.Range(1, 3)]);
+				gm.destroyInTime(selected_temp, 0.1f, 10);
+			}
+			gum.updateMovedLable(0);
+			do {
+				yield return new WaitForSeconds(0.1f);
+			} while (!gm.isBoardStable());
+			GameOverWithOutSpecial = true;
+		}
+		yield return new WaitForSeconds(Mathf.Max(0f, shown - Time.time));
 		if (isAttackBearGame) {
 			gum.hideBearAndUI();
 		}
@@ -248,8 +264,8 @@ public class WinningConditions : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Per move: the bear's attack countdown. Whenever the goals move: the bear's life bar and the
-	/// girl's cheer for each goal finished, and the clock label each second.
+	/// Per move: the bear's attack countdown. Whenever the goals move: the boss's blood bar, the
+	/// bear's life bar and the girl's cheer for each goal finished, and the clock label each second.
 	/// </summary>
 	void watchMovesAndGoals () {
 		if (gm.moves > lastMoves && isAttackBearGame && isHaveAttackCount) {
@@ -272,6 +288,17 @@ public class WinningConditions : MonoBehaviour {
 			gum.makeAinmationWinOnce();
 		}
 		goalsDone = done;
+		if (isBossGame) {
+			// The bear of a boss level has the boss's blood for its life.
+			int blood = bossBlood();
+			isBossDead = blood <= 0;
+			total = totalbloodcount;
+			left = blood;
+			if (blood != shownBlood) {
+				shownBlood = blood;
+				showBloodBar();
+			}
+		}
 		if (isAttackBearGame && left != bearLife) {
 			if (bearLife >= 0) {
 				gum.makeBearAnimationHit();
@@ -398,9 +425,18 @@ public class WinningConditions : MonoBehaviour {
 		BloodBar1 bar = BossPanelobj.GetComponentInChildren<BloodBar1>();
 		if (bar != null && bar.silder != null && bar.blood_label != null) {
 			bar.total_count = totalbloodcount.ToString();
-			bar.current_count = (isBossDead ? 0 : totalbloodcount).ToString();
+			bar.current_count = bossBlood().ToString();
 			bar.setBoolBarStatus();
 		}
+	}
+
+	/// <summary>The boss's blood left: every piece cleared takes one.</summary>
+	int bossBlood () {
+		int cleared = 0;
+		foreach (int n in gm.matchCount) {
+			cleared += n;
+		}
+		return Mathf.Max(0, totalbloodcount - cleared);
 	}
 
 	// snow monsters: each layer (panel durability) is one monster shut in by its snow panels

@@ -11,7 +11,8 @@ namespace Host
 	/// AudioPlayer, CustomAnimations) with the piece, panel and edge kinds on its children, the NGUI
 	/// screen under "UI Root" (goal groups, moves, score, stars, panels), the goal panel that slides
 	/// in and starts the game (MoveMe), background, sound buttons and the board camera. Art is blank;
-	/// each piece kind has one blank prefab per colour slot. Also the host's board, tap and swap.
+	/// each piece kind has one blank prefab per colour slot. Also the host's board, tap (on a cell
+	/// or an object) and swap.
 	/// </summary>
 	public static class GameSceneBuilder
 	{
@@ -118,6 +119,7 @@ namespace Host
 			wc.BossPanelobj = Obj(R + "BossPanel", false);
 			EndPanelsBuilder.Build();
 			PetGuideBuilder.Build();
+			SpecialsBuilder.Build();
 			Fill();
 		}
 
@@ -253,7 +255,8 @@ namespace Host
 			gum.PanelAds = Obj(R + "PanelAds", false);
 			gum.RewardPetPanel = Obj(R + "RewardPetPanel", false);
 			gum.suggest_panel = Prefab("Suggest", typeof(DestoryMe));
-			gum.BearAttackEffect = Prefab("BearAttackEffect", typeof(DestoryByMyself));
+			// The bear's attack flies to its cell; GameUIManager removes it once it lands.
+			gum.BearAttackEffect = Prefab("BearAttackEffect");
 
 			gum.GameLosePanel = Obj(R + "GameLosePanel", false);
 			gum.LosePanel_LevelNum = Label(R + "GameLosePanel/LevelNum");
@@ -327,7 +330,7 @@ namespace Host
 			return null;
 		}
 
-		/// <summary>A tap on the cell's piece: press and release.</summary>
+		/// <summary>A tap on the cell's piece: press and release (or the end of a booster's drag).</summary>
 		public static string Tap(int x, int y)
 		{
 			GameManager gm = Board();
@@ -337,8 +340,37 @@ namespace Host
 				return error;
 			}
 			Vector3 p = Screen(gm, x, y);
-			InputFeed.MouseDown(p);
+			if (Input.GetMouseButton(0))
+			{
+				// A press held from "tap <object>" (a booster) is dragged onto the cell and let go there.
+				InputFeed.MouseMove(p);
+			}
+			else
+			{
+				InputFeed.MouseDown(p);
+			}
 			InputFeed.MouseUp(p);
+			Player.Frames(3);
+			return "";
+		}
+
+		/// <summary>
+		/// A press on a scene object with a collider, such as a booster button (property_one ...).
+		/// The press is held, as a finger dragging the booster: the next "tap x y" lets go over that
+		/// cell. A reshuffle or a purchase happens on the press itself.
+		/// </summary>
+		public static string Press(string name)
+		{
+			GameObject go = GameObject.Find(name);
+			if (go == null || go.GetComponent<Collider>() == null)
+			{
+				return "no object " + name + " to tap";
+			}
+			if (Input.GetMouseButton(0))
+			{
+				InputFeed.MouseUp(Input.mousePosition);
+			}
+			InputFeed.MouseDown(Camera.main.WorldToScreenPoint(go.transform.position));
 			Player.Frames(3);
 			return "";
 		}
