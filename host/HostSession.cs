@@ -27,7 +27,41 @@ namespace Host
 				Settings.Seed = seed;
 			}
 			Player.Reset();
+			FreshStatics();
 			Scenes.RegisterAll();
+		}
+
+		static List<KeyValuePair<FieldInfo, object>> firstStatics;
+
+		/// <summary>
+		/// Gives the game's and the outside packages' static fields the values they had when the
+		/// first run began, as a new start of the program does.
+		/// </summary>
+		static void FreshStatics()
+		{
+			if (firstStatics == null)
+			{
+				firstStatics = typeof(GameDataManager).Assembly.GetTypes().Concat(typeof(UILabel).Assembly.GetTypes()
+						.Where(t => t.Namespace == null || t.Namespace == "UnityEngine.Advertisements" || !t.Namespace.StartsWith("UnityEngine") && t.Namespace != "StandIn"))
+					.Where(t => !t.ContainsGenericParameters)
+					.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					.Where(f => !f.IsLiteral && !f.IsInitOnly)
+					.Select(f => new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null)))).ToList();
+				return;
+			}
+			foreach (KeyValuePair<FieldInfo, object> p in firstStatics)
+			{
+				p.Key.SetValue(null, Copy(p.Value));
+			}
+		}
+
+		static object Copy(object value)
+		{
+			if (value is Array a)
+			{
+				return a.Clone();
+			}
+			return value is System.Collections.IList && value.GetType().IsGenericType ? Activator.CreateInstance(value.GetType(), value) : value;
 		}
 
 		public bool Quit { get; private set; }

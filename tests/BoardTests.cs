@@ -23,9 +23,6 @@ public class BoardTests
 	/// </summary>
 	HostSession Play(int level, int seed = 1)
 	{
-		Commondata.PieceX = Commondata.PieceY = -1;
-		Guidedata.guide_state = false;
-		BombPiece.bombPieceNum = 0;
 		HostSession s = new HostSession(folder, seed);
 		s.Boot();
 		s.Run("wait 3");
@@ -116,10 +113,6 @@ public class BoardTests
 	[Fact]
 	public void ALevelStartsFromThePlayPanelWithItsBoardGoalsAndMoves()
 	{
-		Commondata.isGotoPlayPanel = false;
-		Commondata.game_is_first_loading = true;
-		TitlePath.isMoved = false;
-		Guidedata.guide_state = Guidedata.guide_state_selectlayer = Guidedata.guide_state_selectlayer_waiting = false;
 		using (HostSession s = new HostSession(folder, 1))
 		{
 			s.Boot();

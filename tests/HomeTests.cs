@@ -8,11 +8,8 @@ using Xunit;
 // The home screen and pet room ("LevelScene"), one test a job, through the host's commands.
 public class HomeTests
 {
-	// A fresh start, from the start page to home. The page statics live as long as the process.
 	static HostSession Home(string dir = null)
 	{
-		PetGameData.CurrentPageStay = 0;
-		PetGameData.exit_game = false;
 		HostSession s = new HostSession(dir ?? StartTests.TempFolder(), 1);
 		s.Boot();
 		s.Run("wait 3");

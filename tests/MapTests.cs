@@ -19,14 +19,6 @@ public class MapTests
 	/// </summary>
 	HostSession ToMap(Action<GameDataManager> before = null)
 	{
-		// Statics live as long as the process; a fresh launch has these values.
-		Commondata.isGotoPlayPanel = false;
-		Commondata.isGotoBuyCoin = false;
-		Commondata.game_is_first_loading = true;
-		LuckySpin.isRotation = false;
-		LuckySpin.isStop = true;
-		TitlePath.isMoved = false;
-		Guidedata.guide_state = Guidedata.guide_state_selectlayer = Guidedata.guide_state_selectlayer_waiting = false;
 		HostSession s = new HostSession(folder, 1);
 		s.Boot();
 		before?.Invoke(GameDataManager.Instance);

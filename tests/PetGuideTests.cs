@@ -23,9 +23,6 @@ public class PetGuideTests
 	/// </summary>
 	HostSession Play(int level, int pet = -1, Action<GameDataManager> before = null)
 	{
-		Commondata.PieceX = Commondata.PieceY = -1;
-		BombPiece.bombPieceNum = 0;
-		PropertyBoom.PropertyUse = false;
 		HostSession s = new HostSession(folder, 1);
 		s.Boot();
 		s.Run("wait 3");

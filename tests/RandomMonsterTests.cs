@@ -66,9 +66,6 @@ public class RandomMonsterTests
 	[Fact]
 	public void AMonsterMatchedByASwapCountsForTheGoal()
 	{
-		Commondata.isGotoPlayPanel = false;
-		Commondata.game_is_first_loading = true;
-		TitlePath.isMoved = false;
 		using (HostSession s = new HostSession(StartTests.TempFolder(), 1))
 		{
 			s.Boot();

@@ -32,19 +32,6 @@ public class SocialTests : IDisposable
 	/// <summary>A fresh launch on the map, with no Facebook friends; <paramref name="before"/> sets the saved state first.</summary>
 	HostSession ToMap(string folder, Action before = null)
 	{
-		// A new process has no signed-in user and no handlers of an earlier run's objects.
-		FB.LogOut();
-		foreach (Type t in new[] { typeof(UserSaveController), typeof(FacebookProfile), typeof(FacebookFriendList), typeof(GooglePlayConnection), typeof(GooglePlayManager) })
-		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
-			{
-				Delegate d = (Delegate)f.GetValue(null);
-				f.SetValue(null, d == null ? null : Delegate.Combine(d.GetInvocationList().Where(h => !(h.Target is UnityEngine.Object)).ToArray()));
-			}
-		}
-		Commondata.isGotoPlayPanel = false;
-		Commondata.game_is_first_loading = true;
-		TitlePath.isMoved = false;
 		HostSession s = new HostSession(folder, 1);
 		Settings.SaveServer = server.BaseUrl;
 		Settings.FacebookUserId = "u42";

@@ -20,10 +20,6 @@ public class SpecialsTests
 
 	HostSession Play(int level)
 	{
-		Commondata.PieceX = Commondata.PieceY = -1;
-		Guidedata.guide_state = false;
-		BombPiece.bombPieceNum = 0;
-		PropertyBoom.PropertyUse = false;
 		HostSession s = new HostSession(folder, 1);
 		s.Boot();
 		s.Run("wait 3");

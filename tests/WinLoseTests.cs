@@ -23,9 +23,6 @@ public class WinLoseTests
 	/// <summary>Boots (with <paramref name="before"/> setting the saved state), goes to the map and plays that level.</summary>
 	HostSession Play(int level, Action<GameDataManager> before = null)
 	{
-		Commondata.isGotoPlayPanel = false;
-		Commondata.game_is_first_loading = true;
-		TitlePath.isMoved = false;
 		HostSession s = new HostSession(folder, 1);
 		s.Boot();
 		Reach(level);
