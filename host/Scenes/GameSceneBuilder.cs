@@ -393,7 +393,7 @@ namespace Host
 
 		/// <summary>
 		/// The grid, top row first: a digit is a piece's colour slot, a letter before it its kind
-		/// (H/V line, B bomb, R rainbow, L lollipop, S silver coin, O balloon, T countdown bomb, C coin),
+		/// (H/V line, B bomb, R rainbow, L lollipop, S silver coin, O balloon, T countdown bomb, C coin, M random monster),
 		/// "." an empty cell, "##" a blocker, a blank a hole.
 		/// </summary>
 		public static string BoardText()
@@ -425,8 +425,8 @@ namespace Host
 		}
 
 		static readonly string[] Kinds = { "NormalPiece", "HorizontalPiece", "VerticalPiece", "BombPiece", "RainbowPiece", "LollipopPiece",
-			"LollipopPiece_2", "SilverCoinPiece", "BalloonPiece", "CountDownBoom", "ConiPiece" };
-		const string KindLetters = " HVBRLLSOTC";
+			"LollipopPiece_2", "SilverCoinPiece", "BalloonPiece", "CountDownBoom", "ConiPiece", "RandomMonsterPiece" };
+		const string KindLetters = " HVBRLLSOTCM";
 
 		static string Cell(Board b)
 		{
