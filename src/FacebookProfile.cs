@@ -95,9 +95,8 @@ public class FacebookProfile : MonoBehaviour
 		{
 			FriendsLoaded();
 		}
-		foreach (FriendInfo info in friendsList)
+		foreach (FriendInfo friend in friendsList)
 		{
-			FriendInfo friend = info;
 			FB.API("/" + friend.Id + "/picture?type=square", HttpMethod.GET, delegate(IGraphResult picture) {
 				friend.profileImages[FacebookProfileImageSize.square] = picture.Texture;
 				picturesToLoad--;

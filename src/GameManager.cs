@@ -224,14 +224,7 @@ public class GameManager : MonoBehaviour {
 		}
 		if (!started && gameState == GameState.GameActive) {
 			started = true;
-			foreach (Board b in board) {
-				if (b.piece != null) {
-					b.piece.pd.onGameStart(b);
-				}
-			}
-			foreach (SubBoardPanel e in edges) {
-				e.spnd.onGameStart(e);
-			}
+			tellPiecesAndEdges((pd, b) => pd.onGameStart(b), (spnd, e) => spnd.onGameStart(e));
 		}
 		movePieces();
 		if (!DotCheckGravity || !DotCheckBoard) {
@@ -272,16 +265,21 @@ public class GameManager : MonoBehaviour {
 
 	void boardSettled() {
 		combo = 0;
+		tellPiecesAndEdges((pd, b) => pd.onBoardStabilize(b), (spnd, e) => spnd.onBoardStabilize(e));
+		if (gameState == GameState.GameActive && !isCheckingPossibleMoves && !hasPossibleMove()) {
+			StartCoroutine(reshuffle());
+		}
+	}
+
+	/// <summary>Calls one hook on the kind of every piece on the board, then on the kind of every edge.</summary>
+	void tellPiecesAndEdges(System.Action<PieceDefinition, Board> piece, System.Action<SubPanelDefinition, SubBoardPanel> edge) {
 		foreach (Board b in board) {
 			if (b.piece != null) {
-				b.piece.pd.onBoardStabilize(b);
+				piece(b.piece.pd, b);
 			}
 		}
 		foreach (SubBoardPanel e in edges) {
-			e.spnd.onBoardStabilize(e);
-		}
-		if (gameState == GameState.GameActive && !isCheckingPossibleMoves && !hasPossibleMove()) {
-			StartCoroutine(reshuffle());
+			edge(e.spnd, e);
 		}
 	}
 
@@ -638,36 +636,21 @@ public class GameManager : MonoBehaviour {
 	/// <summary>A colour piece was collected: it counts for a colour goal of that slot.</summary>
 	public void collectColour(GamePiece gp, float waitTime) {
 		if (wc.isGetTypesGame && slotList.Contains(gp.slotNum)) {
-			gum.typeCurrentCount++;
-			PieceFlyup(1, gp.thisPiece.transform.position, gp.slotNum, waitTime);
+			countGoal(1, gp, waitTime);
 		}
+	}
+
+	/// <summary>The collected piece counts for a goal of that kind (as in gum.typeList): the star bar moves and it flies up.</summary>
+	public void countGoal(int kind, GamePiece gp, float waitTime) {
+		gum.typeCurrentCount++;
+		PieceFlyup(kind, gp.thisPiece.transform.position, gp.slotNum, waitTime);
 	}
 
 	void refreshGoals() {
 		for (int i = 0; i < gum.typeList.Count; i++) {
-			gum.changeTopTargetTypeLable(i, goalLeft(gum.typeList[i]));
+			gum.changeTopTargetTypeLable(i, wc.goalLeft(gum.typeList[i]));
 		}
 		gum.updateScoreLable(score);
-	}
-
-	/// <summary>What is left of a goal row of gum.typeList: [kind, index, required].</summary>
-	int goalLeft(List<int> row) {
-		switch (row[0]) {
-		case 1: return row[2] - matchCount[row[1]];
-		case 2: return wc.randomMonsterNeed;
-		case 3: return wc.spawnTreasuerType[row[1]];
-		case 4: return wc.shadesRequiredNeed;
-		case 5: return wc.isBossDead ? 0 : 1;
-		case 6: return wc.upMonsterCollected[row[1]];
-		case 7: return wc.lollipopNeed;
-		case 8: return wc.christmasTreeRequiredNeed;
-		case 9: return wc.needColorJelly;
-		case 10: return wc.SpecialHVNeed;
-		case 11: return wc.SpecialBoomNeed;
-		case 12: return wc.SpecialRainbowNeed;
-		case 13: return wc.silverCoinNeed;
-		default: return wc.chocolateNeed;
-		}
 	}
 
 	// ---- possible moves and reshuffle
@@ -876,14 +859,7 @@ public class GameManager : MonoBehaviour {
 		moves++;
 		combo = 0;
 		gum.updateMovedLable(wc.allowedMoves - moves);
-		foreach (Board b in board) {
-			if (b.piece != null) {
-				b.piece.pd.onPlayerMove(b);
-			}
-		}
-		foreach (SubBoardPanel e in edges) {
-			e.spnd.onPlayerMove(e);
-		}
+		tellPiecesAndEdges((pd, b) => pd.onPlayerMove(b), (spnd, e) => spnd.onPlayerMove(e));
 		// A swap the tutorial asked for moves it on.
 		if (Guidedata.guide_state) {
 			Guidedata.guide_state_wait = true;

@@ -20,9 +20,7 @@ public abstract class LinePiece : PieceDefinition {
 		if (along.Count != 3 || across.Count > 1) {
 			return false;
 		}
-		gm.board[xPos, yPos].convertToSpecial(this);
-		gm.board[xPos, yPos].panelHit();
-		gm.lockJustCreated(xPos, yPos, 0.3f);
+		formAt(xPos, yPos);
 		return true;
 	}
 
@@ -48,8 +46,7 @@ public abstract class LinePiece : PieceDefinition {
 	public override void onPieceDestroyed(GamePiece gp, float waitTime) {
 		gm.collectColour(gp, waitTime);
 		if (wc.isCollectSpecialHV) {
-			gm.PieceFlyup(10, gp.thisPiece.transform.position, gp.slotNum, waitTime);
-			gm.gum.typeCurrentCount++;
+			gm.countGoal(10, gp, waitTime);
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// A lollipop to collect for lollipop goals. It matches no colour: a match or a booster next to
@@ -12,14 +11,6 @@ public class LollipopPiece : PieceDefinition {
 		isMatchable = false;
 	}
 
-	public override bool matchConditions(int xPos, int yPos, List<Board> linkedCubesX, List<Board> linkedCubesY, List<Board> linkedCubesTRBL, List<Board> linkedCubesTLBR) {
-		return false;
-	}
-
-	public override bool performPower(int[] arrayRef) {
-		return false;
-	}
-
 	public override void splashDamage(Board board) {
 		gm.destroyInTime(board, 0f, scorePerCube);
 	}
@@ -27,8 +18,7 @@ public class LollipopPiece : PieceDefinition {
 	public override void onPieceDestroyed(GamePiece gp, float waitTime) {
 		wc.lollipopNeed--;
 		if (wc.isLollipopGame) {
-			gm.PieceFlyup(7, gp.thisPiece.transform.position, gp.slotNum, waitTime);
-			gm.gum.typeCurrentCount++;
+			gm.countGoal(7, gp, waitTime);
 		}
 	}
 }

@@ -9,14 +9,6 @@ using System.Collections.Generic;
 public class NormalPiece : PieceDefinition {
 	public List<int> weights = new List<int>();
 
-	public override bool matchConditions(int xPos, int yPos, List<Board> linkedCubesX, List<Board> linkedCubesY, List<Board> linkedCubesTRBL, List<Board> linkedCubesTLBR) {
-		return false;
-	}
-
-	public override bool performPower(int[] arrayRef) {
-		return false;
-	}
-
 	public override PieceDefinition chanceToSpawnThis(int x, int y) {
 		return this;
 	}

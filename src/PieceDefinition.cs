@@ -22,13 +22,17 @@ public abstract class PieceDefinition : MonoBehaviour {
 	/// Called with the cell the match is made around and the other cells of the match in each
 	/// direction; returns true when it turned that cell into this kind.
 	/// </summary>
-	public abstract bool matchConditions(int xPos, int yPos, List<Board> linkedCubesX, List<Board> linkedCubesY, List<Board> linkedCubesTRBL, List<Board> linkedCubesTLBR);
+	public virtual bool matchConditions(int xPos, int yPos, List<Board> linkedCubesX, List<Board> linkedCubesY, List<Board> linkedCubesTRBL, List<Board> linkedCubesTLBR) {
+		return false;
+	}
 
 	/// <summary>
 	/// Fires the piece's power as it is destroyed; true asks the board to remove the piece a little
 	/// later instead of at once.
 	/// </summary>
-	public abstract bool performPower(int[] arrayRef);
+	public virtual bool performPower(int[] arrayRef) {
+		return false;
+	}
 
 	/// <summary>
 	/// A swap of this piece with another: true when the pair fires a power instead of a plain
@@ -40,6 +44,13 @@ public abstract class PieceDefinition : MonoBehaviour {
 
 	public virtual bool powerMatched(int posX1, int posY1, int posX2, int posY2, bool execute, PieceDefinition thisPd, PieceDefinition otherPd) {
 		return false;
+	}
+
+	/// <summary>The match's cell (xPos, yPos) becomes a piece of this kind, which sits out of matches a moment.</summary>
+	protected void formAt(int xPos, int yPos) {
+		gm.board[xPos, yPos].convertToSpecial(this);
+		gm.board[xPos, yPos].panelHit();
+		gm.lockJustCreated(xPos, yPos, 0.3f);
 	}
 
 	public virtual void onGameStart(Board board) {

@@ -17,9 +17,7 @@ public class RainbowPiece : PieceDefinition {
 		if (linkedCubesX.Count < 4 && linkedCubesY.Count < 4) {
 			return false;
 		}
-		gm.board[xPos, yPos].convertToSpecial(this);
-		gm.board[xPos, yPos].panelHit();
-		gm.lockJustCreated(xPos, yPos, 0.3f);
+		formAt(xPos, yPos);
 		return true;
 	}
 
@@ -55,8 +53,7 @@ public class RainbowPiece : PieceDefinition {
 
 	public override void onPieceDestroyed(GamePiece gp, float waitTime) {
 		if (wc.isCollectSpecialRainbow) {
-			gm.PieceFlyup(12, gp.thisPiece.transform.position, gp.slotNum, waitTime);
-			gm.gum.typeCurrentCount++;
+			gm.countGoal(12, gp, waitTime);
 		}
 	}
 }

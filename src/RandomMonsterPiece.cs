@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// A little monster for random-monster goals. It has a colour and matches like a plain piece;
@@ -8,14 +7,6 @@ using System.Collections.Generic;
 /// </summary>
 public class RandomMonsterPiece : PieceDefinition {
 	private WinningConditions wc { get { return JMFUtils.wc; } }
-
-	public override bool matchConditions(int xPos, int yPos, List<Board> linkedCubesX, List<Board> linkedCubesY, List<Board> linkedCubesTRBL, List<Board> linkedCubesTLBR) {
-		return false;
-	}
-
-	public override bool performPower(int[] arrayRef) {
-		return false;
-	}
 
 	public override PieceDefinition chanceToSpawnThis(int x, int y) {
 		if (!wc.isRandomMonsterGame || wc.randomMonsterNeed <= 0) {
@@ -43,8 +34,7 @@ public class RandomMonsterPiece : PieceDefinition {
 		gm.collectColour(gp, waitTime);
 		if (wc.isRandomMonsterGame && wc.randomMonsterNeed > 0) {
 			wc.randomMonsterNeed--;
-			gm.gum.typeCurrentCount++;
-			gm.PieceFlyup(2, gp.thisPiece.transform.position, gp.slotNum, waitTime);
+			gm.countGoal(2, gp, waitTime);
 		}
 	}
 }

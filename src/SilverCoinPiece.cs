@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// A silver coin to collect for silver-coin goals. It matches no colour: splash damage or a blast
@@ -10,14 +9,6 @@ public class SilverCoinPiece : PieceDefinition {
 
 	public SilverCoinPiece() {
 		isMatchable = false;
-	}
-
-	public override bool matchConditions(int xPos, int yPos, List<Board> linkedCubesX, List<Board> linkedCubesY, List<Board> linkedCubesTRBL, List<Board> linkedCubesTLBR) {
-		return false;
-	}
-
-	public override bool performPower(int[] arrayRef) {
-		return false;
 	}
 
 	public override PieceDefinition chanceToSpawnThis(int x, int y) {
@@ -34,8 +25,7 @@ public class SilverCoinPiece : PieceDefinition {
 	public override void onPieceDestroyed(GamePiece gp, float waitTime) {
 		wc.silverCoinNeed--;
 		if (wc.isCollectSilverCoin) {
-			gm.PieceFlyup(13, gp.thisPiece.transform.position, gp.slotNum, waitTime);
-			gm.gum.typeCurrentCount++;
+			gm.countGoal(13, gp, waitTime);
 		}
 	}
 }

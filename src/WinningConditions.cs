@@ -205,17 +205,18 @@ public class WinningConditions : MonoBehaviour {
 			watchMovesAndGoals();
 			bool outOfMoves = isMaxMovesGame && allowedMoves - gm.moves <= 0;
 			bool outOfTime = isTimerGame && TimeGiven - timeUsed <= 0;
-			if (outOfMoves || outOfTime || boomTriggered || monsterWon) {
+			bool playStops = outOfMoves || outOfTime || boomTriggered || monsterWon;
+			if (playStops) {
 				// No more swaps; the last cascade still counts toward the goals.
 				gm.canMove = false;
 			}
-			if (gm.isBoardStable() && BombPiece.bombPieceNum <= 0) {
+			if (gm.isBoardStable()) {
 				if (goalsMet() && (goalEndsGame() || outOfMoves || outOfTime)) {
 					checking = false;
 					StartCoroutine(playerWins());
 					yield break;
 				}
-				if (outOfMoves || outOfTime || boomTriggered || monsterWon) {
+				if (playStops) {
 					noMoreType = monsterWon ? 2 : boomTriggered ? 3 : outOfMoves ? 0 : 1;
 					isBuy = 0;
 					setIsGameOver(true);
@@ -277,7 +278,7 @@ public class WinningConditions : MonoBehaviour {
 
 		int total = 0, left = 0, done = 0;
 		foreach (List<int> row in gum.typeList) {
-			int rowLeft = goalLeft(row[0], row[1]);
+			int rowLeft = goalLeft(row);
 			total += row[2];
 			left += Mathf.Clamp(rowLeft, 0, row[2]);
 			if (rowLeft <= 0) {
@@ -316,14 +317,14 @@ public class WinningConditions : MonoBehaviour {
 	}
 
 	/// <summary>What is still to collect for one goal row of GameUIManager.typeList ([kind, index, required]).</summary>
-	int goalLeft (int kind, int index) {
-		switch (kind) {
-		case 1: return numToGet[index] - gm.matchCount[index];
+	public int goalLeft (List<int> row) {
+		switch (row[0]) {
+		case 1: return numToGet[row[1]] - gm.matchCount[row[1]];
 		case 2: return randomMonsterNeed;
-		case 3: return spawnTreasuerType[index];
+		case 3: return spawnTreasuerType[row[1]];
 		case 4: return shadesRequiredNeed;
 		case 5: return isBossDead ? 0 : 1;
-		case 6: return upMonsterCollected[index];
+		case 6: return upMonsterCollected[row[1]];
 		case 7: return lollipopNeed;
 		case 8: return christmasTreeRequiredNeed;
 		case 9: return needColorJelly;
@@ -494,7 +495,7 @@ public class WinningConditions : MonoBehaviour {
 	void randomSpecial (PieceDefinition special) {
 		List<Board> plain = new List<Board>();
 		foreach (Board b in gm.board) {
-			if (b != null && b.isFilled && b.piece != null && b.pd is NormalPiece) {
+			if (b.pd is NormalPiece) {
 				plain.Add(b);
 			}
 		}
