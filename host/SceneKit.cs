@@ -28,9 +28,7 @@ namespace Host
 				Transform child = current.transform.Find(parts[i]);
 				if (child == null)
 				{
-					GameObject go = new GameObject(parts[i]);
-					go.transform.SetParent(current.transform);
-					child = go.transform;
+					child = Child(current, parts[i]).transform;
 				}
 				current = child.gameObject;
 			}
@@ -160,10 +158,12 @@ namespace Host
 			return Child(owner, name).AddComponent(type);
 		}
 
-		static GameObject Child(GameObject owner, string name)
+		/// <summary>A new object of that name under the parent.</summary>
+		public static GameObject Child(GameObject parent, string name, bool active = true)
 		{
 			GameObject go = new GameObject(name);
-			go.transform.SetParent(owner.transform);
+			go.transform.SetParent(parent.transform);
+			go.SetActive(active);
 			return go;
 		}
 	}

@@ -59,14 +59,6 @@ namespace Host
 			Fill();
 		}
 
-		static GameObject Child(GameObject parent, string name, bool active = true)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.SetParent(parent.transform);
-			go.SetActive(active);
-			return go;
-		}
-
 		static Sprite Spr(string name)
 		{
 			Sprite s = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));

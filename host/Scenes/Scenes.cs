@@ -1,4 +1,3 @@
-using System;
 using StandIn;
 using UnityEngine;
 
@@ -11,19 +10,9 @@ namespace Host
 		{
 			Player.RegisterScene(0, "LoadScene", LoadSceneBuilder.Build);
 			Player.RegisterScene(1, "StartPage", StartPageBuilder.Build);
-			Register(2, "LevelScene", "Host.LevelSceneBuilder");
-			Register(3, "map", "Host.MapBuilder");
-			Register(4, "GameScene", "Host.GameSceneBuilder");
-		}
-
-		// A scene whose builder has not come in yet loads empty and says so.
-		static void Register(int index, string name, string builder)
-		{
-			Type t = typeof(Scenes).Assembly.GetType(builder);
-			Action build = t != null
-				? (Action)Delegate.CreateDelegate(typeof(Action), t.GetMethod("Build"))
-				: () => Debug.Log(name + ": this scene has not come in yet");
-			Player.RegisterScene(index, name, build);
+			Player.RegisterScene(2, "LevelScene", LevelSceneBuilder.Build);
+			Player.RegisterScene(3, "map", MapBuilder.Build);
+			Player.RegisterScene(4, "GameScene", GameSceneBuilder.Build);
 		}
 
 		/// <summary>The camera every scene has.</summary>

@@ -8,14 +8,12 @@ using StandIn;
 
 namespace CI.HttpClient
 {
-	public enum HttpCompletionOption { AllResponseContent, StreamResponseContent }
+	public enum HttpCompletionOption { AllResponseContent }
 
 	public class HttpResponseMessage<T>
 	{
 		public T Data { get; internal set; }
 		public HttpStatusCode StatusCode { get; internal set; }
-		public Exception Exception { get; internal set; }
-		public bool IsSuccessStatusCode { get { return (int)StatusCode >= 200 && (int)StatusCode <= 299; } }
 	}
 
 	public class JsonContent
@@ -61,7 +59,7 @@ namespace CI.HttpClient
 			Send(new HttpRequestMessage(HttpMethod.Put, uri) { Content = content.ToHttpContent() }, c => c.ReadAsByteArrayAsync(), responseCallback);
 		}
 
-		// A failed request still answers, with no status code and its exception.
+		// A failed request still answers, with no status code.
 		static void Send<T>(HttpRequestMessage request, Func<HttpContent, Task<T>> read, Action<HttpResponseMessage<T>> callback)
 		{
 			PlayerLoopQueue.Ensure();
@@ -76,9 +74,8 @@ namespace CI.HttpClient
 						response.Data = await read(r.Content);
 					}
 				}
-				catch (Exception e)
+				catch (Exception)
 				{
-					response.Exception = e;
 				}
 				if (callback != null)
 					PlayerLoopQueue.Post(() => callback(response));

@@ -17,11 +17,7 @@ namespace Facebook.Unity
 		{
 			AccessToken.CurrentAccessToken = new AccessToken(Settings.FacebookUserId);
 			Player.Write("facebook: login " + Settings.FacebookUserId);
-			Reply(callback, new Result
-			{
-				AccessToken = AccessToken.CurrentAccessToken,
-				RawResult = Raw(new Dictionary<string, object> { { "user_id", Settings.FacebookUserId } })
-			});
+			Reply(callback, new Result { RawResult = Raw(new Dictionary<string, object> { { "user_id", Settings.FacebookUserId } }) });
 		}
 
 		public static void LogOut() { AccessToken.CurrentAccessToken = null; }

@@ -5,18 +5,17 @@ namespace Facebook.Unity
 {
 	public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-	public enum OGActionType { SEND, ASKFOR, TURN }
+	public enum OGActionType { SEND }
 
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET }
 
 	public interface IResult
 	{
 		string Error { get; }
 		string RawResult { get; }
-		bool Cancelled { get; }
 	}
 
-	public interface ILoginResult : IResult { AccessToken AccessToken { get; } }
+	public interface ILoginResult : IResult { }
 	public interface IAppRequestResult : IResult { }
 	public interface IAppLinkResult : IResult { }
 	public interface IGraphResult : IResult { Texture2D Texture { get; } }
@@ -34,8 +33,6 @@ namespace Facebook.Unity
 	{
 		public string Error { get; set; }
 		public string RawResult { get; set; }
-		public bool Cancelled { get; set; }
-		public AccessToken AccessToken { get; set; }
 		public Texture2D Texture { get; set; }
 	}
 }

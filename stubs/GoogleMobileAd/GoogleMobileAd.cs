@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using StandIn;
 using UnityEngine;
 
-public enum GADBannerSize { BANNER, SMART_BANNER, MEDIUM_RECTANGLE, FULL_BANNER, LEADERBOARD }
+public enum GADBannerSize { SMART_BANNER }
 
-public enum GADInAppResolution { UNKNOWN, kGADInAppDoNotPurchase, kGADInAppPurchaseSuccessful, kGADInAppPurchaseFailed }
+public enum GADInAppResolution { UNKNOWN, kGADInAppDoNotPurchase }
 
 public static class GoogleMobileAd
 {
@@ -19,7 +19,6 @@ public static class GoogleMobileAd
 	public static event Action<string> OnAdInAppRequest = delegate { };
 
 	public static bool IsInterstitialReady { get; private set; }
-	public static GADInAppResolution LastInAppResolution { get; private set; }
 
 	public static void Init() { }
 
@@ -71,14 +70,14 @@ public static class GoogleMobileAd
 		PlayerLoopQueue.Next(() => OnInterstitialClosed());
 	}
 
-	public static void RecordInAppResolution(GADInAppResolution resolution) { LastInAppResolution = resolution; }
+	// Nothing here reads the resolution back.
+	public static void RecordInAppResolution(GADInAppResolution resolution) { }
 }
 
 public class GoogleMobileAdBanner
 {
 	public int id { get; private set; }
 	public bool ShowOnLoad = true;
-	public bool IsLoaded { get; private set; }
 	public bool IsOnScreen { get; private set; }
 
 	public event Action<GoogleMobileAdBanner> OnLoadedAction = delegate { };
@@ -90,7 +89,6 @@ public class GoogleMobileAdBanner
 
 	internal void Loaded()
 	{
-		IsLoaded = true;
 		if (ShowOnLoad)
 			Show();
 		OnLoadedAction(this);

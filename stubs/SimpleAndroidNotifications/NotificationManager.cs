@@ -5,9 +5,9 @@ using UnityEngine;
 
 namespace Assets.SimpleAndroidNotifications
 {
-	public enum NotificationIcon { Bell, Clock, Event, Heart, Message, Star }
+	public enum NotificationIcon { Bell, Heart, Message }
 
-	public enum NotificationExecuteMode { Inexact, Exact, ExactAndAllowWhileIdle }
+	public enum NotificationExecuteMode { Inexact }
 
 	public class NotificationParams
 	{

@@ -46,13 +46,6 @@ namespace StandIn
 			lock (Log) Log.Clear();
 		}
 
-		/// <summary>Sends OnApplicationPause(paused) to the components of every active object.</summary>
-		public static void Pause(bool paused)
-		{
-			foreach (GameObject go in Engine.objects.ToArray())
-				if (!go.destroyed && go.activeInHierarchy) go.SendMessage("OnApplicationPause", paused);
-		}
-
 		/// <summary>A GameObject that is an asset: not in the scene, gets no messages, not found by Find; Instantiate makes a live copy.</summary>
 		public static GameObject CreatePrefab(string name) => new GameObject(name, false) { isAsset = true };
 		/// <summary>What Resources.Load(path) returns (after a file of that name).</summary>

@@ -18,8 +18,6 @@ namespace StandIn
 		public static string[] FacebookFriends { get; set; } = new string[0];
 		public static int ScreenWidth { get; set; } = 720;
 		public static int ScreenHeight { get; set; } = 1280;
-		/// <summary>Application.identifier.</summary>
-		public static string Identifier { get; set; } = "com.example.petmatch";
 
 		/// <summary>Reads GAME_DATA_DIR, GAME_SEED, GAME_SAVE_SERVER, GAME_FB_USER, GAME_FB_FRIENDS (comma separated).</summary>
 		public static void FromEnvironment()

@@ -11,22 +11,12 @@ namespace UnityEngine
 
 		public GameObject gameObject { get => go; internal set => go = value; }
 		public Transform transform => go?.transform;
-		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string t) => go.tag == t;
 
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
-		public Component GetComponent(string type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>(false);
-		public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
-		public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type, false);
-		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public void SendMessage(string method) => go.SendMessage(method);
-		public void SendMessage(string method, object value) => go.SendMessage(method, value);
-		public void SendMessage(string method, object value, SendMessageOptions options) => go.SendMessage(method, value);
 	}
 
 	public class Behaviour : Component
@@ -43,7 +33,6 @@ namespace UnityEngine
 				if (value) Engine.Enable(this); else Engine.Disable(this);
 			}
 		}
-		public bool isActiveAndEnabled => isEnabled && go != null && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -58,17 +47,9 @@ namespace UnityEngine
 			return null;
 		}
 		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.method == methodName);
-		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.root == routine);
-		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
 		public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 
 		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, at = Time.time + time, frame = Time.frameCount, repeat = -1 });
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, at = Time.time + time, frame = Time.frameCount, repeat = repeatRate });
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == (object)this);
-		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
-		public bool IsInvoking() => Engine.invokes.Exists(i => i.owner == (object)this);
-		public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == (object)this && i.method == methodName);
-
-		public static void print(object message) => Debug.Log(message);
 	}
 }

@@ -6,90 +6,63 @@ namespace UnityEngine
 {
 	public struct AnimatorStateInfo
 	{
-		internal string state;
 		public float normalizedTime { get; internal set; }
-		public float length => 1f;
-		public bool IsName(string name) => state == name || (state != null && state.EndsWith("." + name));
 	}
 
-	/// <summary>Parameters and a current state name; each state "plays" for one second of game time per loop.</summary>
+	/// <summary>Integer parameters; a change (or a trigger) enters a new state, which "plays" for one second of game time per loop.</summary>
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-		string state = "";
+		readonly Dictionary<string, int> parameters = new Dictionary<string, int>();
 		float stateStart;
-		void Enter(string s) { state = s; stateStart = Time.time; }
-		public void SetInteger(string name, int value) { if (!(parameters.TryGetValue(name, out var v) && v is int i && i == value)) { parameters[name] = value; Enter(name + "=" + value); } }
-		public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
-		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public void SetTrigger(string name) => Enter(name);
-		public void Play(string stateName) => Enter(stateName);
-		public void Play(string stateName, int layer) => Enter(stateName);
-		public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName); stateStart -= normalizedTime; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { state = state, normalizedTime = Time.time - stateStart };
+		public void SetInteger(string name, int value) { if (!(parameters.TryGetValue(name, out int i) && i == value)) { parameters[name] = value; stateStart = Time.time; } }
+		public int GetInteger(string name) => parameters.TryGetValue(name, out int i) ? i : 0;
+		public void SetTrigger(string name) => stateStart = Time.time;
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { normalizedTime = Time.time - stateStart };
 	}
 
 	/// <summary>Play(name) makes isPlaying true for half a second of game time.</summary>
 	public class Animation : Behaviour
 	{
-		internal const float ClipLength = 0.5f;
 		float until = -1f;
-		string clip = "";
 		public bool isPlaying => Time.time < until;
-		public bool Play() => Play(clip);
-		public bool Play(string animation) { clip = animation ?? ""; until = Time.time + ClipLength; return true; }
-		public bool IsPlaying(string name) => isPlaying && clip == name;
-		public void Stop() { until = -1f; }
-		public void Stop(string name) { if (clip == name) until = -1f; }
+		public bool Play(string animation) { until = Time.time + 0.5f; return true; }
 	}
 
+	/// <summary>Its timings, read back; nothing is drawn, so Play has nothing to do.</summary>
 	public class ParticleSystem : Component
 	{
 		internal float duration = 1f, startDelay, startLifetime = 1f;
-		float playStart = -1f;
-		bool playing;
-		public bool loop { get; set; }
-		public bool isPlaying => playing && (loop || Time.time < playStart + startDelay + duration + startLifetime);
-		public void Play() { playing = true; playStart = Time.time; }
-		public void Stop() { playing = false; }
+		public bool loop { get; }
+		public void Play() { }
 		public MainModule main => new MainModule(this);
 
 		public struct MainModule
 		{
 			readonly ParticleSystem ps;
 			internal MainModule(ParticleSystem ps) { this.ps = ps; }
-			public float duration { get => ps.duration; set => ps.duration = value; }
-			public bool loop { get => ps.loop; set => ps.loop = value; }
-			public float startDelayMultiplier { get => ps.startDelay; set => ps.startDelay = value; }
-			public float startLifetimeMultiplier { get => ps.startLifetime; set => ps.startLifetime = value; }
+			public float duration => ps.duration;
+			public float startDelayMultiplier => ps.startDelay;
+			public float startLifetimeMultiplier => ps.startLifetime;
 		}
 	}
 
-	public class AudioClip : Object
-	{
-		public float length { get; set; } = 1f;
-	}
+	public class AudioClip : Object { }
 
+	/// <summary>Its settings, read back; there is no sound, so playing has nothing to do.</summary>
 	public class AudioSource : Behaviour
 	{
-		float until = -1f;
-		bool paused;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public bool mute { get; set; }
 		public bool loop { get; set; }
-		public bool isPlaying => !paused && until >= 0 && (loop || Time.time < until);
-		public void Play() { paused = false; until = Time.time + (clip != null ? clip.length : 0f); }
-		public void Pause() { paused = true; }
-		public void Stop() { paused = false; until = -1f; }
-		public void PlayOneShot(AudioClip clip) { }
+		public void Play() { }
+		public void Pause() { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
+		public int width { get; set; }
+		public int height { get; set; }
 	}
 	public class Texture2D : Texture
 	{
@@ -98,12 +71,10 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f);
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
-			new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture != null ? texture.name : "" };
+			new Sprite { rect = rect, name = texture != null ? texture.name : "" };
 	}
 
 	public class Material : Object
@@ -120,88 +91,59 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material shared, own;
-		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
-		public Material sharedMaterial { get => shared; set { shared = value; own = null; } }
-		/// <summary>Reading gives this renderer its own copy of the shared material, as Unity does.</summary>
-		public Material material
-		{
-			get => own ??= shared = new Material(shared) { name = (shared?.name ?? "Default") + " (Instance)" };
-			set { own = shared = value; }
-		}
+		public Material material { get; set; }
+		public Material sharedMaterial => material;
 	}
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 	}
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
-	public class Font : Object { }
+	public enum FontStyle { Normal, Bold }
+	public enum TextAnchor { LowerCenter }
 
 	public class TextMesh : Component
 	{
 		public string text { get; set; } = "";
 		public int fontSize { get; set; }
 		public FontStyle fontStyle { get; set; }
-		public Color color { get; set; } = Color.white;
-		public TextAnchor anchor { get; set; }
-		public Font font { get; set; }
 	}
 
 	// ---- immediate-mode GUI: state only, draws nothing ----
 	public class GUIStyleState
 	{
 		public Color textColor { get; set; } = Color.black;
-		public Texture2D background { get; set; }
 	}
 	public class GUIStyle
 	{
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { if (other != null) { name = other.name; fontSize = other.fontSize; alignment = other.alignment; fontStyle = other.fontStyle; } }
-		public string name { get; set; } = "";
-		public GUIStyleState normal { get; set; } = new GUIStyleState();
-		public int fontSize { get; set; }
-		public FontStyle fontStyle { get; set; }
-		public TextAnchor alignment { get; set; }
+		public GUIStyleState normal { get; } = new GUIStyleState();
 	}
 	public class GUISkin : ScriptableObject
 	{
 		readonly Dictionary<string, GUIStyle> styles = new Dictionary<string, GUIStyle>(StringComparer.OrdinalIgnoreCase);
-		public GUIStyle label { get; set; } = new GUIStyle { name = "label" };
-		public GUIStyle GetStyle(string styleName) => styles.TryGetValue(styleName, out var s) ? s : styles[styleName] = new GUIStyle { name = styleName };
+		public GUIStyle GetStyle(string styleName) => styles.TryGetValue(styleName, out var s) ? s : styles[styleName] = new GUIStyle();
 	}
 	public static class GUI
 	{
 		static GUISkin skinSet;
 		public static GUISkin skin { get => skinSet ??= new GUISkin(); set => skinSet = value; }
 		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
-		public static float HorizontalScrollbar(Rect position, float value, float size, float leftValue, float rightValue) => value;
 		public static float HorizontalScrollbar(Rect position, float value, float size, float leftValue, float rightValue, GUIStyle style) => value;
 	}
 }
 
 namespace UnityEngine.UI
 {
-	public class Graphic : MonoBehaviour
-	{
-		public Color color { get; set; } = Color.white;
-	}
+	public class Graphic : MonoBehaviour { }
 	public class Image : Graphic
 	{
 		public Sprite sprite { get; set; }
-		public float fillAmount { get; set; } = 1f;
 	}
 	public class Text : Graphic
 	{
 		public string text { get; set; } = "";
-		public int fontSize { get; set; } = 14;
 	}
 }

@@ -13,9 +13,7 @@ namespace UnityEngine
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] components) : this(name, true) { foreach (Type t in components) AddComponent(t); }
 		internal GameObject(string name, bool register)
 		{
 			this.name = name;
@@ -32,7 +30,6 @@ namespace UnityEngine
 		public Transform transform => tr;
 		public GameObject gameObject => this;
 		public bool activeInHierarchy => activeSelf && (tr.parent == null || tr.parent.gameObject.activeInHierarchy);
-		public bool CompareTag(string t) => tag == t;
 
 		public void SetActive(bool value)
 		{
@@ -59,11 +56,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() => tr.Collect<T>(false, true, false).ToArray();
 		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 		public T GetComponentInChildren<T>(bool includeInactive) { var l = tr.Collect<T>(includeInactive, false, true); return l.Count > 0 ? l[0] : default; }
@@ -84,7 +76,6 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string method) => Engine.SendToAll(this, method, null, false);
-		public void SendMessage(string method, object value) => Engine.SendToAll(this, method, value, true);
 		public void SendMessage(string method, object value, SendMessageOptions options) => Engine.SendToAll(this, method, value, true);
 
 		public static GameObject Find(string name)
@@ -103,5 +94,5 @@ namespace UnityEngine
 		}
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 }

@@ -34,7 +34,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) => Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.pendingDestroy.Add((obj, Time.time + t)); }
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -46,7 +45,6 @@ namespace UnityEngine
 			foreach (Object o in Engine.LiveObjects(typeof(T))) return (T)o;
 			return null;
 		}
-		public static Object FindObjectOfType(Type t) { foreach (Object o in Engine.LiveObjects(t)) return o; return null; }
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			var list = new List<T>();
@@ -54,16 +52,9 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public static Object Instantiate(Object original) => Cloner.Clone(original, null, false, null);
-		public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, parent, false, null);
-		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) => Cloner.Clone(original, parent, worldPositionStays, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, null, false, (position, rotation));
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Clone(original, parent, false, (position, rotation));
-		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, false, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, null);
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Clone(original, parent, worldPositionStays, null);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, null, false, (position, rotation));
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, (position, rotation));
+		public static Object Instantiate(Object original) => Cloner.Clone(original, null);
+		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null);
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, (position, rotation));
 	}
 
 	/// <summary>Copies an object: a GameObject hierarchy with its components' field values, remapping inner references.</summary>
@@ -71,7 +62,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-		public static Object Clone(Object original, Transform parent, bool worldStays, (Vector3 pos, Quaternion rot)? place)
+		public static Object Clone(Object original, (Vector3 pos, Quaternion rot)? place)
 		{
 			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -91,7 +82,6 @@ namespace UnityEngine
 			foreach (var (s, d) in pairs) CopyFields(s, d, map);
 			copy.name = srcGo.name + "(Clone)";
 			Transform t = copy.transform;
-			if (parent != null) t.SetParent(parent, worldStays);
 			if (place.HasValue) { t.position = place.Value.pos; t.rotation = place.Value.rot; }
 			if (!copy.isAsset) { copy.Register(); Engine.Activated(copy); }
 			return original is Component ? (Object)map[original] : copy;

@@ -23,15 +23,13 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public class WaitForEndOfFrame : YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float time) { seconds = time; } }
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
 		internal string method;
-		internal IEnumerator root;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
-		internal int wait; // 0 next frame, 1 scaled time, 2 real time, 3 end of frame, 4 other coroutine, 5 async operation
+		internal int wait; // 0 next frame, 1 scaled time, 3 end of frame, 4 other coroutine, 5 async operation
 		internal float until;
 		internal int frame;
 		internal object on;
@@ -171,7 +169,7 @@ namespace UnityEngine
 				Debug.LogError("StartCoroutine on the inactive object '" + owner.name + "' is ignored.");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, method = method, root = routine };
+			var co = new Coroutine { owner = owner, method = method };
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			Step(co);
@@ -204,7 +202,6 @@ namespace UnityEngine
 					case Coroutine other: if (other.done) continue; co.wait = 4; return;
 					case AsyncOperation op: if (op.isDone) continue; co.wait = 5; return;
 					case WaitForSeconds ws: co.wait = 1; co.until = Time.time + ws.seconds; return;
-					case WaitForSecondsRealtime wr: co.wait = 2; co.until = Time.unscaledTime + wr.seconds; return;
 					case WaitForEndOfFrame _: co.wait = 3; co.frame = inEndOfFrame ? Time.frameCount + 1 : Time.frameCount; return;
 					default: co.wait = 0; return;
 				}
@@ -215,7 +212,6 @@ namespace UnityEngine
 			switch (c.wait)
 			{
 				case 1: return c.frame <= Time.frameCount && Time.time >= c.until - 1e-5f;
-				case 2: return c.frame <= Time.frameCount && Time.unscaledTime >= c.until - 1e-5f;
 				case 3: return false;
 				case 4: return ((Coroutine)c.on).done;
 				case 5: return ((AsyncOperation)c.on).isDone;

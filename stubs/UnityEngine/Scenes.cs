@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (not rebuilt): scenes (SceneManager, Scene, AsyncOperation, Application.LoadLevel) built by host-registered builders.
+// Stand-in for Unity's engine (not rebuilt): scenes (SceneManager, Scene, AsyncOperation) built by host-registered builders.
 using System;
 using System.Collections.Generic;
 
@@ -22,20 +22,17 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
 	}
 
 	public static class SceneManager
 	{
 		internal static readonly List<(int index, string name, Action build)> scenes = new List<(int, string, Action)>();
-		static Scene active = new Scene { buildIndex = -1 };
+		static Scene active;
 		static (int index, string name, Action build)? pending;
 		static readonly List<(AsyncOperation op, (int, string, Action) scene)> asyncLoads = new List<(AsyncOperation, (int, string, Action))>();
 
 		public static Scene GetActiveScene() => active;
 		public static void LoadScene(string sceneName) { var s = Lookup(sceneName, -1); if (s != null) pending = s; }
-		public static void LoadScene(int sceneBuildIndex) { var s = Lookup(null, sceneBuildIndex); if (s != null) pending = s; }
-		public static AsyncOperation LoadSceneAsync(string sceneName) => Async(Lookup(sceneName, -1));
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => Async(Lookup(null, sceneBuildIndex));
 
 		static (int, string, Action)? Lookup(string name, int index)
@@ -76,7 +73,7 @@ namespace UnityEngine.SceneManagement
 			foreach (GameObject go in Engine.objects.ToArray())
 				if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) Engine.DestroyNow(go);
 			Engine.pendingDestroy.RemoveAll(p => Object.IsNull(p.obj));
-			active = new Scene { name = s.name, buildIndex = s.index };
+			active = new Scene { name = s.name };
 			Engine.building = true;
 			try { s.build(); }
 			catch (Exception e) { StandIn.Player.Write("Exception in the builder of scene '" + s.name + "': " + e); }
@@ -86,7 +83,7 @@ namespace UnityEngine.SceneManagement
 
 		internal static void Reset()
 		{
-			active = new Scene { buildIndex = -1 };
+			active = default;
 			pending = null; pendingOp = null;
 			asyncLoads.Clear();
 		}

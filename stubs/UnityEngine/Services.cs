@@ -9,19 +9,16 @@ using StandIn;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
 	public static class Application
 	{
-		public static string identifier => Settings.Identifier;
+		public static string identifier => "com.example.petmatch";
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool isPlaying => true;
-		public static string persistentDataPath => Settings.DataFolder;
 		public static void Quit() => Player.QuitRequested = true;
 		public static void OpenURL(string url) => Player.Write("OpenURL: " + url);
 		public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
-		public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
 	}
 
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
@@ -36,32 +33,25 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Player.Write(message == null ? "Null" : message.ToString());
-		public static void Log(object message, Object context) => Log(message);
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
 		public static void LogWarning(object message) => Player.Write("Warning: " + message);
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Player.Write("Error: " + message);
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception e) => Player.Write("Exception: " + e);
 	}
 
 	// ---- input ----
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { None = 0, Escape = 27 }
+	public enum TouchPhase { Began, Moved, Ended }
 	public struct Touch
 	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
+		public Vector2 position { get; }
+		public TouchPhase phase { get; }
 	}
 
 	public static class Input
 	{
 		internal static readonly Queue<(int kind, Vector3 pos, KeyCode key)> feed = new Queue<(int, Vector3, KeyCode)>(); // 0 move, 1 down, 2 up, 3 key
 		static readonly bool[] button = new bool[3], down = new bool[3], up = new bool[3];
-		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 		static bool moved;
 		static GameObject pressTarget, overTarget;
 
@@ -73,23 +63,20 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int b) => b >= 0 && b < 3 && up[b];
 		public static bool GetKey(KeyCode k) => keys.Contains(k);
 		public static bool GetKeyDown(KeyCode k) => keysDown.Contains(k);
-		public static bool GetKeyUp(KeyCode k) => keysUp.Contains(k);
-		public static bool GetKey(string name) => GetKey(Parse(name));
 		public static bool GetKeyDown(string name) => GetKeyDown(Parse(name));
-		public static bool GetKeyUp(string name) => GetKeyUp(Parse(name));
-		static KeyCode Parse(string n) => Enum.TryParse(n.Replace(" ", ""), true, out KeyCode k) ? k : n == "enter" ? KeyCode.Return : KeyCode.None;
+		static KeyCode Parse(string n) => Enum.TryParse(n, true, out KeyCode k) ? k : KeyCode.None;
 
 		/// <summary>Applies the host's queued input for this frame: the keys, and either the moves up to the next button change or that one change.</summary>
 		internal static void NextFrame()
 		{
 			for (int i = 0; i < 3; i++) down[i] = up[i] = false;
-			keysUp.Clear(); keysUp.UnionWith(keys); keys.Clear(); keysDown.Clear();
+			keys.Clear(); keysDown.Clear();
 			moved = false;
 			bool pressed = false;
 			while (feed.Count > 0)
 			{
 				var (kind, pos, key) = feed.Peek();
-				if (kind == 3) { feed.Dequeue(); keysUp.Remove(key); keys.Add(key); keysDown.Add(key); continue; }
+				if (kind == 3) { feed.Dequeue(); keys.Add(key); keysDown.Add(key); continue; }
 				if (pressed || (kind != 0 && moved)) break; // a button change gets a frame of its own
 				feed.Dequeue();
 				pressed = kind != 0;
@@ -121,7 +108,7 @@ namespace UnityEngine
 		}
 		internal static void Reset()
 		{
-			feed.Clear(); keys.Clear(); keysDown.Clear(); keysUp.Clear();
+			feed.Clear(); keys.Clear(); keysDown.Clear();
 			for (int i = 0; i < 3; i++) button[i] = down[i] = up[i] = false;
 			mousePosition = Vector3.zero; moved = false; pressTarget = overTarget = null;
 		}
@@ -131,10 +118,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize { get; set; } = 5f;
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float depth { get; set; }
-		float? aspectSet;
-		public float aspect { get => aspectSet ?? (float)Screen.width / Screen.height; set => aspectSet = value; }
+		public float nearClipPlane => 0.3f;
+		public float aspect { get; set; }
 
 		public static Camera main
 		{
@@ -177,17 +162,15 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
 		internal virtual bool HitXY(Vector3 p, out float zNear) { zNear = 0; return false; }
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 		internal override bool HitXY(Vector3 p, out float zNear)
 		{
-			Vector3 s = transform.lossyScale, c = transform.position + Vector3.Scale(center, s);
+			Vector3 s = transform.lossyScale, c = transform.position;
 			Vector3 h = Vector3.Scale(size, s) / 2f;
 			h = new Vector3(Math.Abs(h.x), Math.Abs(h.y), Math.Abs(h.z));
 			zNear = c.z - h.z;
@@ -198,18 +181,12 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform => collider?.transform;
 	}
 
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity);
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray.origin, ray.direction, out hit, maxDistance);
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) => Raycast(ray.origin, ray.direction, out hit, maxDistance);
-		public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(origin, direction, out _, float.PositiveInfinity);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(origin, direction, out hit, float.PositiveInfinity);
 		/// <summary>Rays run along z (orthographic): the nearest active box whose x/y extent holds the ray's x/y.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
 		{
@@ -218,11 +195,11 @@ namespace UnityEngine
 			foreach (Object o in Engine.LiveObjects(typeof(Collider)))
 			{
 				var col = (Collider)o;
-				if (!col.enabled || !col.HitXY(origin, out float z)) continue;
+				if (!col.HitXY(origin, out float z)) continue;
 				float d = Math.Max(0f, (z - origin.z) * Math.Sign(direction.z == 0 ? 1 : direction.z));
 				if (d > maxDistance || d >= best) continue;
 				best = d;
-				hit = new RaycastHit { collider = col, distance = d, point = new Vector3(origin.x, origin.y, z) };
+				hit = new RaycastHit { collider = col };
 			}
 			return hit.collider != null;
 		}
@@ -253,12 +230,9 @@ namespace UnityEngine
 
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int def) => Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out int i) ? i : def;
-		public static float GetFloat(string key) => GetFloat(key, 0f);
-		public static float GetFloat(string key, float def) => Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : def;
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string def) => Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : def;
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value ?? "");
 		public static bool HasKey(string key) => Data.ContainsKey(key);
 		public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
@@ -273,8 +247,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		byte[] data;
-		public TextAsset() { data = new byte[0]; }
-		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
 		internal TextAsset(byte[] bytes, string name) { data = bytes; this.name = name; }
 		public byte[] bytes => data;
 		public string text
@@ -290,7 +262,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
 		public static Object Load(string path) => Load(path, typeof(Object));
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 		public static Object Load(string path, Type type)
 		{
 			if (cache.TryGetValue(path, out Object o) && o && type.IsInstanceOfType(o)) return o;
@@ -317,17 +288,12 @@ namespace UnityEngine
 			return null;
 		}
 		public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
 		public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest { asset = Load(path, type), progress = 1f, isDone = true };
 		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { progress = 1f, isDone = true };
 		internal static void Reset() => cache.Clear();
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-		public static ScriptableObject CreateInstance(Type t) => (ScriptableObject)Activator.CreateInstance(t, true);
-	}
+	public class ScriptableObject : Object { }
 
 	public static class JsonUtility
 	{
@@ -345,29 +311,15 @@ namespace UnityEngine
 		public static string ToJson(object obj) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), options);
 		public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
 		public static object FromJson(string json, Type type) => string.IsNullOrEmpty(json) ? null : JsonSerializer.Deserialize(json, type, options);
-		public static void FromJsonOverwrite(string json, object target)
-		{
-			object src = FromJson(json, target.GetType());
-			if (src == null) return;
-			using (JsonDocument doc = JsonDocument.Parse(json))
-				foreach (JsonProperty p in doc.RootElement.EnumerateObject())
-				{
-					var f = target.GetType().GetField(p.Name);
-					if (f != null && !f.IsStatic) f.SetValue(target, f.GetValue(src));
-				}
-		}
 	}
 
 	// ---- attributes ----
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public readonly float height; public SpaceAttribute() { height = 8; } public SpaceAttribute(float height) { this.height = height; } }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public readonly float height; public SpaceAttribute(float height) { this.height = height; } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type t, Type t2) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 }
 
 namespace UnityEngine.EventSystems
@@ -375,13 +327,13 @@ namespace UnityEngine.EventSystems
 	public class EventSystem : MonoBehaviour
 	{
 		static EventSystem instance;
-		public static EventSystem current { get => Object.IsNull(instance) ? instance = new EventSystem() : instance; set => instance = value; }
+		public static EventSystem current => Object.IsNull(instance) ? instance = new EventSystem() : instance;
 		public bool IsPointerOverGameObject() => false;
-		public bool IsPointerOverGameObject(int pointerId) => false;
 	}
 }
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface ILocalUser { string id { get; } string userName { get; } bool authenticated { get; } }
+	// src only imports the namespace (a namespace exists only with a type in it).
+	public interface ILocalUser { }
 }

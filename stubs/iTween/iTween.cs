@@ -11,7 +11,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeInOutSine, easeOutBack, easeOutCirc, easeOutCubic, easeOutExpo }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	string kind;
 	Hashtable args;
@@ -126,7 +126,7 @@ public class iTween : MonoBehaviour
 		Call("onupdate");
 		if (p < 1) return;
 		if (loop == LoopType.none) Stop();
-		else { elapsed = 0; if (loop == LoopType.pingPong) reverse = !reverse; }
+		else { elapsed = 0; reverse = !reverse; }
 		Call("oncomplete");
 	}
 
