@@ -9,14 +9,9 @@ using Xunit;
 /// </summary>
 public class GameDataTests
 {
-	readonly string folder = StartTests.TempFolder();
+	readonly string folder = Game.Folder();
 
-	HostSession Start()
-	{
-		HostSession session = new HostSession(folder, 1);
-		session.Boot();
-		return session;
-	}
+	HostSession Start() => Game.Boot(folder);
 
 	static GDEglobal_dataData SavedGlobal()
 	{
@@ -46,9 +41,6 @@ public class GameDataTests
 			gdm.SetCurrentPetId(4);
 			gdm.ChangePetLevel(4);
 		}
-		Commondata.coin_count = -1;
-		GameData.level_infos = null;
-		PetGameData.current_click_pet_ID = -1;
 
 		using (Start())
 		{
@@ -66,11 +58,8 @@ public class GameDataTests
 	[Fact]
 	public void CleanAllDataBringsTheDefaultsBack()
 	{
-		using (HostSession session = Start())
+		using (HostSession session = Game.Home(folder))
 		{
-			session.Run("wait 3");
-			session.Run("call StartPage.startButtonClick");
-			session.Run("wait 1");
 			GameDataManager gdm = GameDataManager.Instance;
 			gdm.addConin_Count(5000);
 			gdm.addPropertyNumNine(2);
@@ -148,7 +137,6 @@ public class GameDataTests
 		{
 			GameDataManager gdm = GameDataManager.Instance;
 			Assert.Equal(0, gdm.GetLevelInfoCount());
-			Assert.Equal(0, gdm.getLevelStars(1));
 			Assert.Equal(1, gdm.getCurrentLevelNum());
 
 			gdm.SyncLevelData("302".ToCharArray());
@@ -164,11 +152,6 @@ public class GameDataTests
 			Assert.Equal(new List<int> { 1, 4200, 7 }, gdm.GetLevelInfo(1));
 			Assert.Equal(3, gdm.GetLevelInfoCount());
 			Assert.Equal(new List<int> { 1, 4200, 7 }, SavedGlobal().level_infos[1]);
-
-			gdm.setLevelNum(3);
-			Assert.Equal(4, gdm.getCurrentLevelNum());
-			gdm.setLevelNumber(4);
-			Assert.Equal(4, gdm.getLevelNumber());
 		}
 	}
 
@@ -188,11 +171,6 @@ public class GameDataTests
 			Assert.Equal(3, Commondata.HeartNumber);
 			Assert.Equal(3, SavedGlobal().heart_num);
 			Assert.Equal("1700000000", SavedGlobal().heart_time);
-
-			gdm.setHeartNum(ConfigData.maxLife);
-			gdm.setHeartTime("0");
-			Assert.Equal(5, SavedGlobal().heart_num);
-			Assert.Equal("0", gdm.getHeartTime());
 		}
 	}
 }

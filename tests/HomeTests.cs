@@ -8,67 +8,34 @@ using Xunit;
 // The home screen and pet room ("LevelScene"), one test a job, through the host's commands.
 public class HomeTests
 {
-	static HostSession Home(string dir = null)
-	{
-		HostSession s = new HostSession(dir ?? StartTests.TempFolder(), 1);
-		s.Boot();
-		s.Run("wait 3");
-		s.Run("call StartPage.startButtonClick");
-		s.Run("wait 0.2");
-		return s;
-	}
-
 	static void SetCoins(int coins)
 	{
 		GameDataManager.Instance.addConin_Count(coins - Commondata.coin_count);
 	}
 
-	// Nothing the scene ran threw.
-	static void NoErrors()
-	{
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Exception"));
-	}
-
-	static bool Shown(string path)
-	{
-		return GameObject.Find(path) != null;
-	}
-
-	[Fact]
-	public void StartPageLeadsHome()
-	{
-		using (HostSession s = Home())
-		{
-			string show = s.Run("show");
-			Assert.Contains("scene: LevelScene", show);
-			Assert.Contains("MainPanel", show);
-			NoErrors();
-		}
-	}
-
 	[Fact]
 	public void FirstRunGives200CoinsOnceAndSchedulesTheDailyReminder()
 	{
-		string dir = StartTests.TempFolder();
-		using (Home(dir))
+		string dir = Game.Folder();
+		using (Game.Home(dir))
 		{
 			Assert.Equal(200, Commondata.coin_count);
 			Assert.Equal(1, PlayerPrefs.GetInt("HasDailyRewardNotifi", 0));
 			int id = PlayerPrefs.GetInt("DailyRewardNotificationID", 0);
 			Assert.Contains(NotificationManager.Scheduled, n => n.Id == id && n.Title == "Daily Reward");
 		}
-		using (Home(dir))
+		using (Game.Home(dir))
 		{
 			Assert.Equal(200, Commondata.coin_count);
-			NoErrors();
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void ChoosingAnOwnedPetShowsItInTheRoomAndSavesIt()
 	{
-		string dir = StartTests.TempFolder();
-		using (HostSession s = Home(dir))
+		string dir = Game.Folder();
+		using (HostSession s = Game.Home(dir))
 		{
 			GameDataManager.Instance.BuyPets(3);
 			s.Run("call PanelPetAds.IknowBtnClick");
@@ -77,22 +44,22 @@ public class HomeTests
 			Assert.Equal(-1, PetGameData.current_click_pet_ID);
 			s.Run("call PetInfoManager.ShowPetInfo 3");
 			Assert.Equal(3, PetGameData.current_click_pet_ID);
-			Assert.True(Shown("UI Root/PetRoom/Pets/Pet3"));
+			Assert.True(Game.On("UI Root/PetRoom/Pets/Pet3"));
 		}
-		using (HostSession s = Home(dir))
+		using (HostSession s = Game.Home(dir))
 		{
 			Assert.Contains("PetRoom/PetLv: Lv.1", s.Run("show"));
 			Assert.Equal(3, PetGameData.current_click_pet_ID);
-			Assert.True(Shown("UI Root/PetRoom/Pets/Pet3"));
-			Assert.False(Shown("UI Root/PetRoom/Pets/Pet11"));
-			NoErrors();
+			Assert.True(Game.On("UI Root/PetRoom/Pets/Pet3"));
+			Assert.False(Game.On("UI Root/PetRoom/Pets/Pet11"));
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void UpgradingAPetSpendsCoinsAndTooFewOpenTheShopCoinsTab()
 	{
-		using (HostSession s = Home())
+		using (HostSession s = Game.Home())
 		{
 			GameDataManager.Instance.BuyPets(0);
 			s.Run("call PanelPetAds.IknowBtnClick");
@@ -109,15 +76,15 @@ public class HomeTests
 			s.Run("call UpgradePetCostCoin.OnclickUpgrade");
 			Assert.Equal(2, PetGameData.AllPetsLv[0]);
 			Assert.Equal(500, Commondata.coin_count);
-			Assert.True(Shown("UI Root/PanelShop/PanelCoins"));
-			NoErrors();
+			Assert.True(Game.On("UI Root/PanelShop/PanelCoins"));
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void HatchingUnlocksANewPetOrLevelsUpADuplicate()
 	{
-		using (HostSession s = Home())
+		using (HostSession s = Game.Home())
 		{
 			SetCoins(8000);
 			s.Run("call PanelPetAds.buyPet");
@@ -126,7 +93,7 @@ public class HomeTests
 			Assert.Equal(4000, Commondata.coin_count);
 			Assert.Equal(1, PetGameData.PetUnlockOrNot.Count(x => x == 1));
 			Assert.Equal(PetGameData.PetUnlockOrNot.IndexOf(1), PetGameData.current_click_pet_ID);
-			Assert.True(Shown("UI Root/PanelBuyPets/PanelBuyPetOver"));
+			Assert.True(Game.On("UI Root/PanelBuyPets/PanelBuyPetOver"));
 
 			for (int i = 0; i < 11; i++)
 			{
@@ -138,19 +105,19 @@ public class HomeTests
 			s.Run("wait 2.5");
 			Assert.Equal(0, Commondata.coin_count);
 			Assert.Equal(levels + 1, PetGameData.AllPetsLv.Sum());
-			Assert.True(Shown("UI Root/PanelBuyPets/PanelBuyPetOver/LvUpgrade"));
-			NoErrors();
+			Assert.True(Game.On("UI Root/PanelBuyPets/PanelBuyPetOver/LvUpgrade"));
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void ShopSellsBundlesAndBoostersForCoins()
 	{
-		using (HostSession s = Home())
+		using (HostSession s = Game.Home())
 		{
 			s.Run("call PanelPetAds.buyPet");
 			s.Run("call BuyPets.buyPets");
-			Assert.True(Shown("UI Root/PanelShop/PanelCoins"));
+			Assert.True(Game.On("UI Root/PanelShop/PanelCoins"));
 			SetCoins(20000);
 			s.Run("call LevelScneShopManager.closeMoCoinsPanel");
 			s.Run("call LevelScneShopManager.Button_Package_ZuHe1");
@@ -158,24 +125,24 @@ public class HomeTests
 			Assert.Equal(3, PropertyData.property_num_one);
 			Assert.Equal(3, PropertyData.property_num_ref);
 			s.Run("call LevelScneShopManager.ButtonBooster");
-			Assert.True(Shown("UI Root/PanelShop/PanelBooster"));
+			Assert.True(Game.On("UI Root/PanelShop/PanelBooster"));
 			s.Run("call LevelScneShopManager.Button_Booster_PropertyV1");
 			Assert.Equal(4000, Commondata.coin_count);
 			Assert.Equal(3, PropertyData.property_num_v);
 			s.Run("call LevelScneShopManager.Button_Booster_PropertyV2");
 			Assert.Equal(4000, Commondata.coin_count);
-			Assert.True(Shown("UI Root/PanelShop/PanelCoins"));
+			Assert.True(Game.On("UI Root/PanelShop/PanelCoins"));
 			s.Run("call LevelScneShopManager.ShopHide");
-			Assert.False(Shown("UI Root/PanelShop"));
-			NoErrors();
+			Assert.False(Game.On("UI Root/PanelShop"));
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void MusicAndSoundSwitchOffAndStaySo()
 	{
-		string dir = StartTests.TempFolder();
-		using (HostSession s = Home(dir))
+		string dir = Game.Folder();
+		using (HostSession s = Game.Home(dir))
 		{
 			s.Run("call MainButton.MusicButton");
 			s.Run("call MainButton.SoundButton");
@@ -183,23 +150,23 @@ public class HomeTests
 			Assert.False(GameData.Sound_state);
 			Assert.False(HostSession.Active<AudioPlayer>().enableSoundFX);
 		}
-		using (HostSession s = Home(dir))
+		using (HostSession s = Game.Home(dir))
 		{
 			Assert.False(GameData.Music_state);
 			Assert.Equal("SoundOffPNG", HostSession.Active<MainButton>().soundbutton.normalSprite);
 			s.Run("call MainButton.MusicButton");
 			Assert.True(GameData.Music_state);
-			NoErrors();
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void EscapeOpensTheExitPanelWithMoreGames()
 	{
-		using (HostSession s = Home())
+		using (HostSession s = Game.Home())
 		{
 			s.Run("key Escape");
-			Assert.True(Shown("UI Root/ExitPanel"));
+			Assert.True(Game.On("UI Root/ExitPanel"));
 			s.Run("call ExitRandomAnimation.randomAnimation");
 			string url = HostSession.Active<ExitRandomAnimation>().banner_url.text;
 			Assert.StartsWith(GameData.googleShareUrl, url);
@@ -207,40 +174,40 @@ public class HomeTests
 			Assert.Contains(Player.Log, l => l.Contains(url));
 			s.Run("call MainButton.ExitNo");
 			s.Run("wait 1.2");
-			Assert.False(Shown("UI Root/ExitPanel"));
+			Assert.False(Game.On("UI Root/ExitPanel"));
 			Assert.Equal("", s.Run("call MainButton.MoreButton"));
 			s.Run("key Escape");
 			Assert.Contains("the game quit", s.Run("call MainButton.QuitGame"));
-			NoErrors();
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void ShareWritesItsTextToTheLog()
 	{
-		using (HostSession s = Home())
+		using (HostSession s = Game.Home())
 		{
 			s.Run("call MainButton.RatingButton");
 			Assert.Contains(Player.Log, l => l.StartsWith("share: ") && l.Contains("I was on 1 Stage"));
-			NoErrors();
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void PlayLeadsToTheRoomAndRoomPlayToTheMap()
 	{
-		using (HostSession s = Home())
+		using (HostSession s = Game.Home())
 		{
 			s.Run("call MainButton.PlayButton");
-			Assert.False(Shown("UI Root/MainPanel"));
+			Assert.False(Game.On("UI Root/MainPanel"));
 			s.Run("key Escape");
-			Assert.True(Shown("UI Root/MainPanel"));
+			Assert.True(Game.On("UI Root/MainPanel"));
 			Assert.Equal(0, PetGameData.CurrentPageStay);
 			s.Run("call MainButton.RoomPlayButton");
 			s.Run("wait 0.1");
 			Assert.Equal("map", Player.ActiveScene);
 			Assert.True(GameData.rewardPanel);
-			NoErrors();
+			Game.NoExceptions();
 		}
 	}
 }

@@ -11,54 +11,6 @@ using Xunit;
 /// </summary>
 public class MapTests
 {
-	readonly string folder = StartTests.TempFolder();
-
-	/// <summary>
-	/// Boots, lets <paramref name="before"/> write the saved state the map reads, then goes start
-	/// page → home → map as the player does.
-	/// </summary>
-	HostSession ToMap(Action<GameDataManager> before = null)
-	{
-		HostSession s = new HostSession(folder, 1);
-		s.Boot();
-		before?.Invoke(GameDataManager.Instance);
-		Enter(s);
-		return s;
-	}
-
-	/// <summary>Coins just before the map loads.</summary>
-	int homeCoins;
-
-	void Enter(HostSession s)
-	{
-		s.Run("wait 3");
-		Click(s, "StartPage.startButtonClick");
-		s.Run("wait 1");
-		homeCoins = Commondata.coin_count;
-		Click(s, "MainButton.RoomPlayButton");
-		s.Run("wait 2");
-		Assert.Equal("map", Player.ActiveScene);
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Exception"));
-	}
-
-	/// <summary>A button click through the host; it must answer nothing and throw nothing.</summary>
-	static void Click(HostSession s, string target, string arg = null)
-	{
-		Assert.Equal("", s.Run("call " + target + (arg == null ? "" : " " + arg)));
-		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Exception"));
-	}
-
-	static bool On(string path)
-	{
-		GameObject go = GameObject.Find(path);
-		return go != null && go.activeInHierarchy;
-	}
-
-	static ButtonSprite Level(int n)
-	{
-		return HostSession.Active(typeof(ButtonSprite)).Cast<ButtonSprite>().First(b => b.thisLevelNum == n);
-	}
-
 	static int Boosters()
 	{
 		return PropertyData.property_num_one + PropertyData.property_num_nine + PropertyData.property_num_h + PropertyData.property_num_v + PropertyData.property_num_ref;
@@ -79,7 +31,7 @@ public class MapTests
 	[Fact]
 	public void MapShowsProgressStarsCoinsSnowAndLives()
 	{
-		using (HostSession s = ToMap(g =>
+		using (HostSession s = Game.Map(g =>
 		{
 			g.SyncLevelData("3210".ToCharArray());
 			g.setLevelNum(4);
@@ -88,15 +40,16 @@ public class MapTests
 			PlayerPrefs.SetInt("SnowTotalNumber", 6);
 		}))
 		{
-			Assert.Equal(homeCoins + 10000, Commondata.coin_count);
-			Assert.True(Level(5).currentShine.activeSelf);
-			Assert.Equal("LevelCurrent", Level(5).bg.sprite.name);
-			Assert.Equal("LevelFull", Level(3).bg.sprite.name);
-			Assert.Equal("LevelEmpty", Level(6).bg.sprite.name);
-			Assert.False(Level(6).label.gameObject.activeSelf);
-			ScoreStarFromMemory two = Level(2).GetComponent<ScoreStarFromMemory>();
+			// The first run's 200 coins at home, and 10000 more on every map load.
+			Assert.Equal(200 + 10000, Commondata.coin_count);
+			Assert.True(Game.Level(5).currentShine.activeSelf);
+			Assert.Equal("LevelCurrent", Game.Level(5).bg.sprite.name);
+			Assert.Equal("LevelFull", Game.Level(3).bg.sprite.name);
+			Assert.Equal("LevelEmpty", Game.Level(6).bg.sprite.name);
+			Assert.False(Game.Level(6).label.gameObject.activeSelf);
+			ScoreStarFromMemory two = Game.Level(2).GetComponent<ScoreStarFromMemory>();
 			Assert.Equal(new[] { "StarFull", "StarFull", "StarEmpty" }, new[] { two.stars_1.sprite.name, two.stars_2.sprite.name, two.stars_3.sprite.name });
-			Assert.True(On("Canvas/Map/Content/Sections/Map1"));
+			Assert.True(Game.On("Canvas/Map/Content/Sections/Map1"));
 			string show = s.Run("show");
 			Assert.Contains("label UI Root/TopPanel/Coin/Label: " + Commondata.coin_count.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), show);
 			Assert.Contains("label UI Root/TopPanel/Snow/Label: 6", show);
@@ -107,14 +60,14 @@ public class MapTests
 	[Fact]
 	public void PickingALevelOpensThePlayPanelWithItsGoalsThenTheBoard()
 	{
-		using (HostSession s = ToMap(g => { g.setLevelNum(2); g.setHeartNum(5); }))
+		using (HostSession s = Game.Map(g => { g.setLevelNum(2); g.setHeartNum(5); }))
 		{
-			Click(s, "9:ButtonSprite.openPlayPanel");
+			Game.Call(s, "9:ButtonSprite.openPlayPanel");
 			s.Run("wait 1");
-			Assert.False(On("UI Root/PanelPlay"));
+			Assert.False(Game.On("UI Root/PanelPlay"));
 			Assert.NotEqual(9, PlayerPrefs.GetInt("MathThree_Level_Name"));
 
-			Click(s, "3:ButtonSprite.openPlayPanel");
+			Game.Call(s, "3:ButtonSprite.openPlayPanel");
 			s.Run("wait 1");
 			string show = s.Run("show");
 			Assert.Equal(3, PlayerPrefs.GetInt("MathThree_Level_Name"));
@@ -122,22 +75,22 @@ public class MapTests
 			Assert.Contains("label UI Root/PanelPlay/bg2/Target/Name: Target", show);
 			Assert.Contains("label UI Root/PanelPlay/bg2/Target/Goal0/Num: x 22", show);
 			Assert.Equal("target_5", GameObject.Find("UI Root/PanelPlay/bg2/Target/Goal0/bg").GetComponent<UISprite>().spriteName);
-			Assert.False(On("UI Root/PanelPlay/bg2/Target/Goal1"));
+			Assert.False(Game.On("UI Root/PanelPlay/bg2/Target/Goal1"));
 
-			Click(s, "PanelPlay.CLoseLayer");
+			Game.Call(s, "PanelPlay.CLoseLayer");
 			s.Run("wait 1");
-			Assert.False(On("UI Root/PanelPlay"));
+			Assert.False(Game.On("UI Root/PanelPlay"));
 			GameDataManager.Instance.setHeartNum(0);
-			Click(s, "2:ButtonSprite.openPlayPanel");
+			Game.Call(s, "2:ButtonSprite.openPlayPanel");
 			s.Run("wait 1");
-			Assert.True(On("UI Root/PanelHeart"));
-			Assert.False(On("UI Root/PanelPlay"));
-			Click(s, "HeartPanelManager.CloseMyself");
+			Assert.True(Game.On("UI Root/PanelHeart"));
+			Assert.False(Game.On("UI Root/PanelPlay"));
+			Game.Call(s, "HeartPanelManager.CloseMyself");
 
 			GameDataManager.Instance.setHeartNum(5);
-			Click(s, "3:ButtonSprite.openPlayPanel");
+			Game.Call(s, "3:ButtonSprite.openPlayPanel");
 			s.Run("wait 1");
-			Click(s, "PanelPlay.PlayGame");
+			Game.Call(s, "PanelPlay.PlayGame");
 			s.Run("wait 1");
 			Assert.Equal("GameScene", Player.ActiveScene);
 		}
@@ -146,7 +99,7 @@ public class MapTests
 	[Fact]
 	public void LivesRefillOverTimeAndForCoins()
 	{
-		using (HostSession s = ToMap(g => { g.setHeartNum(2); g.setHeartTime((Now() - 1300).ToString()); }))
+		using (HostSession s = Game.Map(g => { g.setHeartNum(2); g.setHeartTime((Now() - 1300).ToString()); }))
 		{
 			s.Run("wait 2");
 			Assert.Equal(4, GameDataManager.Instance.getHeartNum());
@@ -154,12 +107,12 @@ public class MapTests
 			Assert.Matches("^0[7-8]:[0-5][0-9]$", timer);
 
 			int coins = Commondata.coin_count;
-			Click(s, "PanelManager.OpenHeartPanel");
+			Game.Call(s, "PanelManager.OpenHeartPanel");
 			Assert.Contains("label UI Root/PanelHeart/AddLives: +1", s.Run("show"));
-			Click(s, "HeartPanelManager.BuyButtonCallBack");
+			Game.Call(s, "HeartPanelManager.BuyButtonCallBack");
 			Assert.Equal(5, GameDataManager.Instance.getHeartNum());
 			Assert.Equal(coins - 3000, Commondata.coin_count);
-			Assert.False(On("UI Root/PanelHeart"));
+			Assert.False(Game.On("UI Root/PanelHeart"));
 			Assert.Equal(5, Saved<GDEglobal_dataData>(GDEItemKeys.global_data_global_item).heart_num);
 			s.Run("wait 1");
 			Assert.Equal("MAX", GameObject.Find("UI Root/TopPanel/Heart/Time").GetComponent<UILabel>().text);
@@ -169,7 +122,7 @@ public class MapTests
 	[Fact]
 	public void DailyRewardPaysTheDaysPrizeOnceADayAndKeepsTheStreak()
 	{
-		using (HostSession s = ToMap(g =>
+		using (HostSession s = Game.Map(g =>
 		{
 			g.SetTotalRewardDays(2);
 			g.SetDayReward(0, true);
@@ -178,20 +131,20 @@ public class MapTests
 			g.SetRewardYear(DateTime.Today.Year);
 		}))
 		{
-			Assert.True(On("UI Root/PanelDailyReward"));
+			Assert.True(Game.On("UI Root/PanelDailyReward"));
 			int one = PropertyData.property_num_one;
-			Click(s, "PanelDailyReward.Reward");
+			Game.Call(s, "PanelDailyReward.Reward");
 			Assert.Equal(one + 1, PropertyData.property_num_one);
 			GDEdailyreward_default_dailyData saved = Saved<GDEdailyreward_default_dailyData>(GDEItemKeys.dailyreward_default_daily_rewardData);
 			Assert.Equal(3, saved.days);
 			Assert.Equal(DateTime.Today.DayOfYear, saved.day);
 			Assert.True(saved.isReward[2]);
-			Click(s, "PanelDailyReward.CLoseLayer");
-			Assert.False(On("UI Root/PanelDailyReward"));
+			Game.Call(s, "PanelDailyReward.CLoseLayer");
+			Assert.False(Game.On("UI Root/PanelDailyReward"));
 
-			Click(s, "PanelManager.backLoadingScene");
-			Enter(s);
-			Assert.False(On("UI Root/PanelDailyReward"));
+			Game.Call(s, "PanelManager.backLoadingScene");
+			Game.Enter(s);
+			Assert.False(Game.On("UI Root/PanelDailyReward"));
 			Assert.Equal(one + 1, PropertyData.property_num_one);
 			Assert.Equal(3, Saved<GDEdailyreward_default_dailyData>(GDEItemKeys.dailyreward_default_daily_rewardData).days);
 		}
@@ -200,14 +153,14 @@ public class MapTests
 	[Fact]
 	public void LuckyWheelSpinsFreeOnceADayThenForCoinsAndPays()
 	{
-		using (HostSession s = ToMap())
+		using (HostSession s = Game.Map())
 		{
 			Assert.Equal(0, PlayerPrefs.GetInt("DayIsLucky"));
-			Assert.True(On("UI Root/DownPanel/LuckySpinLbl"));
-			Click(s, "PanelLucky.luckyPanelShow");
-			Assert.True(On("UI Root/PanelLucky"));
+			Assert.True(Game.On("UI Root/DownPanel/LuckySpinLbl"));
+			Game.Call(s, "PanelLucky.luckyPanelShow");
+			Assert.True(Game.On("UI Root/PanelLucky"));
 			int coins = Commondata.coin_count, boosters = Boosters();
-			Click(s, "PanelLucky.LuckySpinBtn");
+			Game.Call(s, "PanelLucky.LuckySpinBtn");
 			Assert.Equal(coins, Commondata.coin_count);
 			Assert.Equal(1, PlayerPrefs.GetInt("DayIsLucky"));
 			Assert.True(LuckySpin.isRotation);
@@ -216,51 +169,51 @@ public class MapTests
 			Assert.True(Commondata.coin_count > coins || Boosters() > boosters);
 
 			coins = Commondata.coin_count;
-			Click(s, "PanelLucky.LuckySpinBtn");
+			Game.Call(s, "PanelLucky.LuckySpinBtn");
 			Assert.Equal(coins - 1000, Commondata.coin_count);
 			Assert.Equal(2, PlayerPrefs.GetInt("DayIsLucky"));
 			s.Run("wait 10");
-			Click(s, "PanelLucky.CLoseLayer");
-			Assert.False(On("UI Root/PanelLucky"));
-			Assert.False(On("UI Root/DownPanel/LuckySpinLbl"));
+			Game.Call(s, "PanelLucky.CLoseLayer");
+			Assert.False(Game.On("UI Root/PanelLucky"));
+			Assert.False(Game.On("UI Root/DownPanel/LuckySpinLbl"));
 		}
 	}
 
 	[Fact]
 	public void SnowMissionPaysItsStepOnceTheGoalIsReached()
 	{
-		using (HostSession s = ToMap(g => PlayerPrefs.SetInt("SnowTotalNumber", 25)))
+		using (HostSession s = Game.Map(g => PlayerPrefs.SetInt("SnowTotalNumber", 25)))
 		{
 			Assert.Contains("label UI Root/DownPanel/SnowLbl/Label: 1", s.Run("show"));
-			Click(s, "PanelSnowMission.SnowPanelShow");
-			Assert.True(On("UI Root/PanelSnowMission/ButtonReward"));
+			Game.Call(s, "PanelSnowMission.SnowPanelShow");
+			Assert.True(Game.On("UI Root/PanelSnowMission/ButtonReward"));
 			int one = PropertyData.property_num_one;
-			Click(s, "PanelSnowMission.rewardBtnClick");
+			Game.Call(s, "PanelSnowMission.rewardBtnClick");
 			Assert.Equal(1, PlayerPrefs.GetInt("SnowRewardNomber"));
 			Assert.Equal(one + 1, PropertyData.property_num_one);
 			s.Run("wait 3");
-			Assert.True(On("UI Root/PanelSnowMission/ButtonCollect"));
-			Assert.False(On("UI Root/PanelSnowMission/ButtonReward"));
+			Assert.True(Game.On("UI Root/PanelSnowMission/ButtonCollect"));
+			Assert.False(Game.On("UI Root/PanelSnowMission/ButtonReward"));
 			Assert.Contains("label UI Root/PanelSnowMission/Goal: 40", s.Run("show"));
-			Click(s, "PanelSnowMission.CLoseLayer");
-			Assert.False(On("UI Root/DownPanel/SnowLbl"));
+			Game.Call(s, "PanelSnowMission.CLoseLayer");
+			Assert.False(Game.On("UI Root/DownPanel/SnowLbl"));
 		}
 	}
 
 	[Fact]
 	public void SnowLevelListShowsLevelsLackingStarsAndOpensOne()
 	{
-		using (HostSession s = ToMap(g => { g.SyncLevelData("320".ToCharArray()); g.setLevelNum(3); }))
+		using (HostSession s = Game.Map(g => { g.SyncLevelData("320".ToCharArray()); g.setLevelNum(3); }))
 		{
-			Click(s, "PanelSnow.snowPanelShow");
-			Assert.True(On("UI Root/PanelSnow"));
+			Game.Call(s, "PanelSnow.snowPanelShow");
+			Assert.True(Game.On("UI Root/PanelSnow"));
 			Transform buttons = GameObject.Find("UI Root/PanelSnow/Buttons").transform;
 			Assert.Equal(new[] { "2", "3", "4" }, Enumerable.Range(0, buttons.childCount).Select(i => buttons.GetChild(i).name));
 			Assert.Contains("label UI Root/PanelSnow/SnowNum: 7", s.Run("show"));
 
-			Click(s, "SnowLevelButtonSprite.snowLevelBtnClk");
+			Game.Call(s, "SnowLevelButtonSprite.snowLevelBtnClk");
 			Assert.Equal(2, PlayerPrefs.GetInt("MathThree_Level_Name"));
-			Assert.True(On("UI Root/PanelPlay"));
+			Assert.True(Game.On("UI Root/PanelPlay"));
 			Assert.Contains("label UI Root/PanelPlay/bg2/Level: 2", s.Run("show"));
 		}
 	}
@@ -268,44 +221,44 @@ public class MapTests
 	[Fact]
 	public void MissionUnlocksByDayOrForCoinsAndPaysItsReward()
 	{
-		using (HostSession s = ToMap(g => { g.setLevelNum(11); PlayerPrefs.SetString("MissionData", DateTime.Now.Ticks.ToString()); }))
+		using (HostSession s = Game.Map(g => { g.setLevelNum(11); PlayerPrefs.SetString("MissionData", DateTime.Now.Ticks.ToString()); }))
 		{
-			Click(s, "PanelCookie.CookiePanelShow");
+			Game.Call(s, "PanelCookie.CookiePanelShow");
 			s.Run("wait 1");
-			Assert.False(On("UI Root/PanelCookie/ScrollView/Mission0/Lock"));
-			Assert.True(On("UI Root/PanelCookie/ScrollView/Mission0/Cookie/ButtonReward"));
-			Assert.True(On("UI Root/PanelCookie/ScrollView/Mission1/Lock"));
+			Assert.False(Game.On("UI Root/PanelCookie/ScrollView/Mission0/Lock"));
+			Assert.True(Game.On("UI Root/PanelCookie/ScrollView/Mission0/Cookie/ButtonReward"));
+			Assert.True(Game.On("UI Root/PanelCookie/ScrollView/Mission1/Lock"));
 
 			int coins = Commondata.coin_count, one = PropertyData.property_num_one;
-			Click(s, "MissionGet.GetReward");
+			Game.Call(s, "MissionGet.GetReward");
 			Assert.Equal(coins + 1000, Commondata.coin_count);
 			Assert.Equal(one + 1, PropertyData.property_num_one);
-			Assert.True(On("UI Root/PanelCookie/ScrollView/Mission0/Cookie/DuiGou"));
+			Assert.True(Game.On("UI Root/PanelCookie/ScrollView/Mission0/Cookie/DuiGou"));
 
-			Click(s, "MissisonManager.BuyMission", "1");
+			Game.Call(s, "MissisonManager.BuyMission 1");
 			Assert.Equal(coins, Commondata.coin_count);
-			Assert.False(On("UI Root/PanelCookie/ScrollView/Mission1/Lock"));
+			Assert.False(Game.On("UI Root/PanelCookie/ScrollView/Mission1/Lock"));
 			GDEMission_dataData saved = Saved<GDEMission_dataData>(GDEItemKeys.Mission_data_Get_Mission_Reward);
 			Assert.Equal(1, saved.GetMissionReward[0]);
 			Assert.Equal(1, saved.MissionLockOrNot[1]);
-			Click(s, "PanelCookie.CLoseLayer");
+			Game.Call(s, "PanelCookie.CLoseLayer");
 			s.Run("wait 1");
-			Assert.False(On("UI Root/PanelCookie"));
+			Assert.False(Game.On("UI Root/PanelCookie"));
 		}
 	}
 
 	[Fact]
 	public void GiftPanelOpensOneOfferAndCloses()
 	{
-		using (HostSession s = ToMap())
+		using (HostSession s = Game.Map())
 		{
 			int coins = Commondata.coin_count;
-			Click(s, "PanelGift.GiftPanelShow");
-			Assert.True(On("UI Root/PanelGift"));
-			Assert.Equal(1, new[] { "Gift0", "Gift1", "Gift2" }.Count(g => On("UI Root/PanelGift/" + g)));
-			Click(s, "PanelGift.buyBtn");
-			Click(s, "PanelGift.CLoseLayer");
-			Assert.False(On("UI Root/PanelGift"));
+			Game.Call(s, "PanelGift.GiftPanelShow");
+			Assert.True(Game.On("UI Root/PanelGift"));
+			Assert.Equal(1, new[] { "Gift0", "Gift1", "Gift2" }.Count(g => Game.On("UI Root/PanelGift/" + g)));
+			Game.Call(s, "PanelGift.buyBtn");
+			Game.Call(s, "PanelGift.CLoseLayer");
+			Assert.False(Game.On("UI Root/PanelGift"));
 			Assert.Equal(coins, Commondata.coin_count);
 		}
 	}
@@ -313,40 +266,40 @@ public class MapTests
 	[Fact]
 	public void ShopSellsBoostersForCoins()
 	{
-		using (HostSession s = ToMap())
+		using (HostSession s = Game.Map())
 		{
-			Click(s, "PanelManager.OpenShopPanel");
-			Click(s, "LevelScneShopManager.ButtonBooster");
-			Assert.True(On("UI Root/PanelShop/Booster"));
+			Game.Call(s, "PanelManager.OpenShopPanel");
+			Game.Call(s, "LevelScneShopManager.ButtonBooster");
+			Assert.True(Game.On("UI Root/PanelShop/Booster"));
 			int coins = Commondata.coin_count, one = PropertyData.property_num_one;
-			Click(s, "LevelScneShopManager.Button_Booster_PropertyOne1");
+			Game.Call(s, "LevelScneShopManager.Button_Booster_PropertyOne1");
 			Assert.Equal(coins - 1800, Commondata.coin_count);
 			Assert.Equal(one + 3, PropertyData.property_num_one);
 			Assert.Contains("label UI Root/PanelShop/Coin: x" + Commondata.coin_count, s.Run("show"));
 
 			GameDataManager.Instance.addConin_Count(-Commondata.coin_count);
-			Click(s, "LevelScneShopManager.Button_Package_ZuHe3");
+			Game.Call(s, "LevelScneShopManager.Button_Package_ZuHe3");
 			Assert.Equal(0, Commondata.coin_count);
-			Assert.True(On("UI Root/PanelShop/Coins"));
-			Click(s, "LevelScneShopManager.ShopHide");
-			Assert.False(On("UI Root/PanelShop"));
+			Assert.True(Game.On("UI Root/PanelShop/Coins"));
+			Game.Call(s, "LevelScneShopManager.ShopHide");
+			Assert.False(Game.On("UI Root/PanelShop"));
 		}
 	}
 
 	[Fact]
 	public void RewardedVideoGives200Coins()
 	{
-		using (HostSession s = ToMap())
+		using (HostSession s = Game.Map())
 		{
-			Assert.True(On("UI Root/DownPanel/ButtonVideo"));
-			Click(s, "PanelManager.ShowPanelAds");
+			Assert.True(Game.On("UI Root/DownPanel/ButtonVideo"));
+			Game.Call(s, "PanelManager.ShowPanelAds");
 			int coins = Commondata.coin_count;
-			Click(s, "PanelManager.playVideo");
+			Game.Call(s, "PanelManager.playVideo");
 			s.Run("wait 0.5");
 			Assert.Equal(coins + 200, Commondata.coin_count);
-			Assert.True(On("UI Root/PanelAdsThanks"));
+			Assert.True(Game.On("UI Root/PanelAdsThanks"));
 			s.Run("wait 2");
-			Assert.False(On("UI Root/PanelAdsThanks"));
+			Assert.False(Game.On("UI Root/PanelAdsThanks"));
 			Assert.False(GameData.isPanelOpen);
 		}
 	}
@@ -354,11 +307,11 @@ public class MapTests
 	[Fact]
 	public void RatingOpensTheStoreLinkAndSavesIsRated()
 	{
-		using (HostSession s = ToMap())
+		using (HostSession s = Game.Map())
 		{
-			Click(s, "PanelManager.OpenRatePanel");
-			Assert.True(On("UI Root/PanelRate"));
-			Click(s, "PanelManager.StartRate");
+			Game.Call(s, "PanelManager.OpenRatePanel");
+			Assert.True(Game.On("UI Root/PanelRate"));
+			Game.Call(s, "PanelManager.StartRate");
 			Assert.Contains(Player.Log, l => l.Contains(GameData.googleShareUrl));
 			Assert.True(Saved<GDEglobal_dataData>(GDEItemKeys.global_data_global_item).isRated);
 		}
@@ -370,17 +323,17 @@ public class MapTests
 		string[] open = { "PanelLucky.luckyPanelShow", "PanelSnowMission.SnowPanelShow", "PanelCookie.CookiePanelShow" };
 		string[] bg = { "bgspin", "bgsnow", "bgcookie" };
 		int[] level = { 5, 8, 11 };
-		using (HostSession s = ToMap(g => PlayerPrefs.SetInt("DayIsLucky", 2)))
+		using (HostSession s = Game.Map(g => PlayerPrefs.SetInt("DayIsLucky", 2)))
 		{
 			for (int i = 0; i < 3; i++)
 			{
 				GameDataManager.Instance.setLevelNumber(level[i]);
 				for (int visit = 0; visit < 2; visit++)
 				{
-					Click(s, "PanelManager.backLoadingScene");
-					Enter(s);
+					Game.Call(s, "PanelManager.backLoadingScene");
+					Game.Enter(s);
 					s.Run("wait 1.5");
-					Assert.Equal(visit == 0, On("UI Root/GuideLayer/" + bg[i]));
+					Assert.Equal(visit == 0, Game.On("UI Root/GuideLayer/" + bg[i]));
 					if (visit == 0)
 					{
 						Assert.Equal(GuideTypeData.guideselectl_label[i], GameObject.Find("UI Root/GuideLayer/Panel/SpriteLabelBg/Label").GetComponent<UILabel>().text);
@@ -388,9 +341,9 @@ public class MapTests
 						{
 							Assert.Equal(0, PlayerPrefs.GetInt("DayIsLucky"));
 						}
-						Click(s, open[i]);
+						Game.Call(s, open[i]);
 						s.Run("wait 1.5");
-						Assert.False(On("UI Root/GuideLayer"));
+						Assert.False(Game.On("UI Root/GuideLayer"));
 					}
 				}
 			}
@@ -402,20 +355,20 @@ public class MapTests
 	[Fact]
 	public void BackAndEscapeLeaveTheMapForTheStart()
 	{
-		using (HostSession s = ToMap())
+		using (HostSession s = Game.Map())
 		{
-			Click(s, "PanelManager.OpenRatePanel");
+			Game.Call(s, "PanelManager.OpenRatePanel");
 			s.Run("key Escape");
-			Assert.False(On("UI Root/PanelRate"));
+			Assert.False(Game.On("UI Root/PanelRate"));
 			Assert.Equal("map", Player.ActiveScene);
 			s.Run("key Escape");
 			s.Run("wait 3");
 			Assert.Equal("StartPage", Player.ActiveScene);
 
-			Click(s, "StartPage.startButtonClick");
-			Click(s, "MainButton.RoomPlayButton");
+			Game.Call(s, "StartPage.startButtonClick");
+			Game.Call(s, "MainButton.RoomPlayButton");
 			s.Run("wait 2");
-			Click(s, "DownPanelManager.backLoadingScene");
+			Game.Call(s, "DownPanelManager.backLoadingScene");
 			s.Run("wait 0.5");
 			Assert.Equal("LoadScene", Player.ActiveScene);
 		}

@@ -3,7 +3,6 @@ using System.Linq;
 using Host;
 using StandIn;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -13,27 +12,18 @@ using Xunit;
 /// </summary>
 public class PetGuideTests
 {
-	readonly string folder = StartTests.TempFolder();
+	readonly string folder = Game.Folder();
 
-	static GameManager gm => JMFUtils.gm;
+	static GameManager gm => Game.Gm;
 
-	/// <summary>
-	/// Boots, lets <paramref name="before"/> set the saved state, chooses the level and the pet
-	/// (-1 none) as the map and pet room do, and opens the level's board.
-	/// </summary>
-	HostSession Play(int level, int pet = -1, Action<GameDataManager> before = null)
+	/// <summary>Opens the level's board with the pet (-1 none) chosen as the pet room does; <paramref name="more"/> sets the rest.</summary>
+	HostSession Play(int level, int pet = -1, Action<GameDataManager> more = null)
 	{
-		HostSession s = new HostSession(folder, 1);
-		s.Boot();
-		s.Run("wait 3");
-		GameDataManager data = GameDataManager.Instance;
-		data.setLevelNumber(level);
-		data.SetCurrentPetId(pet);
-		before?.Invoke(data);
-		SceneManager.LoadScene("GameScene");
-		s.Run("wait 0.5");
-		Assert.Equal("GameScene", Player.ActiveScene);
-		return s;
+		return Game.Open(level, d =>
+		{
+			d.SetCurrentPetId(pet);
+			more?.Invoke(d);
+		}, folder);
 	}
 
 	/// <summary>Raises a pet's level by upgrades, as the pet room does.</summary>
@@ -47,86 +37,13 @@ public class PetGuideTests
 
 	const string Pets = "Background/ChildAndPets/Pets/";
 
-	static bool On(string path)
-	{
-		GameObject go = GameObject.Find(path);
-		return go != null && go.activeInHierarchy;
-	}
-
-	static string Label(string path) => GameObject.Find("UI Root/" + path).GetComponent<UILabel>().text;
-
-	static int[,] Colours()
-	{
-		int[,] c = new int[gm.boardWidth, gm.boardHeight];
-		foreach (Board b in gm.board)
-		{
-			c[b.arrayRef[0], b.arrayRef[1]] = b.piece == null || !b.piece.pd.isMatchable ? -1 : b.piece.slotNum;
-		}
-		return c;
-	}
-
-	/// <summary>The cells of the lines of three or more through (x, y).</summary>
-	static int Run(int[,] c, int x, int y)
-	{
-		int w = c.GetLength(0), h = c.GetLength(1), k = c[x, y], cells = 0;
-		if (k < 0) return 0;
-		for (int d = 0; d < 2; d++)
-		{
-			int dx = 1 - d, dy = d, n = 1;
-			for (int i = 1; x + i * dx < w && y + i * dy < h && c[x + i * dx, y + i * dy] == k; i++) n++;
-			for (int i = 1; x - i * dx >= 0 && y - i * dy >= 0 && c[x - i * dx, y - i * dy] == k; i++) n++;
-			cells += n >= 3 ? n : 0;
-		}
-		return cells;
-	}
-
-	/// <summary>
-	/// The neighbour swap that clears the most pieces, counting those of the wanted colours ten
-	/// times, leaving out the given swap; null when none matches.
-	/// </summary>
-	static int[] BestSwap(int[] wanted = null, int[] not = null)
-	{
-		int[,] c = Colours();
-		int[] best = null;
-		int bestScore = 0;
-		for (int x = 0; x < gm.boardWidth; x++)
-			for (int y = 0; y < gm.boardHeight; y++)
-				foreach ((int x2, int y2) in new[] { (x + 1, y), (x, y + 1) })
-				{
-					if (x2 >= gm.boardWidth || y2 >= gm.boardHeight || c[x, y] < 0 || c[x2, y2] < 0 || c[x, y] == c[x2, y2]) continue;
-					if (not != null && not.SequenceEqual(new[] { x, y, x2, y2 })) continue;
-					(c[x, y], c[x2, y2]) = (c[x2, y2], c[x, y]);
-					int a = Run(c, x, y), b = Run(c, x2, y2);
-					int score = a * Weight(wanted, c[x, y]) + b * Weight(wanted, c[x2, y2]);
-					(c[x, y], c[x2, y2]) = (c[x2, y2], c[x, y]);
-					if (score > bestScore)
-					{
-						bestScore = score;
-						best = new[] { x, y, x2, y2 };
-					}
-				}
-		return best;
-	}
-
-	static int Weight(int[] wanted, int colour) => wanted != null && wanted.Contains(colour) ? 10 : 1;
-
-	static void Settle(HostSession s)
-	{
-		for (int i = 0; i < 40 && !gm.isBoardStable(); i++) s.Run("wait 0.25");
-	}
-
-	/// <summary>Plays the best swaps (see BestSwap) until done or the level is no longer on.</summary>
+	/// <summary>Plays the best swaps (see <see cref="Game.Best"/>) until done or the level is no longer on.</summary>
 	static void PlayUntil(HostSession s, Func<bool> done, params int[] wanted)
 	{
 		for (int n = 0; n < 40 && !done() && gm.gameState == GameState.GameActive; n++)
 		{
-			Settle(s);
-			int[] m = BestSwap(wanted);
-			Assert.NotNull(m);
-			s.Run($"swap {m[0]} {m[1]} {m[2]} {m[3]}");
-			s.Run("wait 0.5");
+			Game.Move(s, Game.Best(wanted));
 		}
-		Settle(s);
 	}
 
 	static int Cleared() => gm.matchCount.Sum();
@@ -136,8 +53,8 @@ public class PetGuideTests
 	{
 		using (HostSession s = Play(2, 0))
 		{
-			Assert.True(On(Pets + "Pet1"));
-			Assert.Equal(1, Enumerable.Range(1, 11).Count(i => On(Pets + "Pet" + i)));
+			Assert.True(Game.On(Pets + "Pet1"));
+			Assert.Equal(1, Enumerable.Range(1, 11).Count(i => Game.On(Pets + "Pet" + i)));
 			// The first outing is saved at once, so the next one is left to chance.
 			Assert.Equal(1, PetGameData.FirstTakePet[0]);
 			Assert.DoesNotContain(gm.board.Cast<Board>(), b => b.piece != null && b.piece.pd is LinePiece);
@@ -153,10 +70,10 @@ public class PetGuideTests
 	{
 		using (HostSession s = Play(2, 7))
 		{
-			Assert.Equal("20", Label("Top/Moves"));
+			Assert.Equal("20", Game.Label("Top/Moves"));
 			s.Run("wait 12");
 			Assert.Equal(23, JMFUtils.wc.allowedMoves - gm.moves);
-			Assert.Equal("23", Label("Top/Moves"));
+			Assert.Equal("23", Game.Label("Top/Moves"));
 			Assert.Equal(1, PetGameData.FirstTakePet[7]);
 		}
 	}
@@ -206,36 +123,34 @@ public class PetGuideTests
 		{
 			s.Run("wait 2");
 			Assert.True(Guidedata.guide_state);
-			Assert.True(On("UI Root/Guide/bg/bg_mormal"));
-			Assert.True(On("UI Root/Guide/thumb"));
-			Assert.False(On("UI Root/Guide/NextButton"));
-			Assert.Equal(GuideTypeData.guidegamelnewplay_label[0, 0, 0], Label("Guide/LabelSprite/Label"));
+			Assert.True(Game.On("UI Root/Guide/bg/bg_mormal"));
+			Assert.True(Game.On("UI Root/Guide/thumb"));
+			Assert.False(Game.On("UI Root/Guide/NextButton"));
+			Assert.Equal(GuideTypeData.guidegamelnewplay_label[0, 0, 0], Game.Label("Guide/LabelSprite/Label"));
 
 			// Any other swap is refused while the page is up.
-			int[] other = BestSwap(null, new[] { 3, 2, 3, 3 });
-			int[,] before = Colours();
-			s.Run($"swap {other[0]} {other[1]} {other[2]} {other[3]}");
+			int[,] before = Game.Colours();
+			s.Run(Game.Swaps().First(m => m.Matches && m.ToString() != "swap 3 2 3 3").ToString());
 			s.Run("wait 1");
 			Assert.Equal(0, gm.moves);
-			Assert.Equal(before, Colours());
+			Assert.Equal(before, Game.Colours());
 
 			s.Run("swap 3 2 3 3");
 			s.Run("wait 2");
 			Assert.Equal(1, gm.moves);
 			Assert.True(gm.matchCount[0] >= 3);
-			Assert.Equal(GuideTypeData.guidegamelnewplay_label[0, 1, 0], Label("Guide/LabelSprite/Label"));
-			Assert.True(On("UI Root/Guide/NextButton"));
-			Assert.False(On("UI Root/Guide/thumb"));
+			Assert.Equal(GuideTypeData.guidegamelnewplay_label[0, 1, 0], Game.Label("Guide/LabelSprite/Label"));
+			Assert.True(Game.On("UI Root/Guide/NextButton"));
+			Assert.False(Game.On("UI Root/Guide/thumb"));
 
 			s.Run("call GuideManager.ShowNextGuide");
 			s.Run("wait 1.5");
 			Assert.False(Guidedata.guide_state);
-			Assert.False(On("UI Root/Guide/bg"));
-			Assert.False(On("UI Root/Guide/LabelSprite"));
+			Assert.False(Game.On("UI Root/Guide/bg"));
+			Assert.False(Game.On("UI Root/Guide/LabelSprite"));
 			Assert.Equal(0, Guidedata.guide_and_level);
-			Settle(s);
-			int[] free = BestSwap();
-			s.Run($"swap {free[0]} {free[1]} {free[2]} {free[3]}");
+			Game.Settle(s);
+			s.Run(Game.Best().ToString());
 			s.Run("wait 1");
 			Assert.Equal(2, gm.moves);
 		}
@@ -244,8 +159,8 @@ public class PetGuideTests
 			s.Run("wait 2");
 			Assert.Equal(0, Guidedata.guide_and_level);
 			Assert.False(Guidedata.guide_state);
-			Assert.False(On("UI Root/Guide/bg"));
-			Assert.False(On("UI Root/Guide/LabelSprite"));
+			Assert.False(Game.On("UI Root/Guide/bg"));
+			Assert.False(Game.On("UI Root/Guide/LabelSprite"));
 		}
 	}
 
@@ -269,17 +184,16 @@ public class PetGuideTests
 			s.Run("wait 2");
 			Assert.True(Guidedata.guide_state);
 			Assert.Equal(1, PropertyData.property_num_one);
-			Assert.True(On("UI Root/Guide/bg/bg_one"));
-			Assert.True(On("UI Root/Guide/thumb/propertySprite"));
-			Assert.Equal(GuideTypeData.guidegamelnewplay_label[5, 0, 0], Label("Guide/LabelSprite/Label"));
+			Assert.True(Game.On("UI Root/Guide/bg/bg_one"));
+			Assert.True(Game.On("UI Root/Guide/thumb/propertySprite"));
+			Assert.Equal(GuideTypeData.guidegamelnewplay_label[5, 0, 0], Game.Label("Guide/LabelSprite/Label"));
 			// The thumb drags from the hammer's button to the cell the page names.
 			TweenPosition thumb = GameObject.Find("UI Root/Guide/thumb").GetComponent<TweenPosition>();
 			Assert.Equal(new Vector3(-4.94f, -20.2f, 0f), thumb.from);
 			Assert.Equal(gm.board[3, 3].position, thumb.to);
 
 			// The board waits for the hammer.
-			int[] m = BestSwap();
-			s.Run($"swap {m[0]} {m[1]} {m[2]} {m[3]}");
+			s.Run(Game.Best().ToString());
 			s.Run("wait 1");
 			Assert.Equal(0, gm.moves);
 
@@ -289,7 +203,7 @@ public class PetGuideTests
 			Assert.True(hit.destroyed);
 			Assert.Equal(0, PropertyData.property_num_one);
 			Assert.False(Guidedata.guide_state);
-			Assert.False(On("UI Root/Guide/bg"));
+			Assert.False(Game.On("UI Root/Guide/bg"));
 			Assert.Equal(5, Guidedata.guide_and_level);
 		}
 	}

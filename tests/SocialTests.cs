@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using System.Text.Json;
 using System.Threading;
 using Facebook.Unity;
@@ -30,20 +29,12 @@ public class SocialTests : IDisposable
 	}
 
 	/// <summary>A fresh launch on the map, with no Facebook friends; <paramref name="before"/> sets the saved state first.</summary>
-	HostSession ToMap(string folder, Action before = null)
+	HostSession ToMap(Action<GameDataManager> before = null)
 	{
-		HostSession s = new HostSession(folder, 1);
 		Settings.SaveServer = server.BaseUrl;
 		Settings.FacebookUserId = "u42";
 		Settings.FacebookFriends = new string[0];
-		s.Boot();
-		before?.Invoke();
-		s.Run("wait 3");
-		s.Run("call StartPage.startButtonClick");
-		s.Run("call MainButton.RoomPlayButton");
-		s.Run("wait 3");
-		Assert.Equal("map", Player.ActiveScene);
-		return s;
+		return Game.Map(before);
 	}
 
 	/// <summary>Runs frames until the condition holds; server answers come in real time.</summary>
@@ -56,28 +47,18 @@ public class SocialTests : IDisposable
 		}
 	}
 
-	static bool On(string name)
-	{
-		GameObject go = GameObject.Find("UI Root/PanelFacebook/" + name);
-		return go != null && go.activeInHierarchy;
-	}
+	static bool On(string name) => Game.On("UI Root/PanelFacebook/" + name);
 
 	/// <summary>Logs in through the panel and waits for the cloud save to answer.</summary>
 	static void LogIn(HostSession s)
 	{
-		Assert.Equal("", s.Run("call FacebookFriendList.ShowFriendPanel"));
+		Game.Call(s, "FacebookFriendList.ShowFriendPanel");
 		Assert.True(On("LoginFullPanel"));
-		Assert.Equal("", s.Run("call FacebookFriendList.LoginFacebook"));
+		Game.Call(s, "FacebookFriendList.LoginFacebook");
 		Until(() => On("FriendListFullPanel"));
 		Assert.False(On("LoginFullPanel") || On("FBLoadingPanel"));
 		// The friends and their pictures come a frame each after the panel opens.
 		s.Run("wait 0.1");
-	}
-
-	static void NoExceptions()
-	{
-		string bad = Player.Log.FirstOrDefault(l => l.StartsWith("Exception"));
-		Assert.True(bad == null, bad);
 	}
 
 	JsonElement Record()
@@ -92,7 +73,7 @@ public class SocialTests : IDisposable
 	[Fact]
 	public void LoginShowsTheFriendsAndLogoutShowsTheLoginPanelAgain()
 	{
-		using (HostSession s = ToMap(StartTests.TempFolder()))
+		using (HostSession s = ToMap())
 		{
 			Settings.FacebookFriends = new[] { "f1:Ann", "f2:Bob" };
 			LogIn(s);
@@ -110,7 +91,7 @@ public class SocialTests : IDisposable
 			Assert.True(On("LoginFullPanel") && !On("FriendListFullPanel"));
 			s.Run("call FacebookFriendList.HideLoginFullPanel");
 			Assert.False(On("LoginFullPanel"));
-			NoExceptions();
+			Game.NoExceptions();
 		}
 	}
 
@@ -118,7 +99,7 @@ public class SocialTests : IDisposable
 	public void InvitingFriendsGivesThirtyCoinsEachUpToThreeHundred()
 	{
 		string[] twelve = Enumerable.Range(1, 12).Select(i => "f" + i).ToArray();
-		using (HostSession s = ToMap(StartTests.TempFolder()))
+		using (HostSession s = ToMap())
 		{
 			Settings.FacebookFriends = twelve.Take(3).ToArray();
 			LogIn(s);
@@ -130,14 +111,14 @@ public class SocialTests : IDisposable
 			s.Run("call FacebookFriendList.InviteFBFriends");
 			s.Run("wait 0.1");
 			Assert.Equal(coins + 90 + 300, Commondata.coin_count);
-			NoExceptions();
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void NoFriendsShowsTheInviteTipAndSendingALifeGoesToTheFriends()
 	{
-		using (HostSession s = ToMap(StartTests.TempFolder()))
+		using (HostSession s = ToMap())
 		{
 			LogIn(s);
 			Assert.Contains("NoFriendTips/Label: Invite your friends!", s.Run("show"));
@@ -148,28 +129,28 @@ public class SocialTests : IDisposable
 			Assert.Contains("----SendHeartFB-----f1,f2", Player.Log);
 			Assert.Equal(coins, Commondata.coin_count);
 			Assert.Equal(hearts, Commondata.HeartNumber);
-			NoExceptions();
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void ShareOpensTheShareDialogWithTheStoreLink()
 	{
-		using (HostSession s = ToMap(StartTests.TempFolder()))
+		using (HostSession s = ToMap())
 		{
 			s.Run("call FacebookFriendList.ShareFB");
 			s.Run("call FacebookFriendList.GetAppLink");
 			s.Run("wait 0.1");
 			Assert.Contains(Player.Log, l => l.StartsWith("share: Share to Friends: ") && l.EndsWith(GameData.googleShareUrl + Application.identifier));
 			Assert.Contains("{\"url\":\"\"}", Player.Log);
-			NoExceptions();
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void LoginUploadsTheProgressAndEachMapVisitUpdatesIt()
 	{
-		using (HostSession s = ToMap(StartTests.TempFolder()))
+		using (HostSession s = ToMap())
 		{
 			Assert.Equal(JsonValueKind.Object, Record().ValueKind);
 			GameDataManager.Instance.SyncLevelData("32".ToCharArray());
@@ -183,14 +164,12 @@ public class SocialTests : IDisposable
 			// Back on the map (through the start page and home), the signed-in progress is sent again.
 			GameDataManager.Instance.SyncLevelData("321".ToCharArray());
 			GameDataManager.Instance.setLevelNum(3);
-			s.Run("call PanelManager.backLoadingScene");
-			s.Run("wait 3");
-			s.Run("call StartPage.startButtonClick");
-			s.Run("call MainButton.RoomPlayButton");
+			Game.Call(s, "PanelManager.backLoadingScene");
+			Game.Enter(s);
 			Until(() => Record()[0].GetProperty("current_level").GetString() == "4");
 			Assert.Equal("3210", Record()[0].GetProperty("level_score").GetString());
 			Assert.Equal(1, Record().GetArrayLength());
-			NoExceptions();
+			Game.NoExceptions();
 		}
 	}
 
@@ -198,7 +177,7 @@ public class SocialTests : IDisposable
 	public void LoginOnANewDeviceRestoresLevelsStarsCoinsAndBoosters()
 	{
 		string inventory;
-		using (HostSession s = ToMap(StartTests.TempFolder()))
+		using (HostSession s = ToMap())
 		{
 			GameDataManager.Instance.SyncLevelData("3321".ToCharArray());
 			GameDataManager.Instance.setLevelNum(4);
@@ -206,7 +185,7 @@ public class SocialTests : IDisposable
 			LogIn(s);
 			inventory = Record()[0].GetProperty("inventory").GetString();
 		}
-		using (HostSession s = ToMap(StartTests.TempFolder()))
+		using (HostSession s = ToMap())
 		{
 			Assert.Equal(1, GameDataManager.Instance.getCurrentLevelNum());
 			s.Run("call FacebookFriendList.ShowFriendPanel");
@@ -217,14 +196,14 @@ public class SocialTests : IDisposable
 			Assert.Equal(new[] { 3, 3, 2, 1, 0 }, Enumerable.Range(1, 5).Select(GameDataManager.Instance.getLevelStars));
 			// The record's level_score covers the current level too, so one level more opens.
 			Assert.Equal(6, GameDataManager.Instance.getCurrentLevelNum());
-			NoExceptions();
+			Game.NoExceptions();
 		}
 	}
 
 	[Fact]
 	public void GooglePlayConnectsSubmitsScoresAndAchievementsThenShowsTheLeaderboards()
 	{
-		using (HostSession s = ToMap(StartTests.TempFolder()))
+		using (HostSession s = ToMap())
 		{
 			// Seven levels played, fifteen stars.
 			GameDataManager.Instance.SyncLevelData("3222222".ToCharArray());
@@ -243,43 +222,19 @@ public class SocialTests : IDisposable
 			Assert.Contains("google play: leaderboards", Player.Log);
 			s.Run("call GoogleLogin.closeGooglePanel");
 			Assert.False(GameData.isPanelOpen);
-			NoExceptions();
+			Game.NoExceptions();
 		}
-	}
-	/// <summary>A swap of two neighbours that makes a match, by the board's own rules.</summary>
-	static string MatchingSwap(GameManager gm)
-	{
-		Func<string, object[], bool> call = (name, args) => (bool?)typeof(GameManager).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(gm, args) ?? false;
-		foreach (Board a in gm.board)
-		{
-			foreach (Board b in new[] { a.right, a.top })
-			{
-				if (b == null || !call("canSwapCells", new object[] { a, b }))
-				{
-					continue;
-				}
-				call("swapData", new object[] { a, b });
-				bool match = call("makesMatch", new object[] { a }) || call("makesMatch", new object[] { b });
-				call("swapData", new object[] { a, b });
-				if (match)
-				{
-					return string.Join(" ", a.arrayRef[0], a.arrayRef[1], b.arrayRef[0], b.arrayRef[1]);
-				}
-			}
-		}
-		return null;
 	}
 
 	[Fact]
 	public void AWinSubmitsTheLevelAndStarScores()
 	{
-		using (HostSession s = ToMap(StartTests.TempFolder(), () =>
+		using (HostSession s = ToMap(g =>
 		{
 			// Level 1 won with three stars, the tutorials done.
-			GameDataManager.Instance.SyncLevelData("3".ToCharArray());
-			GameDataManager.Instance.setLevelNum(1);
-			GameDataManager.Instance.setLevelNumber(1);
-			GameDataManager.Instance.ChangeGuideLevelgameL(99);
+			Game.Reach(2);
+			g.setLevelNumber(1);
+			g.ChangeGuideLevelgameL(99);
 			PlayerPrefs.SetInt("SnowTotalNumber", 3);
 		}))
 		{
@@ -291,22 +246,18 @@ public class SocialTests : IDisposable
 			Assert.Equal(3, gp.Scores[stars]);
 			gp.Scores.Clear();
 
-			HostSession.Active(typeof(ButtonSprite)).Cast<ButtonSprite>().First(b => b.thisLevelNum == 2).openPlayPanel();
-			s.Run("wait 1");
-			s.Run("call PanelPlay.PlayGame");
-			s.Run("wait 4");
-			Assert.Equal("GameScene", Player.ActiveScene);
+			Game.Start(s, 2);
 			// The goals all but reached: the next match wins.
 			for (int i = 0; i < JMFUtils.wc.numToGet.Length; i++)
 			{
 				JMFUtils.gm.matchCount[i] = JMFUtils.wc.numToGet[i];
 			}
-			Assert.Equal("", s.Run("swap " + MatchingSwap(JMFUtils.gm)));
+			Assert.Equal("", s.Run(Game.Swaps().First(m => m.Matches).ToString()));
 			s.Run("wait 6");
 			Assert.True(JMFUtils.wc.isPlayerWon());
 			Assert.Equal(2, gp.Scores[levels]);
 			Assert.Equal(PlayerPrefs.GetInt("SnowTotalNumber"), gp.Scores[stars]);
-			NoExceptions();
+			Game.NoExceptions();
 		}
 	}
 }

@@ -3,7 +3,6 @@ using System.Linq;
 using Host;
 using StandIn;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -13,52 +12,15 @@ using Xunit;
 /// </summary>
 public class SpecialsTests
 {
-	readonly string folder = StartTests.TempFolder();
+	static GameManager gm => Game.Gm;
+	static WinningConditions wc => Game.Wc;
 
-	static GameManager gm => JMFUtils.gm;
-	static WinningConditions wc => JMFUtils.wc;
-
-	HostSession Play(int level)
+	/// <summary>Level 1 with its goal (15 of colour 0) out of reach, so the blasts do not end it.</summary>
+	static HostSession Level1()
 	{
-		HostSession s = new HostSession(folder, 1);
-		s.Boot();
-		s.Run("wait 3");
-		GameDataManager.Instance.ChangeGuideLevelgameL(99);
-		PlayerPrefs.SetInt(ConfigData.level_name, level);
-		SceneManager.LoadScene("GameScene");
-		s.Run("wait 3");
-		Assert.Equal(GameState.GameActive, gm.gameState);
-		if (level == 1)
-		{
-			// Level 1's goal (15 of colour 0) is put out of reach, so the blasts do not end it.
-			wc.numToGet[0] = 999;
-		}
+		HostSession s = Game.Board(1);
+		wc.numToGet[0] = 999;
 		return s;
-	}
-
-	static string Label(string path) => GameObject.Find("UI Root/" + path).GetComponent<UILabel>().text;
-
-	/// <summary>Colours 1-3 with no line of three on the cells that hold a plain or special piece, then the given cells.</summary>
-	static void Paint(HostSession s, params (int x, int y, int colour)[] cells)
-	{
-		foreach (Board b in gm.board)
-		{
-			if (b.piece != null && (b.pd is NormalPiece || b.pd.isSpecial))
-			{
-				b.reset(gm.pieceTypes[0], 1 + (b.arrayRef[0] + 2 * (b.arrayRef[1] % 2)) % 3);
-			}
-		}
-		foreach (var (x, y, colour) in cells)
-		{
-			gm.board[x, y].reset(gm.pieceTypes[0], colour);
-		}
-		s.Run("wait 0.2");
-	}
-
-	static void Settle(HostSession s)
-	{
-		for (int i = 0; i < 30 && !gm.isBoardStable(); i++) s.Run("wait 0.5");
-		Assert.True(gm.isBoardStable());
 	}
 
 	static List<GamePiece> Pieces(System.Func<Board, bool> where) =>
@@ -69,24 +31,34 @@ public class SpecialsTests
 	/// <summary>A move: a 0 brought down from row y + 1 lines up with the 0s painted beside it on row y.</summary>
 	static void AMove(HostSession s, int y)
 	{
-		Paint(s, (0, y, 0), (1, y + 1, 0), (2, y, 0));
+		Game.Paint(s, (0, y, 0), (1, y + 1, 0), (2, y, 0));
 		s.Run($"swap 1 {y + 1} 1 {y}");
-		Settle(s);
+		Game.Settle(s);
 	}
 
 	[Fact]
-	public void AnLMatchMakesABombThatClearsAroundItTwice()
+	public void AnLOrTMatchMakesABombThatClearsAroundItTwice()
 	{
-		using (HostSession s = Play(1))
+		using (HostSession s = Level1())
 		{
-			Paint(s, (0, 0, 0), (1, 0, 0), (3, 0, 0), (2, 1, 0), (2, 2, 0));
+			// L: 0 0 _ 0 on row 0 and 0 0 above the gap; the corner comes in from the right.
+			Game.Paint(s, (0, 0, 0), (1, 0, 0), (3, 0, 0), (2, 1, 0), (2, 2, 0));
 			s.Run("swap 3 0 2 0");
 			s.Run("wait 0.5");
 			Assert.IsType<BombPiece>(gm.board[2, 0].pd);
-			Settle(s);
+			Assert.Equal(4, gm.matchCount[0]);
+			Game.Settle(s);
+
+			// T: 0 _ 0 on row 2, 0 0 below the gap, the centre comes in from above.
+			Game.Paint(s, (0, 2, 0), (2, 2, 0), (1, 1, 0), (1, 0, 0), (1, 3, 0));
+			s.Run("swap 1 3 1 2");
+			s.Run("wait 0.5");
+			Game.Settle(s);
+			// The bomb made at the centre has fallen into the cleared stem.
+			Assert.IsType<BombPiece>(gm.board[1, 0].pd);
 
 			// The bomb in a line of its colour: 0 B _ with a 0 above the gap.
-			Paint(s, (1, 3, 0), (3, 4, 0));
+			Game.Paint(s, (1, 3, 0), (3, 4, 0));
 			gm.board[2, 3].reset(gm.pieceTypes[3], 0);
 			GamePiece bomb = gm.board[2, 3].piece;
 			List<GamePiece> ring = Pieces(b => Mathf.Max(Mathf.Abs(b.arrayRef[0] - 2), Mathf.Abs(b.arrayRef[1] - 3)) == 1);
@@ -105,7 +77,7 @@ public class SpecialsTests
 			s.Run("wait 1");
 			Assert.All(second, p => Assert.True(p.destroyed));
 			Assert.True(bomb.destroyed);
-			Settle(s);
+			Game.Settle(s);
 			Assert.Equal(0, BombPiece.bombPieceNum);
 			Assert.DoesNotContain(gm.board.Cast<Board>(), b => b.piece == null);
 		}
@@ -114,30 +86,30 @@ public class SpecialsTests
 	[Fact]
 	public void ABombSwappedWithALinePieceOrABombClearsLinesOrABigArea()
 	{
-		using (HostSession s = Play(1))
+		using (HostSession s = Level1())
 		{
 			// Bomb + line: rows 2-4 and columns 3-5 around the line piece's cell.
-			Paint(s);
+			Game.Paint(s);
 			gm.board[3, 3].reset(gm.pieceTypes[3], 0);
 			gm.board[4, 3].reset(gm.pieceTypes[1], 0);
 			List<GamePiece> cross = Pieces(b => b.arrayRef[1] >= 2 && b.arrayRef[1] <= 4 || b.arrayRef[0] >= 3 && b.arrayRef[0] <= 5);
 			GamePiece outside = gm.board[0, 0].piece;
-			Settle(s);
+			Game.Settle(s);
 			s.Run("swap 3 3 4 3");
 			s.Run("wait 2");
 			Assert.All(cross, p => Assert.True(p.destroyed));
 			Assert.False(outside.destroyed);
 			Assert.Equal(1, gm.moves);
-			Settle(s);
+			Game.Settle(s);
 
 			// Bomb + bomb: two blasts of radius 2, then two more where the bombs are 2 s later.
-			Paint(s);
+			Game.Paint(s);
 			gm.board[1, 1].reset(gm.pieceTypes[3], 0);
 			gm.board[2, 1].reset(gm.pieceTypes[3], 0);
 			GamePiece a = gm.board[1, 1].piece, b2 = gm.board[2, 1].piece;
 			List<GamePiece> area = Pieces(b => b.arrayRef[0] <= 4 && b.arrayRef[1] <= 3 && b.pd is NormalPiece);
 			int need = wc.SpecialBoomNeed;
-			Settle(s);
+			Game.Settle(s);
 			s.Run("swap 1 1 2 1");
 			s.Run("wait 1");
 			Assert.All(area, p => Assert.True(p.destroyed));
@@ -145,7 +117,7 @@ public class SpecialsTests
 			Assert.Equal(need - 2, wc.SpecialBoomNeed);
 			s.Run("wait 2");
 			Assert.True(a.destroyed && b2.destroyed);
-			Settle(s);
+			Game.Settle(s);
 			Assert.Equal(2, gm.moves);
 			Assert.Equal(0, BombPiece.bombPieceNum);
 		}
@@ -154,28 +126,28 @@ public class SpecialsTests
 	[Fact]
 	public void BalloonsCountDownAndGiveMovesCountdownBombsGoOffAndCoinsDropAtTheEnd()
 	{
-		using (HostSession s = Play(14))
+		using (HostSession s = Game.Board(14))
 		{
 			List<GamePiece> balloons = Pieces(b => b.pd is BalloonPiece);
 			Assert.Equal(3, balloons.Count);
 			Assert.All(balloons, p => Assert.Equal("10", Countdown(p)));
 			AMove(s, 0);
 			Assert.All(balloons, p => Assert.Equal("9", Countdown(p)));
-			Assert.Equal("29", Label("Top/Moves"));
+			Assert.Equal("29", Game.Label("Top/Moves"));
 
 			// A balloon cleared gives 5 moves; one whose count runs out flies away and gives none.
 			gm.destroyInTime(balloons[0].master, 0, 10);
 			s.Run("wait 0.5");
 			Assert.True(balloons[0].destroyed);
 			Assert.Equal(35, wc.allowedMoves);
-			Assert.Equal("34", Label("Top/Moves"));
+			Assert.Equal("34", Game.Label("Top/Moves"));
 			balloons[1].thisPiece.transform.Find("CountDownText").GetComponent<TextMesh>().text = "1";
 			AMove(s, 0);
 			s.Run("wait 2.5");
 			Assert.True(balloons[1].destroyed);
 			Assert.Equal(35, wc.allowedMoves);
 		}
-		using (HostSession s = Play(17))
+		using (HostSession s = Game.Board(17))
 		{
 			List<GamePiece> bombs = Pieces(b => b.pd is CountDownBoom);
 			Assert.Equal(2, bombs.Count);
@@ -189,14 +161,14 @@ public class SpecialsTests
 			AMove(s, 0);
 			s.Run("wait 3");
 			Assert.True(GameObject.Find("UI Root/BuyMorePanel").activeSelf);
-			Assert.Equal("The timeboom is triggered!", Label("BuyMorePanel/Title"));
+			Assert.Equal("The timeboom is triggered!", Game.Label("BuyMorePanel/Title"));
 		}
-		using (HostSession s = Play(14))
+		using (HostSession s = Game.Board(14))
 		{
 			// The last goal pieces: the level is won and coins drop in the finale, +1 coin each.
 			gm.matchCount[2] = 30;
 			gm.matchCount[5] = 29;
-			Paint(s, (0, 0, 5), (1, 1, 5), (2, 0, 5));
+			Game.Paint(s, (0, 0, 5), (1, 1, 5), (2, 0, 5));
 			int coins = Commondata.coin_count, fromCoins = 0;
 			s.Run("swap 1 1 1 0");
 			for (int i = 0; i < 600 && gm.gameState != GameState.GameOver; i++)
@@ -212,24 +184,24 @@ public class SpecialsTests
 	[Fact]
 	public void SnowMonstersWallsAndTheBearStandInTheWay()
 	{
-		using (HostSession s = Play(39))
+		using (HostSession s = Game.Board(39))
 		{
 			// Six snow cells, one monster (layer 1); a match beside the snow takes its front off.
 			Assert.IsType<SnowMonsterPanel>(gm.board[4, 0].pnd);
 			Assert.Null(gm.board[4, 1].piece);
 			Assert.Equal(6, wc.snowMonsterBlood[1]);
-			Paint(s, (3, 2, 0), (4, 2, 0), (5, 3, 0));
+			Game.Paint(s, (3, 2, 0), (4, 2, 0), (5, 3, 0));
 			s.Run("swap 5 3 5 2");
-			Settle(s);
+			Game.Settle(s);
 			Assert.Equal(3, wc.snowMonsterBlood[1]);
 			Assert.False(gm.board[4, 1].panel.frontPanel.activeSelf);
 			Assert.True(gm.board[4, 0].panel.frontPanel.activeSelf);
 			// All its snow gone: the monster is free and wins.
 			foreach (int x in new[] { 3, 4, 5 }) gm.destroyInTime(gm.board[x, 0], 0, 10);
 			s.Run("wait 2");
-			Assert.Equal("The monster won", Label("BuyMorePanel/Title"));
+			Assert.Equal("The monster won", Game.Label("BuyMorePanel/Title"));
 		}
-		using (HostSession s = Play(50))
+		using (HostSession s = Game.Board(50))
 		{
 			// Seven walls: between columns 3 and 4 on rows 3-5, over (0,4), (1,4), (7,4) and (8,4).
 			Assert.Equal(7, Player.Objects.Count(o => o.name.StartsWith("Wall_0")));
@@ -247,11 +219,11 @@ public class SpecialsTests
 			Assert.Null(gm.board[0, 4].piece);
 			Assert.Same(above, gm.board[0, 5].piece);
 		}
-		using (HostSession s = Play(30))
+		using (HostSession s = Game.Board(30))
 		{
 			// The bear attacks every 4 moves: a plain cell becomes a block.
 			Assert.Equal("4", gm.gum.attack_left_Label.text);
-			Assert.Equal("60/60", Label("BossPanel/BloodBar/Label"));
+			Assert.Equal("60/60", Game.Label("BossPanel/BloodBar/Label"));
 			for (int i = 0; i < 3; i++) AMove(s, 2 * i);
 			Assert.Equal("1", gm.gum.attack_left_Label.text);
 			Assert.DoesNotContain(gm.board.Cast<Board>(), b => b.pnd is BlockPanel);
@@ -261,14 +233,14 @@ public class SpecialsTests
 			for (int i = 0; i < 30 && !gm.board.Cast<Board>().Any(b => b.pnd is BlockPanel); i++) s.Run("wait 1");
 			Assert.Single(gm.board.Cast<Board>(), b => b.pnd is BlockPanel);
 			// Every piece cleared hurts the boss.
-			Assert.True(int.Parse(Label("BossPanel/BloodBar/Label").Split('/')[0]) <= 60 - 12);
+			Assert.True(int.Parse(Game.Label("BossPanel/BloodBar/Label").Split('/')[0]) <= 60 - 12);
 		}
 	}
 
 	[Fact]
 	public void EachBoosterWorksOnTheBoardAndOneIsBoughtForCoinsWhenNoneIsLeft()
 	{
-		using (HostSession s = Play(1))
+		using (HostSession s = Level1())
 		{
 			GameDataManager data = GameDataManager.Instance;
 			data.addPropertyNumRef(1 - PropertyData.property_num_ref);
@@ -285,7 +257,7 @@ public class SpecialsTests
 			Assert.Equal(0, PropertyData.property_num_ref);
 			Assert.NotEqual(before, after);
 			Assert.Equal(before.OrderBy(p => p.GetHashCode()), after.OrderBy(p => p.GetHashCode()));
-			Settle(s);
+			Game.Settle(s);
 
 			// One cell, then 3x3, a row and a column: press the booster, let go over a cell.
 			(string name, int x, int y, System.Func<Board, bool> hit)[] uses =
@@ -297,13 +269,13 @@ public class SpecialsTests
 			};
 			foreach (var use in uses)
 			{
-				Paint(s);
+				Game.Paint(s);
 				List<GamePiece> target = Pieces(use.hit);
 				GamePiece other = gm.board[use.x == 5 ? 0 : 6, use.y == 4 ? 0 : 6].piece;
 				s.Run("tap " + use.name);
 				s.Run($"tap {use.x} {use.y}");
 				s.Run("wait 3");
-				Settle(s);
+				Game.Settle(s);
 				Assert.All(target, p => Assert.True(p.destroyed));
 				if (use.name != "property_v") Assert.False(other.destroyed);
 				Assert.True(gm.canSwap);
@@ -315,7 +287,7 @@ public class SpecialsTests
 			s.Run("tap property_one");
 			Assert.Equal(250, Commondata.coin_count);
 			Assert.Equal(1, PropertyData.property_num_one);
-			Paint(s);
+			Game.Paint(s);
 			GamePiece piece = gm.board[1, 1].piece;
 			s.Run("tap property_one");
 			s.Run("tap 1 1");

@@ -1,24 +1,14 @@
-using System;
-using System.IO;
 using Host;
 using StandIn;
 using Xunit;
 
 public class StartTests
 {
-	internal static string TempFolder()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		return dir;
-	}
-
 	[Fact]
 	public void LaunchFillsTheLoadingBarAndOpensTheStartPage()
 	{
-		using (HostSession s = new HostSession(TempFolder(), 1))
+		using (HostSession s = Game.Boot())
 		{
-			s.Boot();
 			Assert.Equal("LoadScene", Player.ActiveScene);
 			s.Run("wait 3");
 			Assert.Contains("scene: StartPage", s.Run("show"));
@@ -29,16 +19,14 @@ public class StartTests
 	[Fact]
 	public void StartButtonOpensHomeAndEscapeOnTheStartPageQuits()
 	{
-		using (HostSession s = new HostSession(TempFolder(), 1))
+		using (HostSession s = Game.Home())
 		{
-			s.Boot();
-			s.Run("wait 3");
-			s.Run("call StartPage.startButtonClick");
-			Assert.Equal("LevelScene", Player.ActiveScene);
+			string show = s.Run("show");
+			Assert.Contains("scene: LevelScene", show);
+			Assert.Contains("MainPanel", show);
 		}
-		using (HostSession s = new HostSession(TempFolder(), 1))
+		using (HostSession s = Game.Boot())
 		{
-			s.Boot();
 			s.Run("wait 3");
 			Assert.Contains("the game quit", s.Run("key Escape"));
 		}
