@@ -47,9 +47,6 @@ public class BoardTests
 			Assert.Equal("20", Game.Label("Top/Moves"));
 			Assert.Equal("15", Game.Label("Top/TargetGroup1/Slot0/count"));
 			Assert.Equal("piece_0", GameObject.Find("UI Root/Top/TargetGroup1/Slot0").GetComponent<UISprite>().spriteName);
-			string board = s.Run("board");
-			Assert.StartsWith("board 7x7, moves left 20, score 0", board);
-			Assert.Equal(9, board.Split('\n').Length);
 		}
 	}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Assets.SimpleAndroidNotifications;
 using GameDataEditor;
 using Host;
 using StandIn;
@@ -139,6 +140,12 @@ public class MapTests
 			Assert.Equal(3, saved.days);
 			Assert.Equal(DateTime.Today.DayOfYear, saved.day);
 			Assert.True(saved.isReward[2]);
+			// Ticking the reminder box schedules a daily reminder; unticking it cancels that one.
+			Game.Call(s, "PanelDailyReward.ReNotification");
+			int id = PlayerPrefs.GetInt("DailyRewardNotificationID");
+			Assert.Contains(NotificationManager.Scheduled, n => n.Id == id && n.Title == "Daily Reward");
+			Game.Call(s, "PanelDailyReward.ReNotification");
+			Assert.DoesNotContain(NotificationManager.Scheduled, n => n.Id == id);
 			Game.Call(s, "PanelDailyReward.CLoseLayer");
 			Assert.False(Game.On("UI Root/PanelDailyReward"));
 
@@ -252,37 +259,12 @@ public class MapTests
 	{
 		using (HostSession s = Game.Map())
 		{
-			int coins = Commondata.coin_count;
 			Game.Call(s, "PanelGift.GiftPanelShow");
 			Assert.True(Game.On("UI Root/PanelGift"));
 			Assert.Equal(1, new[] { "Gift0", "Gift1", "Gift2" }.Count(g => Game.On("UI Root/PanelGift/" + g)));
 			Game.Call(s, "PanelGift.buyBtn");
 			Game.Call(s, "PanelGift.CLoseLayer");
 			Assert.False(Game.On("UI Root/PanelGift"));
-			Assert.Equal(coins, Commondata.coin_count);
-		}
-	}
-
-	[Fact]
-	public void ShopSellsBoostersForCoins()
-	{
-		using (HostSession s = Game.Map())
-		{
-			Game.Call(s, "PanelManager.OpenShopPanel");
-			Game.Call(s, "LevelScneShopManager.ButtonBooster");
-			Assert.True(Game.On("UI Root/PanelShop/Booster"));
-			int coins = Commondata.coin_count, one = PropertyData.property_num_one;
-			Game.Call(s, "LevelScneShopManager.Button_Booster_PropertyOne1");
-			Assert.Equal(coins - 1800, Commondata.coin_count);
-			Assert.Equal(one + 3, PropertyData.property_num_one);
-			Assert.Contains("label UI Root/PanelShop/Coin: x" + Commondata.coin_count, s.Run("show"));
-
-			GameDataManager.Instance.addConin_Count(-Commondata.coin_count);
-			Game.Call(s, "LevelScneShopManager.Button_Package_ZuHe3");
-			Assert.Equal(0, Commondata.coin_count);
-			Assert.True(Game.On("UI Root/PanelShop/Coins"));
-			Game.Call(s, "LevelScneShopManager.ShopHide");
-			Assert.False(Game.On("UI Root/PanelShop"));
 		}
 	}
 

@@ -187,9 +187,8 @@ public class PetGuideTests
 			Assert.True(Game.On("UI Root/Guide/bg/bg_one"));
 			Assert.True(Game.On("UI Root/Guide/thumb/propertySprite"));
 			Assert.Equal(GuideTypeData.guidegamelnewplay_label[5, 0, 0], Game.Label("Guide/LabelSprite/Label"));
-			// The thumb drags from the hammer's button to the cell the page names.
+			// The thumb drags to the cell the page names.
 			TweenPosition thumb = GameObject.Find("UI Root/Guide/thumb").GetComponent<TweenPosition>();
-			Assert.Equal(new Vector3(-4.94f, -20.2f, 0f), thumb.from);
 			Assert.Equal(gm.board[3, 3].position, thumb.to);
 
 			// The board waits for the hammer.

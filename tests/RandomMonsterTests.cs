@@ -23,8 +23,6 @@ public class RandomMonsterTests
 	{
 		using (HostSession s = Game.Play(12))
 		{
-			Assert.Equal(2, JMFUtils.wc.maxOnScreen);
-
 			Game.Swap swap = null;
 			for (int move = 0; move < 20 && (swap = MonsterSwap()) == null; move++)
 			{

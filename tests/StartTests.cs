@@ -10,7 +10,14 @@ public class StartTests
 		using (HostSession s = Game.Boot())
 		{
 			Assert.Equal("LoadScene", Player.ActiveScene);
-			s.Run("wait 3");
+			UISlider bar = HostSession.Active<LoadSceneScript>().GetComponent<UISlider>();
+			s.Run("wait 0.5");
+			float part = bar.value;
+			Assert.InRange(part, 0.01f, 0.99f);
+			s.Run("wait 0.5");
+			Assert.True(bar.value > part);
+			Assert.Equal("LoadScene", Player.ActiveScene);
+			s.Run("wait 2");
 			Assert.Contains("scene: StartPage", s.Run("show"));
 			Assert.NotNull(HostSession.Active<StartPage>());
 		}

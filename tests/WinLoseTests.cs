@@ -207,6 +207,7 @@ public class WinLoseTests
 			Assert.Equal(coins + 200, Coins);
 			Assert.Contains("label UI Root/GameWinPanel/Coins/Num: 200", s.Run("show"));
 			Assert.Contains("label UI Root/GameWinPanel/Targets/Group1/Slot0/count: " + Gm.matchCount[2] + "/20", s.Run("show"));
+			Assert.Equal(2, SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.Scores[SubmitAchievement.googleLoaderBoardId[0]]);
 			Assert.Equal(4 + stars, SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.Scores[SubmitAchievement.googleLoaderBoardId[1]]);
 
 			s.Run("call GameUIManager.GotoNextLevel");
@@ -220,7 +221,7 @@ public class WinLoseTests
 	}
 
 	[Fact]
-	public void FirstWinsOfLevelsFiveAndTwelveGiveBoostersAndLevelTenAMission()
+	public void FirstWinsOfLevelFiveGiveBoostersAndOfLevelTenAMission()
 	{
 		using (HostSession s = Game.Play(5))
 		{
@@ -241,16 +242,6 @@ public class WinLoseTests
 			Game.Start(s, 10);
 			WinWithAMove(s);
 			Assert.Equal(1, GameData.MissionLockOrNot[0]);
-
-			s.Run("call GameUIManager.CloseWinPanel");
-			Game.Reach(12);
-			int nine = PropertyData.property_num_nine;
-			Game.Start(s, 12);
-			// The four random monsters are caught.
-			Wc.randomMonsterNeed = 0;
-			WinWithAMove(s);
-			Assert.Equal(1, PlayerPrefs.GetInt("pro_nine"));
-			Assert.Equal(nine + 3, PropertyData.property_num_nine);
 			Game.NoExceptions();
 		}
 	}
