@@ -183,7 +183,9 @@ public class BombPiece : PieceDefinition {
     }
 
     IEnumerator doBombPowerDelayTime (float time, bool fall) {
-        yield return new WaitForSeconds(time);
+        if (time > 0) {
+            yield return new WaitForSeconds(time);
+        }
 
         foreach (Board thisBoard in gm.board){
             thisBoard.isFalling = fall;

@@ -57,15 +57,20 @@ public class SpecialsTests
 			// The bomb made at the centre has fallen into the cleared stem.
 			Assert.IsType<BombPiece>(gm.board[1, 0].pd);
 
-			// The bomb in a line of its colour: 0 B _ with a 0 above the gap.
-			Game.Paint(s, (1, 3, 0), (3, 4, 0));
+			// The bomb atop a column of its colour: 0 0 _ B up column 2 with a 0 beside the gap.
+			Game.Paint(s, (2, 0, 0), (2, 1, 0), (3, 2, 0));
 			gm.board[2, 3].reset(gm.pieceTypes[3], 0);
 			GamePiece bomb = gm.board[2, 3].piece;
 			List<GamePiece> ring = Pieces(b => Mathf.Max(Mathf.Abs(b.arrayRef[0] - 2), Mathf.Abs(b.arrayRef[1] - 3)) == 1);
 			int need = wc.SpecialBoomNeed;
 			s.Run("wait 0.1");
-			s.Run("swap 3 4 3 3");
-			s.Run("wait 0.6");
+			s.Run("swap 3 2 2 2");
+			s.Run("wait 0.2");
+			// Nothing falls before the first blast: the line piece made under the bomb goes in it.
+			GamePiece line = gm.board[2, 2].piece;
+			Assert.IsType<VerticalPiece>(line.pd);
+			s.Run("wait 0.4");
+			Assert.True(line.destroyed);
 			Assert.All(ring, p => Assert.True(p.destroyed));
 			Assert.False(bomb.destroyed);
 			Assert.Equal(need - 1, wc.SpecialBoomNeed);
