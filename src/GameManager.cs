@@ -325,7 +325,7 @@ public class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// Empty cells take the nearest piece above them, or a new piece from above the board; a panel
-	/// or an edge that holds pieces back stops the search.
+	/// or an edge that holds pieces back stops the search, and the cell then takes one diagonally.
 	/// </summary>
 	void applyGravity() {
 		for (int x = 0; x < boardWidth; x++) {
@@ -347,6 +347,13 @@ public class GameManager : MonoBehaviour {
 						}
 					} else if (!c.panel.allowsGravity() || !fallsInto(x, yy)) {
 						open = false;
+					}
+				}
+				// A cell that nothing reaches from above takes a piece from a neighbouring column, one row up.
+				foreach (Board c in new Board[] { b.top != null ? b.top.left : null, b.top != null ? b.top.right : null }) {
+					if (from == null && !open && c != null && c.piece != null && c.panel.allowsGravity() && c.panel.isStealable()) {
+						from = c;
+						DotCheckGravity = false;
 					}
 				}
 				if (from != null) {

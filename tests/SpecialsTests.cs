@@ -217,12 +217,13 @@ public class SpecialsTests
 			Assert.Same(left, gm.board[3, 4].piece);
 			Assert.Same(right, gm.board[4, 4].piece);
 			Assert.Equal(0, gm.moves);
-			// A wall over (0,4): nothing falls through it into the cell.
-			GamePiece above = gm.board[0, 5].piece;
-			gm.destroyInTime(gm.board[0, 4], 0, 10);
+			// A wall over (1,4): nothing falls through it; the cell takes a piece from (0,5) or (2,5).
+			GamePiece above = gm.board[1, 5].piece;
+			GamePiece[] beside = { gm.board[0, 5].piece, gm.board[2, 5].piece };
+			gm.destroyInTime(gm.board[1, 4], 0, 10);
 			s.Run("wait 1");
-			Assert.Null(gm.board[0, 4].piece);
-			Assert.Same(above, gm.board[0, 5].piece);
+			Assert.Contains(gm.board[1, 4].piece, beside);
+			Assert.Same(above, gm.board[1, 5].piece);
 		}
 		using (HostSession s = Game.Board(30))
 		{
