@@ -68,10 +68,12 @@ public class HomeTests
 			SetCoins(1000);
 			s.Run("call UpgradePet.UpgradeButton");
 			s.Run("wait 0.2");
+			Assert.Equal("1,000", Game.Label("PetPanel/CoinNum"));
 			s.Run("call UpgradePetCostCoin.OnclickUpgrade");
 			Assert.Equal(2, PetGameData.AllPetsLv[0]);
 			Assert.Equal(500, Commondata.coin_count);
 			s.Run("wait 0.2");
+			Assert.Equal("500", Game.Label("PetPanel/CoinNum"));
 			Assert.Contains("Info/LvAfter: Lv.3", s.Run("show"));
 			s.Run("call UpgradePetCostCoin.OnclickUpgrade");
 			Assert.Equal(2, PetGameData.AllPetsLv[0]);

@@ -78,6 +78,8 @@ namespace Host
 			info.pets = new GameObject[PetCount];
 			locks.PetLocks = new GameObject[PetCount];
 			upgrade.upgradePanels = new GameObject[PetCount];
+			SceneKit.Label(p + "CoinNum");
+			SceneKit.Add<PetPanelCoinNum>(p + "CoinNum");
 			GameObject skillPanel = SceneKit.Obj(p + "PanelSkillInfo", false);
 			SceneKit.Label(p + "PanelSkillInfo/Num");
 			SceneKit.Add<UpdateSkillNum>(p + "PanelSkillInfo/Num");
