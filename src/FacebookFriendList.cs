@@ -260,14 +260,14 @@ public class FacebookFriendList : MonoBehaviour
 
 		string levelScore=((obj["data"][0]["level_score"]).ToString());
 
-		// Each character of level_score is one level's entry, so the string length becomes the
-		// level count.
+		// Each character of level_score is one level's entry, up to the current level, so the
+		// string length less one becomes the level count.
 		char[] cArray=(levelScore).ToCharArray();
 
 
 		GameDataManager.Instance.SyncLevelData(cArray);
 
-		GameDataManager.Instance.setLevelNum(cArray.Length);
+		GameDataManager.Instance.setLevelNum(cArray.Length - 1);
 
 		// Buttons are refreshed one every 0.05 seconds after a short wait, and the loading panel
 		// closes only when all are done.

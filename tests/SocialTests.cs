@@ -194,8 +194,7 @@ public class SocialTests : IDisposable
 			Until(() => On("FriendListFullPanel"));
 			Assert.Equal(inventory, string.Join(",", Commondata.coin_count, PropertyData.property_num_ref, PropertyData.property_num_one, PropertyData.property_num_nine, PropertyData.property_num_h, PropertyData.property_num_v));
 			Assert.Equal(new[] { 3, 3, 2, 1, 0 }, Enumerable.Range(1, 5).Select(GameDataManager.Instance.getLevelStars));
-			// The record's level_score covers the current level too, so one level more opens.
-			Assert.Equal(6, GameDataManager.Instance.getCurrentLevelNum());
+			Assert.Equal(5, GameDataManager.Instance.getCurrentLevelNum());
 			Game.NoExceptions();
 		}
 	}
