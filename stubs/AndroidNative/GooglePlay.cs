@@ -1,4 +1,4 @@
-// Stand-in for the Android plugin's Google Play services: the connection succeeds, leaderboards and achievements load, scores and steps are kept.
+// Stand-in for the Android plugin's Google Play services: the connection succeeds, leaderboards and achievements load, scores and steps are kept and logged.
 using System;
 using System.Collections.Generic;
 using StandIn;
@@ -97,12 +97,14 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
 		var a = GetAchievement(id);
 		int current = Math.Max(a.CurrentSteps, Math.Min(steps, a.TotalSteps));
 		Achievements[id] = new GPAchievement { Id = id, CurrentSteps = current, TotalSteps = a.TotalSteps, Unlocked = a.Unlocked || current == a.TotalSteps };
+		Player.Write("google play: steps " + id + " " + steps);
 	}
 
 	public void UnlockAchievementById(string id)
 	{
 		var a = GetAchievement(id);
 		Achievements[id] = new GPAchievement { Id = id, CurrentSteps = a.TotalSteps, TotalSteps = a.TotalSteps, Unlocked = true };
+		Player.Write("google play: unlock " + id);
 	}
 
 	public void SubmitScoreById(string id, long score, string tag)
@@ -110,5 +112,6 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
 		long best;
 		if (!Scores.TryGetValue(id, out best) || score > best)
 			Scores[id] = score;
+		Player.Write("google play: score " + id + " " + score);
 	}
 }
