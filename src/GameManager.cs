@@ -751,7 +751,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	bool playerCanSwap() {
-		return gameState == GameState.GameActive && canMove && canSwap && isBoardStable();
+		return gameState == GameState.GameActive && canMove && canSwap && !Commondata.pause && isBoardStable();
 	}
 
 	static bool neighbours(Board a, Board b) {

@@ -92,11 +92,16 @@ public class WinLoseTests
 			Assert.Equal(0f, Time.timeScale);
 			s.Run("wait 5");
 			Assert.Contains("label UI Root/Top/Time: 29", s.Run("show"));
+			// No swap is taken while paused.
+			int[,] board = Game.Colours();
+			s.Run(Game.Best().ToString());
 			s.Run("call GameUIManager.hidePausePanel");
 			Assert.False(Game.On("UI Root/PausePanel"));
 			Assert.Equal(1f, Time.timeScale);
 			s.Run("wait 5");
 			Assert.Contains("label UI Root/Top/Time: 24", s.Run("show"));
+			Assert.Equal(0, Gm.moves);
+			Assert.Equal(board, Game.Colours());
 			Move(s);
 
 			NotificationManager.Scheduled.Clear();
