@@ -211,9 +211,6 @@ public class PropertyBoom : MonoBehaviour {
 					// Blocked or empty cells cannot be a target; the search for a target then
 					// moves on to the next column.
 					if(gm.board[i, j].panel.pnd is BlockPanel || gm.board[i, j].panel.pnd is EmptyPanel){break;}
-					// Stops swaps right away so no new input reaches the board while the booster's
-					// clearing runs.
-					gm.canSwap = false;//使游戏不能继续交换
 					Property_Boom(i,j);
 					// Only the first cell in range, scanning columns left to right, is hit.
 					break;
@@ -239,6 +236,9 @@ public class PropertyBoom : MonoBehaviour {
 			{return;}
 			Guidedata.guide_state_wait=true;
 		}
+		// Stops swaps right away so no new input reaches the board while the booster's
+		// clearing runs.
+		gm.canSwap = false;//使游戏不能继续交换
 		switch(this.currnt_tag)
 		{
 			case (int)Commondata.PropertyStatus.REFRESH:

@@ -197,6 +197,12 @@ public class PetGuideTests
 			s.Run("wait 1");
 			Assert.Equal(0, gm.moves);
 
+			// A drop on another cell is refused and leaves the board as it was.
+			GamePiece other = gm.board[0, 0].piece;
+			Drag("property_one", 0, 0);
+			s.Run("wait 1");
+			Assert.False(other.destroyed);
+			Assert.Equal(1, PropertyData.property_num_one);
 			GamePiece hit = gm.board[3, 3].piece;
 			Drag("property_one", 3, 3);
 			s.Run("wait 2");
