@@ -213,6 +213,8 @@ public class WinLoseTests
 			Assert.Contains("label UI Root/GameWinPanel/Coins/Num: 200", s.Run("show"));
 			Assert.Contains("label UI Root/GameWinPanel/Targets/Group1/Slot0/count: " + Gm.matchCount[2] + "/20", s.Run("show"));
 			Assert.Equal(4 + stars, SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.Scores[SubmitAchievement.googleLoaderBoardId[1]]);
+			Game.Call(s, "ShareByFaceBook.ShareButton");
+			Assert.Contains(Player.Log, l => l.StartsWith("share: ") && l.Contains("I was on 3 Stage"));
 
 			s.Run("call GameUIManager.GotoNextLevel");
 			s.Run("wait 2");

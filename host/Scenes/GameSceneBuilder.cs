@@ -263,6 +263,7 @@ namespace Host
 			gum.GameWinPanel = Obj(R + "GameWinPanel", false);
 			gum.WinPanel_LevelNum = Label(R + "GameWinPanel/LevelNum");
 			gum.currentScore = Label(R + "GameWinPanel/Score");
+			Add<ShareByFaceBook>(R + "GameWinPanel/Share").gm = gum;
 			Add<RotateGuangQuan>(R + "GameWinPanel/GuangQuan");
 			TargetGetFromGame summary = Add<TargetGetFromGame>(R + "GameWinPanel/Targets");
 			summary.TargetGroup = new GameObject[GoalGroups];
