@@ -468,6 +468,12 @@ public class GameUIManager : MonoBehaviour {
         // shifts it by 1.5 units when the board height is even.
         LevelLabel.transform.localPosition = new Vector3((gm.boardWidth / 2 - 2) * 3, -gm.boardHeight / 2 * 3.2f - 1 + (-gm.boardHeight % 2 + 1) * 1.5f, 79);
 
+        if (wc.isAttackBearGame)
+        {
+            // The bear (with the pet, when one is taken) stands in for the girl.
+            GirlAnimationPanel.SetActive(false);
+            (PetGameData.current_click_pet_ID == -1 ? BearAnimationPanel : BearAndPetAnimationPanel).SetActive(true);
+        }
         if (wc.isAttackBearGame && wc.isHaveAttackCount)
         {
             attack_left.gameObject.SetActive(true);

@@ -221,6 +221,9 @@ public class SpecialsTests
 		}
 		using (HostSession s = Game.Board(30))
 		{
+			// The bear's panel shows instead of the girl's, with its attack countdown.
+			Assert.False(Game.On("UI Root/GirlAnimationPanel"));
+			Assert.True(Game.On("UI Root/BearAnimationPanel/AttackLeft"));
 			// The bear attacks every 4 moves: a plain cell becomes a block.
 			Assert.Equal("4", gm.gum.attack_left_Label.text);
 			Assert.Equal("60/60", Game.Label("BossPanel/BloodBar/Label"));

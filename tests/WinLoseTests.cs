@@ -222,6 +222,13 @@ public class WinLoseTests
 			Assert.Equal(3, GameDataManager.Instance.getLevelNumber());
 			Assert.True(Game.On("UI Root/PanelPlay"));
 			Assert.Contains("label UI Root/PanelPlay/bg2/Level: 3", s.Run("show"));
+
+			// Level 30 with a pet taken: the bear-and-pet panel instead of the girl's.
+			Game.Reach(30);
+			GameDataManager.Instance.SetCurrentPetId(0);
+			Game.Start(s, 30);
+			Assert.False(Game.On("UI Root/GirlAnimationPanel"));
+			Assert.True(Game.On("UI Root/BearAndPetAnimationPanel/AttackLeft"));
 			Game.NoExceptions();
 		}
 	}

@@ -43,13 +43,14 @@ namespace Host
 			gea.DialogWin = Add<GEAnim>(R + "GameWinPanel/Dialog");
 			gea.DialogLose = Add<GEAnim>(R + "GameLosePanel/Dialog");
 
-			gum.BearAnimationPanel = Obj(R + "BearAnimationPanel", false);
-			Add<Animator>(R + "BearAnimationPanel/Bear");
-			gum.bac = Add<BearAnimationControl>(R + "BearAnimationPanel/Bear");
+			// The bear stands in the panel that GameUIManager shows: the bear-and-pet one when a pet is taken.
+			string bear = R + (PetGameData.current_click_pet_ID == -1 ? "BearAnimationPanel/" : "BearAndPetAnimationPanel/");
+			Add<Animator>(bear + "Bear");
+			gum.bac = Add<BearAnimationControl>(bear + "Bear");
 			gum.BearPos = gum.bac.transform;
-			gum.bearlife = Add<UISprite>(R + "BearAnimationPanel/Life");
-			gum.attack_left = Add<UISprite>(R + "BearAnimationPanel/AttackLeft");
-			Label(R + "BearAnimationPanel/AttackLeft/Label", "0");
+			gum.bearlife = Add<UISprite>(bear + "Life");
+			gum.attack_left = Add<UISprite>(bear + "AttackLeft");
+			Label(bear + "AttackLeft/Label", "0");
 			gum.attack_left.gameObject.SetActive(false);
 		}
 	}
