@@ -292,6 +292,11 @@ public class WinningConditions : MonoBehaviour {
 		if (isBossGame) {
 			// The bear of a boss level has the boss's blood for its life.
 			int blood = bossBlood();
+			if (blood <= 0 && !isBossDead) {
+				// The boss's death counts toward the star bar.
+				gum.typeCurrentCount++;
+				gum.updateScoreLable(gm.score);
+			}
 			isBossDead = blood <= 0;
 			total = totalbloodcount;
 			left = blood;

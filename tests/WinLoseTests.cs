@@ -223,12 +223,17 @@ public class WinLoseTests
 			Assert.True(Game.On("UI Root/PanelPlay"));
 			Assert.Contains("label UI Root/PanelPlay/bg2/Level: 3", s.Run("show"));
 
-			// Level 30 with a pet taken: the bear-and-pet panel instead of the girl's.
+			// Level 30 with a pet taken: the bear-and-pet panel instead of the girl's; the boss's
+			// death fills the star bar.
 			Game.Reach(30);
 			GameDataManager.Instance.SetCurrentPetId(0);
 			Game.Start(s, 30);
 			Assert.False(Game.On("UI Root/GirlAnimationPanel"));
 			Assert.True(Game.On("UI Root/BearAndPetAnimationPanel/AttackLeft"));
+			Gm.matchCount[0] = 57;
+			Game.Move(s, Game.Best());
+			for (int w = 0; w < 20 && !Game.On("UI Root/GameWinPanel"); w++) s.Run("wait 0.5");
+			Assert.Equal(3, Saved().level_infos[29][0]);
 			Game.NoExceptions();
 		}
 	}
