@@ -92,11 +92,16 @@ public class WinLoseTests
 			Assert.Equal(0f, Time.timeScale);
 			s.Run("wait 5");
 			Assert.Contains("label UI Root/Top/Time: 29", s.Run("show"));
+			// No swap is taken while paused.
+			int[,] board = Game.Colours();
+			s.Run(Game.Best().ToString());
 			s.Run("call GameUIManager.hidePausePanel");
 			Assert.False(Game.On("UI Root/PausePanel"));
 			Assert.Equal(1f, Time.timeScale);
 			s.Run("wait 5");
 			Assert.Contains("label UI Root/Top/Time: 24", s.Run("show"));
+			Assert.Equal(0, Gm.moves);
+			Assert.Equal(board, Game.Colours());
 			Move(s);
 
 			NotificationManager.Scheduled.Clear();
@@ -209,6 +214,8 @@ public class WinLoseTests
 			Assert.Contains("label UI Root/GameWinPanel/Targets/Group1/Slot0/count: " + Gm.matchCount[2] + "/20", s.Run("show"));
 			Assert.Equal(2, SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.Scores[SubmitAchievement.googleLoaderBoardId[0]]);
 			Assert.Equal(4 + stars, SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.Scores[SubmitAchievement.googleLoaderBoardId[1]]);
+			Game.Call(s, "ShareByFaceBook.ShareButton");
+			Assert.Contains(Player.Log, l => l.StartsWith("share: ") && l.Contains("I was on 3 Stage"));
 
 			s.Run("call GameUIManager.GotoNextLevel");
 			s.Run("wait 2");
@@ -216,6 +223,18 @@ public class WinLoseTests
 			Assert.Equal(3, GameDataManager.Instance.getLevelNumber());
 			Assert.True(Game.On("UI Root/PanelPlay"));
 			Assert.Contains("label UI Root/PanelPlay/bg2/Level: 3", s.Run("show"));
+
+			// Level 30 with a pet taken: the bear-and-pet panel instead of the girl's; the boss's
+			// death fills the star bar.
+			Game.Reach(30);
+			GameDataManager.Instance.SetCurrentPetId(0);
+			Game.Start(s, 30);
+			Assert.False(Game.On("UI Root/GirlAnimationPanel"));
+			Assert.True(Game.On("UI Root/BearAndPetAnimationPanel/AttackLeft"));
+			Gm.matchCount[0] = 57;
+			Game.Move(s, Game.Best());
+			for (int w = 0; w < 20 && !Game.On("UI Root/GameWinPanel"); w++) s.Run("wait 0.5");
+			Assert.Equal(3, Saved().level_infos[29][0]);
 			Game.NoExceptions();
 		}
 	}
