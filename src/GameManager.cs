@@ -340,7 +340,7 @@ public class GameManager : MonoBehaviour {
 				for (int yy = y + 1; yy < boardHeight && from == null && open; yy++) {
 					Board c = board[x, yy];
 					if (c.piece != null) {
-						if (c.panel.allowsGravity() && c.panel.isStealable()) {
+						if (givesPiece(c)) {
 							from = c;
 						} else {
 							open = false;
@@ -350,9 +350,9 @@ public class GameManager : MonoBehaviour {
 					}
 				}
 				// A cell that nothing reaches from above takes a piece from a neighbouring column, one row up.
-				foreach (Board c in new Board[] { b.top != null ? b.top.left : null, b.top != null ? b.top.right : null }) {
-					if (from == null && !open && c != null && c.piece != null && c.panel.allowsGravity() && c.panel.isStealable()) {
-						from = c;
+				if (from == null && !open && b.top != null) {
+					from = givesPiece(b.top.left) ? b.top.left : givesPiece(b.top.right) ? b.top.right : null;
+					if (from != null) {
 						DotCheckGravity = false;
 					}
 				}
@@ -369,6 +369,11 @@ public class GameManager : MonoBehaviour {
 				}
 			}
 		}
+	}
+
+	/// <summary>The cell holds a piece that may fall out of it into another cell.</summary>
+	static bool givesPiece(Board c) {
+		return c != null && c.piece != null && c.panel.allowsGravity() && c.panel.isStealable();
 	}
 
 	void spawnPiece(Board b, Vector3 at) {
