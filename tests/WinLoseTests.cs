@@ -212,8 +212,9 @@ public class WinLoseTests
 			Assert.Equal(coins + 200, Coins);
 			Assert.Contains("label UI Root/GameWinPanel/Coins/Num: 200", s.Run("show"));
 			Assert.Contains("label UI Root/GameWinPanel/Targets/Group1/Slot0/count: " + Gm.matchCount[2] + "/20", s.Run("show"));
-			Assert.Equal(2, SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.Scores[SubmitAchievement.googleLoaderBoardId[0]]);
-			Assert.Equal(4 + stars, SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.Scores[SubmitAchievement.googleLoaderBoardId[1]]);
+			Dictionary<string, long> scores = SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.Scores;
+			Assert.Equal(2, scores[SubmitAchievement.googleLoaderBoardId[0]]);
+			Assert.Equal(4 + stars, scores[SubmitAchievement.googleLoaderBoardId[1]]);
 			Game.Call(s, "ShareByFaceBook.ShareButton");
 			Assert.Contains(Player.Log, l => l.StartsWith("share: ") && l.Contains("I was on 3 Stage"));
 
