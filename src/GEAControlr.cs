@@ -10,7 +10,8 @@ public class GEAControlr : MonoBehaviour
     private GameUIManager gum;
     private AudioPlayer audioPlayer;
     public GameObject PanelBG;
-    bool m_BottomLeft_IsOn = false;
+    // On while the pause panel is open: showPausePanel sets the pause and closing it clears it.
+    bool m_BottomLeft_IsOn { get { return Commondata.pause; } set { Commondata.pause = value; } }
 
     void Awake()
     {

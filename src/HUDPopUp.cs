@@ -26,7 +26,7 @@ public class HUDPopUp : MonoBehaviour {
 		_g.gameObject.SetActive (true);
 		// The rise lasts 2 s, but the copy is destroyed after 0.7 s, so only the start of the rise
 		// is seen.
-		iTween.MoveTo (_g, iTween.Hash ("y", _g.transform.localPosition.y + 0.1, "time",2f, "easeType", iTween.EaseType.easeOutCirc));
+		iTween.MoveTo (_g, iTween.Hash ("y", _g.transform.position.y + 0.1, "time",2f, "easeType", iTween.EaseType.easeOutCirc));
 		// This coroutine runs on the template, so the template must stay active until it fires.
 		StartCoroutine ("HideScore", _g);
 	}

@@ -59,9 +59,7 @@ public class RewardProperty : MonoBehaviour {
         t_pos.PlayForward();
 
         UISprite t_panelSprite = move_sprite.GetComponent<UISprite>();
-        // This renames the GameObject, not the sprite shown; the UISprite's spriteName is left
-        // unchanged.
-        t_panelSprite.name = sprite_name[getTag(game_level)].name;
+        t_panelSprite.spriteName = sprite_name[getTag(game_level)].name;
     }
 
     /// <summary>

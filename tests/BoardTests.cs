@@ -69,6 +69,14 @@ public class BoardTests
 			int[,] c = Game.Colours();
 			Assert.DoesNotContain(-1, c.Cast<int>());
 			Assert.False(AnyMatch(c));
+			// The score rises a little from where it shows, under an offset UI root too.
+			Transform pop = gm.scorePopUp.transform;
+			pop.parent.position = new Vector3(0, 2, 0);
+			s.Run("wait 1");
+			gm.scorePopUp.display(10);
+			s.Run("wait 0.5");
+			HUDPopUp shown = Object.FindObjectsOfType<HUDPopUp>().Single(h => h != gm.scorePopUp);
+			Assert.InRange(shown.transform.position.y - pop.position.y, 0.01f, 0.1f);
 		}
 	}
 

@@ -103,6 +103,14 @@ public class WinLoseTests
 			Assert.Equal(0, Gm.moves);
 			Assert.Equal(board, Game.Colours());
 			Move(s);
+			// Closed through the GUI controller, the pause lets go of the clock and the board too.
+			s.Run("key Escape");
+			s.Run("call GEAControlr.hideAllGUI");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.False(Game.On("UI Root/PanelBG"));
+			Assert.True(Game.On("UI Root/PauseButton"));
+			s.Run("call GameUIManager.hidePausePanel");
+			Move(s);
 
 			NotificationManager.Scheduled.Clear();
 			s.Run("key Escape");
@@ -247,6 +255,7 @@ public class WinLoseTests
 		{
 			int one = PropertyData.property_num_one;
 			WinWithAMove(s);
+			Assert.Equal("property_one", Gm.gum.Panelrew.GetComponent<RewardProperty>().move_sprite.GetComponent<UISprite>().spriteName);
 			Assert.Equal(1, PlayerPrefs.GetInt("pro_one"));
 			Assert.Equal(one + 3, PropertyData.property_num_one);
 			s.Run("call GameUIManager.CloseWinPanel");
