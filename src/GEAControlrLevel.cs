@@ -47,7 +47,7 @@ public class GEAControlrLevel : MonoBehaviour
         {
             if (GameData.Sound_state)
             {
-                audioPlayer.panel_up.play_withoutGM(audioPlayer);
+                audioPlayer.panel_down.play_withoutGM(audioPlayer);
             }
             PauseButtons.MoveOut(eGUIMove.SelfAndChildren);
         }
