@@ -28,8 +28,7 @@ public class BloodBar : MonoBehaviour {
 	void OnGUI(){
 		GUI.skin = theSkin;
 
-		// The clamps write tmpValue, but the scrollbar below draws bloodValue directly, so an
-		// out-of-range value reaches it unclamped.
+		tmpValue=bloodValue;
 		if(bloodValue>1){
 			tmpValue=1;
 		}
@@ -38,7 +37,7 @@ public class BloodBar : MonoBehaviour {
 		}
 
 		// Bar is 80x13 pixels; the three labels overlap it at offsets 15, 25 and 35.
-		GUI.HorizontalScrollbar(new Rect(positionX, positionY, 80 ,13  ), 0, bloodValue, 0.0f, 1f, GUI.skin.GetStyle("horizontalscrollbar"));
+		GUI.HorizontalScrollbar(new Rect(positionX, positionY, 80 ,13  ), 0, tmpValue, 0.0f, 1f, GUI.skin.GetStyle("horizontalscrollbar"));
 
 		GUI.Label(new Rect(positionX + 15, positionY, 30 ,15),current_count);
 		GUI.Label(new Rect(positionX + 25, positionY, 30 ,15),"/");
