@@ -145,16 +145,14 @@ public class GuideManager : MonoBehaviour
                 obj_label_10_3.SetActive(true);
                 UILabel label = obj_label_10_3.GetComponent<UILabel>();
                 label.text = GuideTypeData.guidegamelnewplay_label[current_level, Guidedata.current_guide_level, 0];
-                // Only x and y are replaced; z is taken from the world position although the new
-                // value is set on localPosition.
-                obj_nextbutton.transform.localPosition = new Vector3(199.6f, 25.79f, obj_nextbutton.transform.position.z);
+                obj_nextbutton.transform.localPosition = new Vector3(199.6f, 25.79f, obj_nextbutton.transform.localPosition.z);
             }
             else
             {
                 obj_showlabelSprite.SetActive(true);
                 UILabel label = obj_label.GetComponent<UILabel>();
                 label.text = GuideTypeData.guidegamelnewplay_label[current_level, Guidedata.current_guide_level, 0];
-                obj_nextbutton.transform.localPosition = new Vector3(97f, 193f, obj_nextbutton.transform.position.z);
+                obj_nextbutton.transform.localPosition = new Vector3(97f, 193f, obj_nextbutton.transform.localPosition.z);
             }
         }
         else if (Guidedata.current_level == 14)
@@ -165,14 +163,14 @@ public class GuideManager : MonoBehaviour
                 obj_label_15_1.SetActive(true);
                 UILabel label = obj_label_15_1.GetComponent<UILabel>();
                 label.text = GuideTypeData.guidegamelnewplay_label[current_level, Guidedata.current_guide_level, 0];
-                obj_nextbutton.transform.localPosition = new Vector3(188.5f, -15.96f, obj_nextbutton.transform.position.z);
+                obj_nextbutton.transform.localPosition = new Vector3(188.5f, -15.96f, obj_nextbutton.transform.localPosition.z);
             }
             else
             {
                 obj_showlabelSprite.SetActive(true);
                 UILabel label = obj_label.GetComponent<UILabel>();
                 label.text = GuideTypeData.guidegamelnewplay_label[current_level, Guidedata.current_guide_level, 0];
-                obj_nextbutton.transform.localPosition = new Vector3(97f, 193f, obj_nextbutton.transform.position.z);
+                obj_nextbutton.transform.localPosition = new Vector3(97f, 193f, obj_nextbutton.transform.localPosition.z);
             }
         }
         else
@@ -189,7 +187,7 @@ public class GuideManager : MonoBehaviour
             {
                 label.text = GuideTypeData.guidegamelnewplay_label[current_level, Guidedata.current_guide_level, 0];
             }
-            obj_nextbutton.transform.localPosition = new Vector3(97f, 193f, obj_nextbutton.transform.position.z);
+            obj_nextbutton.transform.localPosition = new Vector3(97f, 193f, obj_nextbutton.transform.localPosition.z);
         }
 
         GameObject bg = obj_bg.transform.Find("bg_mormal").gameObject;
@@ -809,12 +807,11 @@ public class GuideManager : MonoBehaviour
                     }
             }
 
-            // On level 236, page 1, only silver-coin cells are raised; this loop uses boardWidth
-            // for both axes.
+            // On level 236, page 1, only silver-coin cells are raised.
             if (Guidedata.current_level == 235 && Guidedata.current_guide_level == 0)
             {
                 for (int i = 0; i < gm.boardWidth; i++)
-                    for (int j = 0; j < gm.boardWidth; j++)
+                    for (int j = 0; j < gm.boardHeight; j++)
                     {
                         Board tempBoard = gm.board[i, j];
 
