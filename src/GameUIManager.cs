@@ -220,7 +220,10 @@ public class GameUIManager : MonoBehaviour {
 
     void OnDestroy()
     {
+        GoogleMobileAd.OnInterstitialLoaded -= OnInterstisialsLoaded;
+        GoogleMobileAd.OnInterstitialOpened -= OnInterstisialsOpen;
         GoogleMobileAd.OnInterstitialClosed -= OnInterstitialClosed;
+        GoogleMobileAd.OnAdInAppRequest -= OnInAppRequest;
         Resources.UnloadUnusedAssets();
     }
 
@@ -1077,6 +1080,7 @@ public class GameUIManager : MonoBehaviour {
     }
     public void RestartGame()
     {
+        DestroyAdsView();
         audioPlayer.button_click_ok.play();
         Commondata.isGotoPlayPanel = true;
         SceneManager.LoadScene("map");
@@ -1171,7 +1175,6 @@ public class GameUIManager : MonoBehaviour {
     private void subtractHeart()
     {
         GameDataManager.Instance.decrHeartNum();
-        Commondata.coin_count--;
         long timestamp = GetTimeStamp();
         // A stored heart time of "0" means no refill clock is running, so the clock starts now.
         if (GameDataManager.Instance.getHeartTime().Equals("0"))
@@ -1194,7 +1197,7 @@ public class GameUIManager : MonoBehaviour {
                 // remaining refill time.
                 fullTime = (24 * 60 * 60) - (loseHeartTime.Hour * 60 * 60) - (loseHeartTime.Minute * 60) - (loseHeartTime.Second) + (8 * 60 * 60) + (toatlTime - lastTime);
             }
-            else if (loseHeartTime.Hour <= 8)
+            else if (loseHeartTime.Hour < 8)
             {
                 fullTime = (8 * 60 * 60) - (loseHeartTime.Hour * 60 * 60) - (loseHeartTime.Minute * 60) - (loseHeartTime.Second) + (toatlTime - lastTime);
 
