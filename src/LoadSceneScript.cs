@@ -28,6 +28,7 @@ public class LoadSceneScript : MonoBehaviour {
 				SetLoadingPercentage(displayProgress);
 				yield return new  WaitForEndOfFrame();
 			}
+			yield return new WaitForEndOfFrame();
 		}
 		toProgress = 1;
 		while (displayProgress < toProgress){

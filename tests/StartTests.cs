@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Host;
 using StandIn;
 using Xunit;
@@ -7,7 +8,10 @@ public class StartTests
 	[Fact]
 	public void LaunchFillsTheLoadingBarAndOpensTheStartPage()
 	{
-		using (HostSession s = Game.Boot())
+		// The load starts at progress 0, the value the bar shows: the loading must still give up its frames.
+		Task<HostSession> boot = Task.Run(() => Game.Boot());
+		Assert.True(boot.Wait(30000), "the loading scene froze");
+		using (HostSession s = boot.Result)
 		{
 			Assert.Equal("LoadScene", Player.ActiveScene);
 			UISlider bar = HostSession.Active<LoadSceneScript>().GetComponent<UISlider>();

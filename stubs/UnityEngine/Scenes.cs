@@ -44,7 +44,7 @@ namespace UnityEngine.SceneManagement
 		static AsyncOperation Async((int, string, Action)? s)
 		{
 			if (s == null) return null;
-			var op = new AsyncOperation { progress = 0.1f };
+			var op = new AsyncOperation { progress = 0f };
 			asyncLoads.Add((op, s.Value));
 			return op;
 		}
