@@ -37,9 +37,11 @@ public class UpgradePetCostCoin : MonoBehaviour {
 		}
 
 		public void OnclickUpgrade(){
-			// PetLv and the price come from the last sixth-frame refresh, so a click right after a
-			// change can use the previous values.
+			// PetLv and the price are read again here, as the sixth-frame refresh may not have run
+			// since the last change.
+			PetLv = PetGameData.AllPetsLv [PetGameData.current_show_pet_id];
 			if (PetLv > 9) {return;}
+			UpgradePetNeedMoney = PetGameData.PetUpdateLvNeedCoin [PetLv];
 			if (Commondata.coin_count >= UpgradePetNeedMoney) {
 				// Coins are taken off before the level changes. Not having enough opens the shop
 				// on its coin tab (3) instead.

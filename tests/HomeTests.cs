@@ -79,6 +79,16 @@ public class HomeTests
 			Assert.Equal(2, PetGameData.AllPetsLv[0]);
 			Assert.Equal(500, Commondata.coin_count);
 			Assert.True(Game.On("UI Root/PanelShop/PanelCoins"));
+			for (int i = 2; i < 9; i++)
+			{
+				GameDataManager.Instance.ChangePetLevel(0);
+			}
+			SetCoins(100000);
+			s.Run("wait 0.2");
+			s.Run("call UpgradePetCostCoin.OnclickUpgrade");
+			s.Run("call UpgradePetCostCoin.OnclickUpgrade");
+			Assert.Equal(10, PetGameData.AllPetsLv[0]);
+			Assert.Equal(100000 - PetGameData.PetUpdateLvNeedCoin[9], Commondata.coin_count);
 			Game.NoExceptions();
 		}
 	}
