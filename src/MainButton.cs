@@ -268,6 +268,7 @@ public class MainButton : MonoBehaviour {
 	{	//[cn]释放banner对象和背后代码  [en]Release the banner object and server
 		if (banner1 != null) {
 			GoogleMobileAd.DestroyBanner(banner1.id);
+			banner1 = null;
 		}
 		ap.button_click.play_withoutGM(ap);
 		MainPanel.SetActive (false);

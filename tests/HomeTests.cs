@@ -215,6 +215,9 @@ public class HomeTests
 			s.Run("key Escape");
 			Assert.True(Game.On("UI Root/MainPanel"));
 			Assert.Equal(0, PetGameData.CurrentPageStay);
+			s.Run("wait 0.1");
+			Assert.Contains(Player.Log, l => l.EndsWith("banner id:2"));
+			Assert.True(GoogleMobileAd.GetBanner(2).IsOnScreen);
 			s.Run("call MainButton.RoomPlayButton");
 			s.Run("wait 0.1");
 			Assert.Equal("map", Player.ActiveScene);
