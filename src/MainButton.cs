@@ -45,6 +45,7 @@ public class MainButton : MonoBehaviour {
 	}
 
 	void OnDestroy () {
+		GoogleMobileAd.OnAdInAppRequest -= OnInAppRequest;
 		//unload resource from memory
 		Resources.UnloadUnusedAssets();
 	}
@@ -91,7 +92,7 @@ public class MainButton : MonoBehaviour {
             Advertisement.Initialize(GameData.unityAdsGameId, false);
         }
         
-		if (!Advertisement.isInitialized) {
+		if (!Advertisement.isInitialized && Advertisement.isSupported && !string.IsNullOrEmpty(GameData.unityAdsGameId)) {
 			Advertisement.Initialize (GameData.unityAdsGameId, false);
 		}
 	}

@@ -38,7 +38,7 @@ public class PanelPetAds : MonoBehaviour {
 						Vector2 size1 = pets [Indexpet].rect.size;
 						// Scales the sprite so it fills the widget at 1.5 times size, e.g. a
 						// 200x200 widget and a 100x100 sprite give a scale of 3.
-						petBg.transform.localScale = new Vector3 (size.y * 1.5f / size1.y, size.x * 1.5f / size1.x, 1.5f);
+						petBg.transform.localScale = new Vector3 (size.x * 1.5f / size1.x, size.y * 1.5f / size1.y, 1.5f);
 						name.text = GameData.PetName [Indexpet];
 				}
 		}

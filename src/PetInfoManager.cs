@@ -25,8 +25,8 @@ public class PetInfoManager : MonoBehaviour {
 			return;
 		}
 
-        // The initial bar depends only on whether pet 0 is unlocked in the saved data.
-        if (data.petUnlockOrNot[0] == 1)
+        // The initial bar follows the saved unlock state of the pet InitPetShow shows (pet 0 when none is picked).
+        if (data.petUnlockOrNot[Mathf.Max(0, PetGameData.current_click_pet_ID)] == 1)
         {
             downBars[0].SetActive(false);
             downBars[1].SetActive(true);

@@ -21,9 +21,11 @@ public class UpgradePetPanelUiChange : MonoBehaviour {
 
 	/// <summary>
 	/// Runs every frame, so labels and slider follow level changes without a separate refresh call.
-	/// Pet ids outside 0 to 10 match no branch and leave the panel as it was last drawn.
+	/// The slider's thumb shows below level 10. Pet ids outside 0 to 10 match no branch and leave
+	/// the labels as they were last drawn.
 	/// </summary>
 	void Update () {
+				Silder.transform.Find ("SilderThumb").gameObject.SetActive (PetGameData.AllPetsLv [PetGameData.current_show_pet_id] <= 9);
 
 				// Ids 0 and 2 share the same table, the same percent formatting and the same fixed
 				// top-level text.
