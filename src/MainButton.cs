@@ -45,6 +45,7 @@ public class MainButton : MonoBehaviour {
 	}
 
 	void OnDestroy () {
+		GoogleMobileAd.OnAdInAppRequest -= OnInAppRequest;
 		//unload resource from memory
 		Resources.UnloadUnusedAssets();
 	}
@@ -91,7 +92,7 @@ public class MainButton : MonoBehaviour {
             Advertisement.Initialize(GameData.unityAdsGameId, false);
         }
         
-		if (!Advertisement.isInitialized) {
+		if (!Advertisement.isInitialized && Advertisement.isSupported && !string.IsNullOrEmpty(GameData.unityAdsGameId)) {
 			Advertisement.Initialize (GameData.unityAdsGameId, false);
 		}
 	}
@@ -268,6 +269,7 @@ public class MainButton : MonoBehaviour {
 	{	//[cn]释放banner对象和背后代码  [en]Release the banner object and server
 		if (banner1 != null) {
 			GoogleMobileAd.DestroyBanner(banner1.id);
+			banner1 = null;
 		}
 		ap.button_click.play_withoutGM(ap);
 		MainPanel.SetActive (false);

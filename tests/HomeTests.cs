@@ -79,6 +79,16 @@ public class HomeTests
 			Assert.Equal(2, PetGameData.AllPetsLv[0]);
 			Assert.Equal(500, Commondata.coin_count);
 			Assert.True(Game.On("UI Root/PanelShop/PanelCoins"));
+			for (int i = 2; i < 9; i++)
+			{
+				GameDataManager.Instance.ChangePetLevel(0);
+			}
+			SetCoins(100000);
+			s.Run("wait 0.2");
+			s.Run("call UpgradePetCostCoin.OnclickUpgrade");
+			s.Run("call UpgradePetCostCoin.OnclickUpgrade");
+			Assert.Equal(10, PetGameData.AllPetsLv[0]);
+			Assert.Equal(100000 - PetGameData.PetUpdateLvNeedCoin[9], Commondata.coin_count);
 			Game.NoExceptions();
 		}
 	}
@@ -205,6 +215,9 @@ public class HomeTests
 			s.Run("key Escape");
 			Assert.True(Game.On("UI Root/MainPanel"));
 			Assert.Equal(0, PetGameData.CurrentPageStay);
+			s.Run("wait 0.1");
+			Assert.Contains(Player.Log, l => l.EndsWith("banner id:2"));
+			Assert.True(GoogleMobileAd.GetBanner(2).IsOnScreen);
 			s.Run("call MainButton.RoomPlayButton");
 			s.Run("wait 0.1");
 			Assert.Equal("map", Player.ActiveScene);
