@@ -663,11 +663,12 @@ public class LevelMapManager : ScriptableObject
 
 		// The trailing LevelMap nodes are optional and nested by presence. Files with fewer
 		// trailing nodes still load, and each later node is read only if the one before it exists.
+		// An empty node (the writer's default) gives no entries.
 		// When the empty-piece node is absent, EmptyPieceArray is set to null instead of keeping
 		// whatever an earlier level left.
 		if (colorWeightNode.NextSibling != null) {
 			XmlNode emptyPieceNode = colorWeightNode.NextSibling;
-			string[] emptyPieceStr = emptyPieceNode.InnerText.Split (',');
+			string[] emptyPieceStr = emptyPieceNode.InnerText.Split (new char[] {','}, StringSplitOptions.RemoveEmptyEntries);
 			bool[] emptyArray = new bool[emptyPieceStr.Length];
 			for (int i = 0; i < emptyPieceStr.Length; i++) {
 				emptyArray [i] = bool.Parse (emptyPieceStr [i]);
@@ -676,7 +677,7 @@ public class LevelMapManager : ScriptableObject
 			//if there are extra sub panel string to parse then do it
 			if (emptyPieceNode.NextSibling != null) {
 				XmlNode subPanelTBNode = emptyPieceNode.NextSibling;
-				string[] subPanelTBStr = subPanelTBNode.InnerText.Split (',');
+				string[] subPanelTBStr = subPanelTBNode.InnerText.Split (new char[] {','}, StringSplitOptions.RemoveEmptyEntries);
 				for (int i = 0; i < subPanelTBStr.Length; i++) {
 					// Each sub-panel entry has the form "type|strength", for example "2|1" gives
 					// type 2 and strength 1. The loop writes by index into arrays sized
@@ -687,14 +688,14 @@ public class LevelMapManager : ScriptableObject
 				// When the top/bottom node exists, the left/right node is assumed to follow it.
 				// There is no null check here, unlike the optional nodes after it.
 				XmlNode subPanelLRNode = subPanelTBNode.NextSibling;
-				string[] subPanelLRStr = subPanelLRNode.InnerText.Split (',');
+				string[] subPanelLRStr = subPanelLRNode.InnerText.Split (new char[] {','}, StringSplitOptions.RemoveEmptyEntries);
 				for (int i = 0; i < subPanelLRStr.Length; i++) {
 					_bl.subPanelLRArray [i] = int.Parse (subPanelLRStr [i].Split ('|') [0]);
 					_bl.spLRStrength [i] = int.Parse (subPanelLRStr [i].Split ('|') [1]);
 				}
 				if (subPanelLRNode.NextSibling != null) {// Conveyor Read
 					XmlNode conveyorNode = subPanelLRNode.NextSibling;
-					string[] conveyorStr = conveyorNode.InnerText.Split (',');
+					string[] conveyorStr = conveyorNode.InnerText.Split (new char[] {','}, StringSplitOptions.RemoveEmptyEntries);
 					int[] conveyerRowInt = new int[conveyorStr.Length];
 					for (int i = 0; i < conveyorStr.Length; i++) {
 						conveyerRowInt [i] = int.Parse (conveyorStr [i]);
@@ -703,7 +704,7 @@ public class LevelMapManager : ScriptableObject
 					//Snow Monster Read
 					if (conveyorNode.NextSibling != null) {
 						XmlNode snowMonsterSkinNode = conveyorNode.NextSibling;
-						string[] snowMonsterSkinStr = snowMonsterSkinNode.InnerText.Split (',');
+						string[] snowMonsterSkinStr = snowMonsterSkinNode.InnerText.Split (new char[] {','}, StringSplitOptions.RemoveEmptyEntries);
 						int[] snowMonsterSkinInt = new int[snowMonsterSkinStr.Length];
 						for (int i = 0; i < snowMonsterSkinStr.Length; i++) {
 							snowMonsterSkinInt [i] = int.Parse (snowMonsterSkinStr [i]);
@@ -766,11 +767,9 @@ public class LevelMapManager : ScriptableObject
 		}
 		_bl.multiPanelArray = multiPanelArray;
 		levelCounter = 0;
-		// A single WeightedLayout instance is created once and added to the list on every pass. If
-		// WeightedLayout is a reference type, every entry in colorWeight ends up sharing the last
-		// values written, so any change to this loop has to take that into account.
-		BoardLayout.WeightedLayout newLayout = new BoardLayout.WeightedLayout ();
+		// Each cell gets its own WeightedLayout, so no two entries share one weights list.
 		for (int i = 0; i < colorWeightStr.Length; i++) {
+			BoardLayout.WeightedLayout newLayout = new BoardLayout.WeightedLayout ();
 			levelCounter = colorWeightStr [i].Length;
 			// Only the exact text "False" turns weights off for a cell. Any other value is treated
 			// as a weight list.
