@@ -172,10 +172,11 @@ public class SubmitAchievement : Singleton<SubmitAchievement> {
 		submitLevelNumber();
 		submitStarsNumber();
 		submitLevelStar();
-		submitLastStepCompleteLevel();
+		submitBeatDragonTimes();
 		submitPassLevelUseTenStep();
 		// Builds the run of consecutive passed levels stored as a comma list, e.g. "7,8" with
-		// presentLevel 9 gives "7,8,9" and time 3; any gap restarts at 1.
+		// presentLevel 9 gives "7,8,9" and time 3; a run the win has already ended with
+		// presentLevel, e.g. "7,8,9", counts as it is; any gap restarts at 1.
 		int presentLevel = GameDataManager.Instance.getCurrentLevelNum() - 1;
 		string passFiveString = PlayerPrefs.GetString("PassFiveLevel", string.Empty);
 		int time = 0;
@@ -187,6 +188,8 @@ public class SubmitAchievement : Singleton<SubmitAchievement> {
 				passFiveString += ",";
 				passFiveString += "" + presentLevel;
 				time = arrayNums + 1;
+			}else if(presentLevel == int.Parse(presentFiveLevel[arrayNums - 1])){
+				time = arrayNums;
 			}else{
 				passFiveString = ""+ presentLevel;
 				time = 1;
@@ -196,8 +199,8 @@ public class SubmitAchievement : Singleton<SubmitAchievement> {
 			time = 1;
 		}
 		
-		// The rebuilt list is never written back to PlayerPrefs, so only the step count leaves
-		// this method.
+		// The win (GameUIManager.setThroughFiveConsecutiveNumber) keeps the list in PlayerPrefs,
+		// so only the step count leaves this method.
 		submitPassFiveLevel(time);
 		Leaderboards();
 	}

@@ -204,6 +204,9 @@ public class SocialTests : IDisposable
 			GameDataManager.Instance.setLevelNum(7);
 			GameDataManager.Instance.setLevelNumber(7);
 			PlayerPrefs.SetInt("SnowTotalNumber", 15);
+			// Levels 5 to 7 won in a row, two bosses beaten.
+			PlayerPrefs.SetString("PassFiveLevel", "5,6,7");
+			PlayerPrefs.SetInt("BeatDragonTimes", 2);
 			s.Run("call GoogleLogin.buttonClicked");
 			s.Run("wait 0.1");
 			Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.State);
@@ -212,6 +215,9 @@ public class SocialTests : IDisposable
 			Assert.Equal(15, gp.Scores[SubmitAchievement.googleLoaderBoardId[1]]);
 			Assert.Equal(7, gp.Achievements[SubmitAchievement.googleAchievementId[0]].CurrentSteps);
 			Assert.Equal(15, gp.Achievements[SubmitAchievement.googleAchievementId[3]].CurrentSteps);
+			Assert.Equal(3, gp.Achievements[SubmitAchievement.googleAchievementId[13]].CurrentSteps);
+			Assert.Equal(2, gp.Achievements[SubmitAchievement.googleAchievementId[11]].CurrentSteps);
+			Assert.False(gp.Achievements[SubmitAchievement.googleAchievementId[11]].Unlocked);
 			s.Run("call GoogleLogin.buttonClicked");
 			Assert.Contains("google play: leaderboards", Player.Log);
 			s.Run("call GoogleLogin.closeGooglePanel");
