@@ -203,6 +203,7 @@ public class FacebookFriendList : MonoBehaviour
 
 	void FacebookProfile_OnLogOut ()
 	{
+		FacebookProfile.OnLogOut -= FacebookProfile_OnLogOut;
 	}
 
 
@@ -221,14 +222,24 @@ public class FacebookFriendList : MonoBehaviour
 		loadinglbl.SetActive(true);
 		synclbl.SetActive(false);
 
-		// These subscriptions are added on every login, and only the get and post handlers remove
-		// themselves, so the no-update handler can stack up.
+		// Each handler is taken off before it is added, so logging in again does not stack them;
+		// OnDestroy takes them off for good.
+		UserSaveController.OnPostUserCompleteAction-=UserSaveController_OnPostUserCompleteAction;
+		UserSaveController.OnGetUserCompleteAction-=UserSaveController_OnGetUserCompleteAction;
+		UserSaveController.OnNoUpdateCompleteAction-=UserSaveController_OnNoUpdateCompleteAction;
 		UserSaveController.OnPostUserCompleteAction+=UserSaveController_OnPostUserCompleteAction;
 		UserSaveController.OnGetUserCompleteAction+=UserSaveController_OnGetUserCompleteAction;
 		UserSaveController.OnNoUpdateCompleteAction+=UserSaveController_OnNoUpdateCompleteAction;
 
 		Singleton<UserSaveController>.Instance.GetUserData ();
 
+	}
+
+	void OnDestroy()
+	{
+		UserSaveController.OnPostUserCompleteAction-=UserSaveController_OnPostUserCompleteAction;
+		UserSaveController.OnGetUserCompleteAction-=UserSaveController_OnGetUserCompleteAction;
+		UserSaveController.OnNoUpdateCompleteAction-=UserSaveController_OnNoUpdateCompleteAction;
 	}
 
 	void UserSaveController_OnNoUpdateCompleteAction ()
@@ -446,6 +457,8 @@ public class FacebookFriendList : MonoBehaviour
 
 	public void GetUserData()
 	{
+		UserSaveController.OnGetUserCompleteAction-=UserSaveController_OnGetUserCompleteAction;
+		UserSaveController.OnNoUpdateCompleteAction-=UserSaveController_OnNoUpdateCompleteAction;
 		UserSaveController.OnGetUserCompleteAction+=UserSaveController_OnGetUserCompleteAction;
 		UserSaveController.OnNoUpdateCompleteAction+=UserSaveController_OnNoUpdateCompleteAction;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Text.Json;
 using System.Threading;
 using Facebook.Unity;
@@ -91,6 +92,14 @@ public class SocialTests : IDisposable
 			Assert.True(On("LoginFullPanel") && !On("FriendListFullPanel"));
 			s.Run("call FacebookFriendList.HideLoginFullPanel");
 			Assert.False(On("LoginFullPanel"));
+			// Logging in again, here and on a new map, answers only the panel on screen.
+			LogIn(s);
+			Game.Call(s, "PanelManager.backLoadingScene");
+			Game.Enter(s);
+			s.Run("call FacebookFriendList.LoginOutFacebook");
+			LogIn(s);
+			Delegate noUpdate = (Delegate)typeof(UserSaveController).GetField("OnNoUpdateCompleteAction", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			Assert.Single(noUpdate.GetInvocationList(), h => h.Target is FacebookFriendList);
 			Game.NoExceptions();
 		}
 	}
