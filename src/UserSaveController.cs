@@ -128,8 +128,16 @@ public class UserSaveController : Singleton<UserSaveController>
         client.GetString(new System.Uri(baseUrl + "/gdata/?key=API_KEY_PLACEHOLDER&name=" + Uri.EscapeDataString(username)), r =>
         {
             Debug.Log("Put   r = " + r.Data);
+            if (r.StatusCode != HttpStatusCode.OK)
+            {
+                return;
+            }
             user = JsonUtility.FromJson<UserProfile>(r.Data);
             JsonData jd = JsonMapper.ToObject<JsonData>(r.Data);
+            if (jd["data"].ToString() == "Uninitialized JsonData")
+            {
+                return;
+            }
             id = jd["data"][0]["id"].ToString();
 
             Debug.Log("        name = " + jd["data"][0]["name"] + "        id = " + jd["data"][0]["id"]);
@@ -191,7 +199,7 @@ public class UserSaveController : Singleton<UserSaveController>
     public void RecoverSet()
     {
         string inventory = jsonRecover["data"][0]["inventory"].ToString();
-        string[] strs = inventory.Split(new char[] { ';' });
+        string[] strs = inventory.Split(new char[] { ',' });
 
         string levelScore = jsonRecover["data"][0]["level_score"].ToString();
         char[] temps = levelScore.ToCharArray();
