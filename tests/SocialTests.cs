@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Text.Json;
 using System.Threading;
 using Facebook.Unity;
@@ -91,6 +92,14 @@ public class SocialTests : IDisposable
 			Assert.True(On("LoginFullPanel") && !On("FriendListFullPanel"));
 			s.Run("call FacebookFriendList.HideLoginFullPanel");
 			Assert.False(On("LoginFullPanel"));
+			// Logging in again, here and on a new map, answers only the panel on screen.
+			LogIn(s);
+			Game.Call(s, "PanelManager.backLoadingScene");
+			Game.Enter(s);
+			s.Run("call FacebookFriendList.LoginOutFacebook");
+			LogIn(s);
+			Delegate noUpdate = (Delegate)typeof(UserSaveController).GetField("OnNoUpdateCompleteAction", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			Assert.Single(noUpdate.GetInvocationList(), h => h.Target is FacebookFriendList);
 			Game.NoExceptions();
 		}
 	}
@@ -204,6 +213,9 @@ public class SocialTests : IDisposable
 			GameDataManager.Instance.setLevelNum(7);
 			GameDataManager.Instance.setLevelNumber(7);
 			PlayerPrefs.SetInt("SnowTotalNumber", 15);
+			// Levels 5 to 7 won in a row, two bosses beaten.
+			PlayerPrefs.SetString("PassFiveLevel", "5,6,7");
+			PlayerPrefs.SetInt("BeatDragonTimes", 2);
 			s.Run("call GoogleLogin.buttonClicked");
 			s.Run("wait 0.1");
 			Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.State);
@@ -212,6 +224,9 @@ public class SocialTests : IDisposable
 			Assert.Equal(15, gp.Scores[SubmitAchievement.googleLoaderBoardId[1]]);
 			Assert.Equal(7, gp.Achievements[SubmitAchievement.googleAchievementId[0]].CurrentSteps);
 			Assert.Equal(15, gp.Achievements[SubmitAchievement.googleAchievementId[3]].CurrentSteps);
+			Assert.Equal(3, gp.Achievements[SubmitAchievement.googleAchievementId[13]].CurrentSteps);
+			Assert.Equal(2, gp.Achievements[SubmitAchievement.googleAchievementId[11]].CurrentSteps);
+			Assert.False(gp.Achievements[SubmitAchievement.googleAchievementId[11]].Unlocked);
 			s.Run("call GoogleLogin.buttonClicked");
 			Assert.Contains("google play: leaderboards", Player.Log);
 			s.Run("call GoogleLogin.closeGooglePanel");
