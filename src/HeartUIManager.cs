@@ -15,6 +15,7 @@ public class HeartUIManager : MonoBehaviour {
         heart_num.text = GameDataManager.Instance.getHeartNum().ToString();
         if (GameDataManager.Instance.getHeartNum() < 5)
         {
+            SetHeartSprite();
             StartCoroutine("HeartNumNotFull");
         }
         else

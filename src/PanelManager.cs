@@ -62,9 +62,6 @@ public class PanelManager : MonoBehaviour
 
     void Start()
     {
-        // Adds 10000 coins every time this screen starts.
-        GameDataManager.Instance.addConin_Count (10000);
-        
         // Ad buttons show only when an ad is already loaded at start; they are not checked again
         // later.
         if (unityAdsButton != null)

@@ -35,8 +35,7 @@ public class PanelSnow : MonoBehaviour
 		private Vector2 beginPoint;
 
 		/// <summary>
-		/// Index of the last page built; it is not reset, so a second snowPanelShow keeps adding
-		/// pages after the old ones.
+		/// Index of the last page built; addLevelSprite resets it when it rebuilds the list.
 		/// </summary>
 		private int pages;
 
@@ -102,6 +101,13 @@ public class PanelSnow : MonoBehaviour
 				int LevelNum = data.level_infos.Count;
 				int j = 0, i = 0;
 				total = 0;
+				// A second opening rebuilds the list, so the old buttons and page dots go first.
+				foreach (Transform old in btnPanel.transform) {
+						Destroy (old.gameObject);
+				}
+				for (; pages > 0; pages--) {
+						Destroy (transform.Find ("di" + pages.ToString ()).gameObject);
+				}
 				for (int picnum = 0; picnum<LevelNum; picnum ++) {
 						List<int> level = data.level_infos [picnum];
 						int star = level [0];
@@ -163,7 +169,7 @@ public class PanelSnow : MonoBehaviour
 										GameObject diobj = Instantiate (di, new Vector2 (-40 + 45 * pages, -162), di.transform.rotation)as GameObject;
 					
 										diobj.transform.parent = this.gameObject.transform;
-										diobj.gameObject.name = z.ToString ();
+										diobj.gameObject.name = "di" + pages.ToString ();
 
 				}
 				// Adds the stars missing from this level, e.g. a 1-star level adds 2.
@@ -273,6 +279,7 @@ public class PanelSnow : MonoBehaviour
 								// Converts the world move back into panel units with the same
 								// 0.0025 factor used for dragging.
 								float distance = (pressendPoint.x - beginPoint.x) / 0.0025f;
+								int from = z;
 
 								if (distance > 0) {
 										// A move beyond 240 units changes the page; shorter moves
@@ -285,8 +292,8 @@ public class PanelSnow : MonoBehaviour
 										}
 
 										// Moves the panel so the total shift from where the drag
-										// began is z*480 units.
-										btnPanel.transform.Translate ((z * 480 - distance) * 0.0025f, 0, 0);
+										// began is 480 units per page changed.
+										btnPanel.transform.Translate (((from - z) * 480 - distance) * 0.0025f, 0, 0);
 					
 								} else {
 								
@@ -296,7 +303,7 @@ public class PanelSnow : MonoBehaviour
 														z = pages;
 												}
 										}
-										btnPanel.transform.Translate ((-z * 480 - distance) * 0.0025f, 0, 0);
+										btnPanel.transform.Translate (((from - z) * 480 - distance) * 0.0025f, 0, 0);
 					
 								}
 
@@ -341,6 +348,7 @@ public class PanelSnow : MonoBehaviour
 						pressendPoint = new Vector2 (btnPanel.transform.position.x, btnPanel.transform.position.y);
 						
 						float distance = (pressendPoint.x - beginPoint.x) / 0.0025f;
+						int from = z;
 						
 
 						
@@ -352,7 +360,7 @@ public class PanelSnow : MonoBehaviour
 										}
 								}
 								
-								btnPanel.transform.Translate ((z * 480 - distance) * 0.0025f, 0, 0);
+								btnPanel.transform.Translate (((from - z) * 480 - distance) * 0.0025f, 0, 0);
 							
 							
 						} else {
@@ -363,7 +371,7 @@ public class PanelSnow : MonoBehaviour
 												z = pages;
 										}
 								}
-								btnPanel.transform.Translate ((-z * 480 - distance) * 0.0025f, 0, 0);
+								btnPanel.transform.Translate (((from - z) * 480 - distance) * 0.0025f, 0, 0);
 								
 						
 						}

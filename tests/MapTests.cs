@@ -41,8 +41,8 @@ public class MapTests
 			PlayerPrefs.SetInt("SnowTotalNumber", 6);
 		}))
 		{
-			// The first run's 200 coins at home, and 10000 more on every map load.
-			Assert.Equal(200 + 10000, Commondata.coin_count);
+			// The first run's 200 coins at home; a map load adds none.
+			Assert.Equal(200, Commondata.coin_count);
 			Assert.True(Game.Level(5).currentShine.activeSelf);
 			Assert.Equal("LevelCurrent", Game.Level(5).bg.sprite.name);
 			Assert.Equal("LevelFull", Game.Level(3).bg.sprite.name);
@@ -55,6 +55,7 @@ public class MapTests
 			Assert.Contains("label UI Root/TopPanel/Coin/Label: " + Commondata.coin_count.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), show);
 			Assert.Contains("label UI Root/TopPanel/Snow/Label: 6", show);
 			Assert.Contains("label UI Root/TopPanel/Heart/Num: 3", show);
+			Assert.Equal(new[] { true, true, true, false, false }, Enumerable.Range(1, 5).Select(i => Game.On("UI Root/TopPanel/Heart/Hearts/" + i)));
 		}
 	}
 
@@ -100,7 +101,7 @@ public class MapTests
 	[Fact]
 	public void LivesRefillOverTimeAndForCoins()
 	{
-		using (HostSession s = Game.Map(g => { g.setHeartNum(2); g.setHeartTime((Now() - 1300).ToString()); }))
+		using (HostSession s = Game.Map(g => { g.setHeartNum(2); g.setHeartTime((Now() - 1300).ToString()); g.addConin_Count(3000); }))
 		{
 			s.Run("wait 2");
 			Assert.Equal(4, GameDataManager.Instance.getHeartNum());
@@ -160,7 +161,7 @@ public class MapTests
 	[Fact]
 	public void LuckyWheelSpinsFreeOnceADayThenForCoinsAndPays()
 	{
-		using (HostSession s = Game.Map())
+		using (HostSession s = Game.Map(g => g.addConin_Count(1000)))
 		{
 			Assert.Equal(0, PlayerPrefs.GetInt("DayIsLucky"));
 			Assert.True(Game.On("UI Root/DownPanel/LuckySpinLbl"));
@@ -222,6 +223,11 @@ public class MapTests
 			Assert.Equal(2, PlayerPrefs.GetInt("MathThree_Level_Name"));
 			Assert.True(Game.On("UI Root/PanelPlay"));
 			Assert.Contains("label UI Root/PanelPlay/bg2/Level: 2", s.Run("show"));
+
+			Game.Call(s, "PanelSnow.CloseLayer");
+			Game.Call(s, "PanelSnow.snowPanelShow");
+			s.Run("wait 0.1");
+			Assert.Equal(new[] { "2", "3", "4" }, Enumerable.Range(0, buttons.childCount).Select(i => buttons.GetChild(i).name));
 		}
 	}
 
