@@ -61,6 +61,10 @@ public class PanelSnowMission : MonoBehaviour {
 
 	void initBannerAds()
 	{
+		// A banner from an earlier opening is freed before the next one is made.
+		if(banner1 != null){
+			GoogleMobileAd.DestroyBanner(banner1.id);
+		}
 		banner1 = GoogleMobileAd.CreateAdBanner (TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
 		// The banner is created hidden and shown in OnBannerLoadedAction, only if this panel is
 		// still open.
@@ -76,7 +80,7 @@ public class PanelSnowMission : MonoBehaviour {
 		banner.OnLoadedAction -= OnBannerLoadedAction;
 		GameDataManager.banner_id = banner.id;
 		if(this.gameObject.activeSelf){
-			banner1.Show ();
+			banner.Show ();
 		}
 	}
 	public void showSprite()
@@ -129,8 +133,8 @@ public class PanelSnowMission : MonoBehaviour {
 		ap.button_click.play_withoutGM(ap);
 		GameData.isPanelOpen = false;
 		this.gameObject.SetActive(false); 
-		// The banner is only destroyed if it is on screen; one still loading stays.
-		if(banner1 != null && banner1.IsOnScreen ){
+		// The banner is destroyed whether it is on screen, hidden or still loading.
+		if(banner1 != null){
 			GoogleMobileAd.DestroyBanner(banner1.id);
 		}
 		downManage.setSnowLblText ();

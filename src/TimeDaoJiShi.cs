@@ -45,8 +45,9 @@ public class TimeDaoJiShi : MonoBehaviour
 	{
 		nowTime = DateTime.Now.Ticks/10000000;
 		fixedTime = 86400 - (nowTime - startTime);
-		if (fixedTime == 0) {
+		if (fixedTime <= 0) {
 			Debug.Log ("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~daojishijiesu");
+			CancelInvoke ("CountDown");
 
 			PlayerPrefs.SetString ("time" + missionNum.ToString (), "0");
 			if (GameData.GetMissionReward [missionNum] == 0) {

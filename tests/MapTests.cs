@@ -203,8 +203,14 @@ public class MapTests
 			Assert.True(Game.On("UI Root/PanelSnowMission/ButtonCollect"));
 			Assert.False(Game.On("UI Root/PanelSnowMission/ButtonReward"));
 			Assert.Contains("label UI Root/PanelSnowMission/Goal: 40", s.Run("show"));
+			PanelSnowMission panel = GameObject.Find("UI Root/PanelSnowMission").GetComponent<PanelSnowMission>();
 			Game.Call(s, "PanelSnowMission.CLoseLayer");
 			Assert.False(Game.On("UI Root/DownPanel/SnowLbl"));
+			// Closed before its banner loads: that banner goes too.
+			panel.SnowPanelShow();
+			panel.CLoseLayer();
+			s.Run("wait 0.1");
+			Assert.Null(GoogleMobileAd.GetBanner(GameDataManager.banner_id));
 		}
 	}
 
@@ -257,6 +263,23 @@ public class MapTests
 			Game.Call(s, "PanelCookie.CLoseLayer");
 			s.Run("wait 1");
 			Assert.False(Game.On("UI Root/PanelCookie"));
+		}
+	}
+
+	[Fact]
+	public void MissionCountdownEndsThoughASecondIsSkipped()
+	{
+		using (HostSession s = Game.Map(g => PlayerPrefs.SetString("MissionData", DateTime.Now.Ticks.ToString())))
+		{
+			PlayerPrefs.SetString("time0", (DateTime.Now.Ticks / 10000000 - 86397).ToString());
+			Game.Call(s, "PanelCookie.CookiePanelShow");
+			s.Run("wait 0.5");
+			Assert.Equal(1, GameData.MissionLockOrNot[0]);
+			System.Threading.Thread.Sleep(4000);
+			s.Run("wait 2");
+			Assert.Equal("0", PlayerPrefs.GetString("time0"));
+			Assert.Equal(0, GameData.MissionLockOrNot[0]);
+			Assert.DoesNotContain("-", Game.Label("PanelCookie/ScrollView/Mission0/Cookie/time"));
 		}
 	}
 
