@@ -40,9 +40,9 @@ public class ButtonClickScript : MonoBehaviour {
 			current_level_go = GameObject.Find(current_level.ToString()).gameObject;
 		}
 		Current_Level_v3 = CarmerPos.position;
-		// The bounds test uses an offset of 15 but the placement uses 20, so a level just inside
-		// the end bound can leave the camera up to 5 units past it.
-		if(current_level_go.transform.position.z+carmertolevetsub+15 > endTransform.position.z)
+		// The end test uses the placement's offset of 20, so the camera never goes past the end
+		// bound.
+		if(current_level_go.transform.position.z+carmertolevetsub+20 > endTransform.position.z)
 		{
 			Current_Level_v3.z = endTransform.position.z;	
 		}else if(current_level_go.transform.position.z+carmertolevetsub+15 < startTransform.position.z){
@@ -54,8 +54,8 @@ public class ButtonClickScript : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// True when NGUI's raycast hits a collider, so drags that start on UI widgets don't scroll the
-	/// map.
+	/// True when NGUI's raycast hits a collider, so the map doesn't scroll while the pointer is on a
+	/// UI widget.
 	/// </summary>
 	public static bool IsMouseOverUI(){
 		Vector3 m = Input.mousePosition;
@@ -100,6 +100,12 @@ public class ButtonClickScript : MonoBehaviour {
 			predela=dela;
 			down.y+=dela;
 		}
+		}
+		else if (Input.GetMouseButton(0))
+		{
+			// Held over a widget: the drag origin follows the pointer, so leaving the widget
+			// does not jump the map.
+			down =Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, myCamera.nearClipPlane));
 		}
 	}
 }

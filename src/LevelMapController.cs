@@ -35,21 +35,27 @@ public class LevelMapController : MonoBehaviour {
             }
 
             // Unloads the section behind; Find expects the "MapN(Clone)" name Unity gives
-            // instantiated prefabs, and a missing child throws on .gameObject.
+            // instantiated prefabs, and a section still loading has no copy yet, so it stays
+            // flagged as loaded.
             if (Maptag > 1 && LM.getMap(Maptag - 1))
             {
-                GameObject rem = transform.parent.Find("Map" + (Maptag - 1).ToString() + "(Clone)").gameObject;
-                
-                Destroy(rem);
-                LM.setMap(Maptag - 1, false);
+                Transform rem = transform.parent.Find("Map" + (Maptag - 1).ToString() + "(Clone)");
+                if (rem != null)
+                {
+                    Destroy(rem.gameObject);
+                    LM.setMap(Maptag - 1, false);
+                }
             }
             // Unloads the section two ahead, so at most the current section and the next stay
             // loaded from this side.
             if (Maptag < 12 && LM.getMap(Maptag + 2))
             {
-                GameObject rem = transform.parent.Find("Map" + (Maptag + 2).ToString() + "(Clone)").gameObject;
-                Destroy(rem);
-                LM.setMap(Maptag + 2, false);
+                Transform rem = transform.parent.Find("Map" + (Maptag + 2).ToString() + "(Clone)");
+                if (rem != null)
+                {
+                    Destroy(rem.gameObject);
+                    LM.setMap(Maptag + 2, false);
+                }
             }
         }
         else if(!LM.getTagInvisible(Maptag - 1)){
@@ -66,17 +72,21 @@ public class LevelMapController : MonoBehaviour {
 
             if (Maptag > 1 && LM.getMap(Maptag - 1))
             {
-                GameObject rem = transform.parent.Find("Map" + (Maptag - 1).ToString() + "(Clone)").gameObject;
-               
-                Destroy(rem);
-                LM.setMap(Maptag - 1, false);
+                Transform rem = transform.parent.Find("Map" + (Maptag - 1).ToString() + "(Clone)");
+                if (rem != null)
+                {
+                    Destroy(rem.gameObject);
+                    LM.setMap(Maptag - 1, false);
+                }
             }
             if (Maptag < 12 && LM.getMap(Maptag + 2))
             {
-                GameObject rem = transform.parent.Find("Map" + (Maptag + 2).ToString() + "(Clone)").gameObject;
-                
-                Destroy(rem);
-                LM.setMap(Maptag + 2, false);
+                Transform rem = transform.parent.Find("Map" + (Maptag + 2).ToString() + "(Clone)");
+                if (rem != null)
+                {
+                    Destroy(rem.gameObject);
+                    LM.setMap(Maptag + 2, false);
+                }
             }
         }
        

@@ -1,7 +1,7 @@
 using UnityEngine;
 using GameDataEditor;
 /// <summary>
-/// Sets every level button up to level_num to a locked or unlocked sprite.
+/// Sets every level button up to the playable level to a locked or unlocked sprite.
 /// </summary>
 public class MapBubbtonTextureChange : MonoBehaviour
 {
@@ -27,9 +27,9 @@ public class MapBubbtonTextureChange : MonoBehaviour
         // level_num counts cleared levels, so the playable level is one more, e.g. 4 cleared gives
         // level 5.
         int nowLevel = data.level_num + 1; //현재 레벨
-        // Only cleared levels are looped over, so buttons above level_num keep the sprite set in
-        // the scene.
-        for (int i = 1; i <= data.level_num; i++)
+        // Cleared levels and the playable one are looped over, so buttons above it keep the
+        // sprite set in the scene.
+        for (int i = 1; i <= Mathf.Min(nowLevel, Commondata.GameTotalLevelNumber); i++)
         {
             // Always 1 here, so the boss branch never runs.
             int levelType = 1; // 기본 : 1, 보스 : 2
