@@ -17,9 +17,8 @@ public class PanelGift : MonoBehaviour
 
     public void selectPanel()
     {
-        // The upper bound is exclusive, so only panels 0 and 1 are ever picked, while the loop
-        // still hides index 2.
-        num = Random.Range(0, 2);
+        // The upper bound is exclusive, so 3 picks any of panels 0 to 2.
+        num = Random.Range(0, 3);
         Debug.Log("num: " + num);
         Debug.Log("panels.Length: " + giftPanels.Length);
         for (int i = 0; i < 3; i++)

@@ -39,10 +39,10 @@ public class PanelLucky : MonoBehaviour
         {
             GameData.isPanelOpen = false;
             this.gameObject.SetActive(false);
+            ap.bgm[0] = BgMusics[0];
             if (GameData.Music_state)
             {
                 ap.button_click.play_withoutGM(ap);
-                ap.bgm[0] = BgMusics[0];
                 ap.bgmPlayer.GetComponent<AudioSource>().Pause();
             }
             ap.button_click.play_withoutGM(ap);

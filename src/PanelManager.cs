@@ -142,9 +142,8 @@ public class PanelManager : MonoBehaviour
                 }
                 else
                 {
-                    // Only the next calendar day in the same year carries on the streak; across a
-                    // new year the final branch resets it.
-                    if ((DateTime.Today.Year == rewardData.year && DateTime.Today.DayOfYear - rewardData.day == 1 ))//하루 지난 후
+                    // Only the next calendar day carries on the streak, also across a new year.
+                    if ((DateTime.Today.AddDays(-1).Year == rewardData.year && DateTime.Today.AddDays(-1).DayOfYear == rewardData.day ))//하루 지난 후
                     {
                        GameData.isPanelOpen = true;
                        panelDailyReward.SetActive(true);

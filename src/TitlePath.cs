@@ -51,7 +51,7 @@ public class TitlePath : MonoBehaviour {
             DogMove();
         }else
         {
-            this.gameObject.transform.localPosition = new Vector3(path[current_level-1].localPosition.x,path[current_level-1].localPosition.y+7,path[current_level-1].localPosition.z);
+            this.gameObject.transform.localPosition = new Vector3(path[Mathf.Min(current_level, path.Length)-1].localPosition.x,path[Mathf.Min(current_level, path.Length)-1].localPosition.y+7,path[Mathf.Min(current_level, path.Length)-1].localPosition.z);
             doAnimation();
         }
 	}
@@ -75,7 +75,7 @@ public class TitlePath : MonoBehaviour {
 			iTween.MoveTo (gameObject,iTween.Hash("position",new Vector3 (litpath[1].localPosition.x,litpath[1].localPosition.y+7,litpath[1].localPosition.z),"time",1.5f,"easeType",iTween.EaseType.linear,"islocal",true));
 			StartCoroutine("playNextLevel");
 		}else
-			transform.position = new Vector3(path[current_level-1].localPosition.x,path[current_level-1].localPosition.y+7,path[current_level-1].localPosition.z);
+			transform.localPosition = new Vector3(path[path.Length-1].localPosition.x,path[path.Length-1].localPosition.y+7,path[path.Length-1].localPosition.z);
 
 		// Cleared so the walk plays only once per set of isMoved.
 		isMoved = false;
