@@ -117,7 +117,7 @@ public class WinLoseTests
 	[Fact]
 	public void OutOfMovesContinuesForCoinsOrAVideoOrIsLost()
 	{
-		using (HostSession s = Game.Play(11))
+		using (HostSession s = Game.Play(11, g => g.addConin_Count(1800)))
 		{
 			Move(s);
 			int coins = Coins;
@@ -159,7 +159,7 @@ public class WinLoseTests
 	[Fact]
 	public void ATimerLevelRunsOutOfTimeTheSameWay()
 	{
-		using (HostSession s = Game.Play(2))
+		using (HostSession s = Game.Play(2, g => g.addConin_Count(1800)))
 		{
 			// The shipped levels count moves; level 2 is given a 4 second clock.
 			Wc.isTimerGame = true;
