@@ -129,8 +129,8 @@ public class MapTests
 			g.SetTotalRewardDays(2);
 			g.SetDayReward(0, true);
 			g.SetDayReward(1, true);
-			g.SetRewardDay(DateTime.Today.DayOfYear - 1);
-			g.SetRewardYear(DateTime.Today.Year);
+			g.SetRewardDay(DateTime.Today.AddDays(-1).DayOfYear);
+			g.SetRewardYear(DateTime.Today.AddDays(-1).Year);
 		}))
 		{
 			Assert.True(Game.On("UI Root/PanelDailyReward"));
