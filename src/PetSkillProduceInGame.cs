@@ -18,11 +18,11 @@ public class PetSkillProduceInGame : MonoBehaviour {
 	public WinningConditions WC;
 
 	private int 						skill_sign;
-	private Transform 					temp_position;
+	private Vector3 					temp_position;
 
 	void Start(){
-		// Keeps the Transform, not a copy of its position, so it tracks TuoWeiEffect itself.
-		temp_position = TuoWeiEffect.gameObject.transform;
+		// Keeps a copy of the trail's start position, so ResetEffect can move it back there.
+		temp_position = TuoWeiEffect.gameObject.transform.position;
 	}
 
 	public void ProduceSkill(int skill_num){
@@ -37,7 +37,7 @@ public class PetSkillProduceInGame : MonoBehaviour {
 		TuoWeiEffect.SetActive (true);
 		iTween.MoveTo (TuoWeiEffect.gameObject, iTween.Hash ("position", nguiPos, 
 		                                                        "speed", 1.5f, 
-		                                                        "easytype", iTween.EaseType.easeInOutSine, 
+		                                                        "easetype", iTween.EaseType.easeInOutSine, 
 		                                                        "oncomplete", "ResetEffect", 
 		                                                        "oncompletetarget", this.gameObject,
 		                                                        "oncompleteparams", skill_num));
@@ -46,10 +46,10 @@ public class PetSkillProduceInGame : MonoBehaviour {
 	private void ResetEffect(int skill_num){
 		TuoWeiEffect.SetActive (false);
 		// Moves the trail back to its start so the next ProduceSkill flies from the same spot.
-		TuoWeiEffect.gameObject.transform.position = temp_position.position;
+		TuoWeiEffect.gameObject.transform.position = temp_position;
 
-		// Shared field, so a second skill arriving before UnactiveSkill finishes changes which
-		// card gets hidden.
+		// Shared field; UnactiveSkill hides the card by its own skill_num, so a second skill
+		// arriving before it finishes still hides the first card.
 		skill_sign = skill_num;
 
 		SkillEffect.SetActive (true);
@@ -72,7 +72,7 @@ public class PetSkillProduceInGame : MonoBehaviour {
 		if(skill_num == 4 || skill_num == 5){																					//移动步数
 			iTween.MoveTo (TuoWeiEffect1.gameObject, iTween.Hash ("position", Skill_to_transform [skill_num].position, 									//想使用的道具位置
 			                                                          "speed", 2f, 
-			                                                          "easytype", iTween.EaseType.easeInOutSine, 
+			                                                          "easetype", iTween.EaseType.easeInOutSine, 
 			                                                          "oncomplete", "ResetEffect1", 
 			                                                          "oncompletetarget", this.gameObject,
 			                                                          "oncompleteparams", skill_num));
@@ -82,7 +82,7 @@ public class PetSkillProduceInGame : MonoBehaviour {
 			Vector3 nguiPos = UICamera.currentCamera.ScreenToWorldPoint (screenPos);										// スクリーン座標からNGUI座標に変換
 			iTween.MoveTo (TuoWeiEffect1.gameObject, iTween.Hash ("position", nguiPos, 											//想使用的道具位置
 			                                                          "speed", 2f, 
-			                                                          "easytype", iTween.EaseType.easeInOutSine, 
+			                                                          "easetype", iTween.EaseType.easeInOutSine, 
 			                                                          "oncomplete", "ResetEffect1", 
 			                                                          "oncompletetarget", this.gameObject,
 			                                                          "oncompleteparams", skill_num));
@@ -105,14 +105,14 @@ public class PetSkillProduceInGame : MonoBehaviour {
 			Vector3 nguiPos = UICamera.currentCamera.ScreenToWorldPoint (screenPos);
 			iTween.MoveTo (TuoWeiEffect1.gameObject, iTween.Hash ("position", nguiPos, 
 			                                                          "speed", 1f, 
-			                                                          "easytype", iTween.EaseType.easeInOutSine, 
+			                                                          "easetype", iTween.EaseType.easeInOutSine, 
 			                                                          "oncomplete", "ResetEffect1", 
 			                                                          "oncompletetarget", this.gameObject,
 			                                                          "oncompleteparams", skill_num));
 		}
 
 		// Hidden after the second trail starts, not after it lands.
-		SkillsImg [skill_sign].SetActive (false);
+		SkillsImg [skill_num].SetActive (false);
 	}
 
 	private void ResetEffect1(int skill_num){																					//道具效果

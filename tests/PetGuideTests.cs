@@ -58,10 +58,19 @@ public class PetGuideTests
 			// The first outing is saved at once, so the next one is left to chance.
 			Assert.Equal(1, PetGameData.FirstTakePet[0]);
 			Assert.DoesNotContain(gm.board.Cast<Board>(), b => b.piece != null && b.piece.pd is LinePiece);
+			PetSkillProduceInGame psp = GameObject.Find("UI Root/PetSkill").GetComponent<PetSkillProduceInGame>();
+			Vector3 start = psp.TuoWeiEffect.transform.position;
 			// Three seconds in, a trail flies from the pet and the skill card shows, then the piece lands.
 			s.Run("wait 12");
 			Assert.Single(gm.board.Cast<Board>(), b => b.piece != null && b.piece.pd is LinePiece);
 			Assert.IsAssignableFrom<LinePiece>(JMFUtils.wc.selected_temp.piece.pd);
+			// The trail is back at its start; two trails landing 0.5 s apart leave neither card up.
+			Assert.Equal(start, psp.TuoWeiEffect.transform.position);
+			psp.gameObject.SendMessage("ResetEffect", 4, SendMessageOptions.DontRequireReceiver);
+			s.Run("wait 0.5");
+			psp.gameObject.SendMessage("ResetEffect", 5, SendMessageOptions.DontRequireReceiver);
+			s.Run("wait 5");
+			Assert.DoesNotContain(psp.SkillsImg, c => c.activeSelf);
 		}
 	}
 
