@@ -205,7 +205,8 @@ public class PropertyBoom : MonoBehaviour {
 
 		p_control.HideAllproperty();
 
-		for (int i = 0; i < gm.boardWidth; i++) {
+		bool fired=false;
+		for (int i = 0; i < gm.boardWidth && !fired; i++) {
 			for (int j = 0; j < gm.boardHeight; j++) {
 				if (IsDoubleRangeCloseEnough(gm.board[i, j].position, middle_sprites.transform.position)) {
 					// Blocked or empty cells cannot be a target; the search for a target then
@@ -213,6 +214,7 @@ public class PropertyBoom : MonoBehaviour {
 					if(gm.board[i, j].panel.pnd is BlockPanel || gm.board[i, j].panel.pnd is EmptyPanel){break;}
 					Property_Boom(i,j);
 					// Only the first cell in range, scanning columns left to right, is hit.
+					fired=true;
 					break;
 				}
 			}

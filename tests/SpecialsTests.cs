@@ -307,6 +307,18 @@ public class SpecialsTests
 			s.Run("tap property_h");
 			Assert.Equal(250, Commondata.coin_count);
 			Assert.Equal(0, PropertyData.property_num_h);
+
+			// Let go between two cells of a row: one hammer, on the left one.
+			data.addPropertyNumOne(2);
+			Game.Paint(s);
+			GamePiece left = gm.board[3, 3].piece, right = gm.board[4, 3].piece;
+			s.Run("tap property_one");
+			Vector3 between = Camera.main.WorldToScreenPoint((gm.board[3, 3].position + gm.board[4, 3].position) / 2);
+			InputFeed.MouseMove(between);
+			InputFeed.MouseUp(between);
+			s.Run("wait 1");
+			Assert.Equal(1, PropertyData.property_num_one);
+			Assert.True(left.destroyed && !right.destroyed);
 		}
 	}
 }
