@@ -30,8 +30,9 @@ public class GameWinAddCoinSkill : MonoBehaviour
 		}
 
 		GameWinCoin.text = Coin_num.ToString ();
-		// Coins are granted at Start; LaterReward has no caller in this class.
+		// The base coins are granted at Start; LaterReward adds a bonus pet's coins a second later.
 		GameDataManager.Instance.addConin_Count (Coin_num);
+		StartCoroutine (LaterReward ());
 	}
 
 	private IEnumerator LaterReward(){
@@ -48,9 +49,8 @@ public class GameWinAddCoinSkill : MonoBehaviour
 		}else if(PetGameData.current_click_pet_ID == 10){
 			Pet10();
 		}else{
-			// With no bonus pet the base amount is granted a second time here.
+			// With no bonus pet the label keeps the base amount, already granted at Start.
 			GameWinCoin.text =  Coin_num.ToString() ;
-			GameDataManager.Instance.addConin_Count (Coin_num);
 		}
 	}
 
@@ -63,7 +63,7 @@ public class GameWinAddCoinSkill : MonoBehaviour
 		
 		iTween.MoveTo (tuowei, iTween.Hash ("position" , GameWinCoin.transform.position, 
 		                                                     "speed", 1.5f, 
-		                                                     "easytype", iTween.EaseType.easeInOutSine, 
+		                                                     "easetype", iTween.EaseType.easeInOutSine, 
 		                                                     "oncomplete", "ResetEffect", 
 		                                                     "oncompletetarget", this.gameObject,
 		                                                     "oncompleteparams", pet4_coin));
@@ -77,7 +77,7 @@ public class GameWinAddCoinSkill : MonoBehaviour
 		
 		iTween.MoveTo (tuowei, iTween.Hash ("position" , GameWinCoin.transform.position, 
 		                                                     "speed", 1.5f, 
-		                                                     "easytype", iTween.EaseType.easeInOutSine, 
+		                                                     "easetype", iTween.EaseType.easeInOutSine, 
 		                                                     "oncomplete", "ResetEffect", 
 		                                                     "oncompletetarget", this.gameObject,
 		                                                     "oncompleteparams", pet5_coin));
@@ -89,13 +89,13 @@ public class GameWinAddCoinSkill : MonoBehaviour
 			Pets[6].SetActive(true);
 			tuowei.SetActive(true);
 			
-			// Reads Pet5Skill_1 with pet 7's level rather than a pet 7 table; Pet9 and Pet10 do
-			// the same.
-			int 	 pet7_coin = PetGameData.Pet5Skill_1 [PetGameData.AllPetsLv [6] - 1];
+			// Reads pet 7's coin table, as the pet room shows it; Pet9 and Pet10 (ids 9, 10) read pets 10
+			// and 11's.
+			int 	 pet7_coin = PetGameData.Pet7Skill_2 [PetGameData.AllPetsLv [6] - 1];
 			
 			iTween.MoveTo (tuowei, iTween.Hash ("position" , GameWinCoin.transform.position, 
 			                                                     "speed", 1.5f, 
-			                                                     "easytype", iTween.EaseType.easeInOutSine, 
+			                                                     "easetype", iTween.EaseType.easeInOutSine, 
 			                                                     "oncomplete", "ResetEffect", 
 			                                                     "oncompletetarget", this.gameObject,
 			                                                     "oncompleteparams", pet7_coin));
@@ -108,11 +108,11 @@ public class GameWinAddCoinSkill : MonoBehaviour
 			Pets[9].SetActive(true);
 			tuowei.SetActive(true);
 			
-			int 	 pet9_coin = PetGameData.Pet5Skill_1 [PetGameData.AllPetsLv [9] - 1];
+			int 	 pet9_coin = PetGameData.Pet10Skill_2 [PetGameData.AllPetsLv [9] - 1];
 			
 			iTween.MoveTo (tuowei, iTween.Hash ("position" , GameWinCoin.transform.position, 
 			                                                     "speed", 1.5f, 
-			                                                     "easytype", iTween.EaseType.easeInOutSine, 
+			                                                     "easetype", iTween.EaseType.easeInOutSine, 
 			                                                     "oncomplete", "ResetEffect", 
 			                                                     "oncompletetarget", this.gameObject,
 			                                                     "oncompleteparams", pet9_coin));
@@ -125,11 +125,11 @@ public class GameWinAddCoinSkill : MonoBehaviour
 			Pets[10].SetActive(true);
 			tuowei.SetActive(true);
 
-			int 	 pet10_coin = PetGameData.Pet5Skill_1 [PetGameData.AllPetsLv [10] - 1];
+			int 	 pet10_coin = PetGameData.Pet11Skill_3 [PetGameData.AllPetsLv [10] - 1];
 
 			iTween.MoveTo (tuowei, iTween.Hash ("position" , GameWinCoin.transform.position, 
 			                                                     "speed", 1.5f, 
-			                                                     "easytype", iTween.EaseType.easeInOutSine, 
+			                                                     "easetype", iTween.EaseType.easeInOutSine, 
 			                                                     "oncomplete", "ResetEffect", 
 			                                                     "oncompletetarget", this.gameObject,
 			                                                     "oncompleteparams", pet10_coin));
@@ -152,7 +152,7 @@ public class GameWinAddCoinSkill : MonoBehaviour
 			}
 		}
 
-		// Adds the whole running total, base included, not just the bonus.
-		GameDataManager.Instance.addConin_Count (Coin_num);
+		// Adds the bonus alone; the base was granted at Start.
+		GameDataManager.Instance.addConin_Count (pet_coin);
 	}
 }

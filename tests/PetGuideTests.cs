@@ -126,6 +126,25 @@ public class PetGuideTests
 	}
 
 	[Fact]
+	public void ABonusPetAddsItsCoinsToTheWinReward()
+	{
+		using (HostSession s = Play(2, 3))
+		{
+			s.Run("wait 3");
+			WinningConditions wc = JMFUtils.wc;
+			for (int i = 0; i < wc.numToGet.Length; i++) gm.matchCount[i] = wc.numToGet[i];
+			Game.Move(s, Game.Best());
+			Assert.True(wc.isPlayerWon());
+			int coins = Commondata.coin_count;
+			for (int w = 0; w < 20 && !Game.On("UI Root/GameWinPanel"); w++) s.Run("wait 0.5");
+			s.Run("wait 5");
+			// A first win gives 200, and pet 4 at level 1 adds 200, counted up on the label.
+			Assert.Equal("400", Game.Label("GameWinPanel/Coins/Num"));
+			Assert.Equal(coins + 400, Commondata.coin_count);
+		}
+	}
+
+	[Fact]
 	public void TheFirstLevelTutorialTakesOnlyItsSwapAndIsNotShownAgain()
 	{
 		using (HostSession s = Play(1))
