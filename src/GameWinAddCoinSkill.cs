@@ -89,8 +89,8 @@ public class GameWinAddCoinSkill : MonoBehaviour
 			Pets[6].SetActive(true);
 			tuowei.SetActive(true);
 			
-			// Reads pet 7's coin table, as the pet room shows it; Pet9 and Pet10 (ids 9, 10) read pets 10
-			// and 11's.
+			// Reads pet 7's coin table, as the pet room shows it; Pet9 and Pet10 (ids 9 and
+			// 10) read pets 10 and 11's.
 			int 	 pet7_coin = PetGameData.Pet7Skill_2 [PetGameData.AllPetsLv [6] - 1];
 			
 			iTween.MoveTo (tuowei, iTween.Hash ("position" , GameWinCoin.transform.position, 
