@@ -49,6 +49,7 @@ public class PropertyControl : MonoBehaviour {
 	private int height_x;
 	private int ver_y;
 	private float leiji_time;
+	private List<Coroutine> mark_fades=new List<Coroutine>();
 	
 	private static GameManager gm { get { return JMFUtils.gm; } }
 	
@@ -506,9 +507,9 @@ public class PropertyControl : MonoBehaviour {
 			{
 				this.leiji_time=0.0f;
 				this.ver_y=v;
-				// StopAllCoroutines also cancels this component's CheckForDeletedParticles loop
-				// and any queued snow or booster coroutines, not just marker fades.
-				StopAllCoroutines();
+				// Only the marker fades stop; CheckForDeletedParticles and booster coroutines run on.
+				foreach(Coroutine c in mark_fades){StopCoroutine(c);}
+				mark_fades.Clear();
 				for (int i = 0; i < gm.boardWidth-1; i++) 
 				{
 					Board board = gm.board[i, v];
@@ -529,7 +530,7 @@ public class PropertyControl : MonoBehaviour {
 					{
 						property_array[i].SetActive(false);
 						property_array[i].transform.position=new Vector3(board.position.x,board.position.y,-80);
-						StartCoroutine(destroyInTimeRoutine(property_array[i],0.1f*leiji1));	
+						mark_fades.Add(StartCoroutine(destroyInTimeRoutine(property_array[i],0.1f*leiji1)));	
 						leiji1++;
 					}else{
 						property_array[i].SetActive(false);
@@ -550,7 +551,8 @@ public class PropertyControl : MonoBehaviour {
 			{
 				this.leiji_time=0.0f;
 				this.height_x=u;
-				StopAllCoroutines();
+				foreach(Coroutine c in mark_fades){StopCoroutine(c);}
+				mark_fades.Clear();
 				for (int i = gm.boardHeight-1; i >0; i--) 
 				{
 					Board board = gm.board[u, i];
@@ -573,7 +575,7 @@ public class PropertyControl : MonoBehaviour {
 						// boardHeight entries.
 						property_array[i].SetActive(false);
 						property_array[i].transform.position=new Vector3(board.position.x,board.position.y,-80);
-						StartCoroutine(destroyInTimeRoutine(property_array[i],0.1f*leiji2));	
+						mark_fades.Add(StartCoroutine(destroyInTimeRoutine(property_array[i],0.1f*leiji2)));	
 						leiji2++;
 					}else{
 						property_array[i].SetActive(false);
@@ -597,9 +599,9 @@ public class PropertyControl : MonoBehaviour {
 			return;
 		}
 		
-		// This stops every coroutine on this component, including particle cleanup and any booster
-		// sequence still running.
-		StopAllCoroutines();
+		// This stops the marker fades only, not particle cleanup or a booster sequence.
+		foreach(Coroutine c in mark_fades){StopCoroutine(c);}
+		mark_fades.Clear();
 		StopCoroutine("destroyInTimeRoutine");
 		for (int i = 0; i < property_array.Count; i++) {
 			property_array[i].SetActive(false);	

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Host;
 using StandIn;
 using UnityEngine;
@@ -319,6 +320,10 @@ public class SpecialsTests
 			s.Run("wait 1");
 			Assert.Equal(1, PropertyData.property_num_one);
 			Assert.True(left.destroyed && !right.destroyed);
+			// The spent effects are pruned from the booster's list every 5 s.
+			s.Run("wait 8");
+			object fx = typeof(PropertyControl).GetField("onScreenParticles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Object.FindObjectOfType<PropertyControl>());
+			Assert.DoesNotContain((List<GameObject>)fx, o => o == null);
 		}
 	}
 }

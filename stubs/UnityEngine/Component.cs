@@ -47,6 +47,7 @@ namespace UnityEngine
 			return null;
 		}
 		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.method == methodName);
+		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
 		public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 
 		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, at = Time.time + time, frame = Time.frameCount, repeat = -1 });
