@@ -28,7 +28,8 @@ public class AnimationMachineController : MonoBehaviour {
 	void Update () {
 		if (Time.frameCount % 6 == 0) {
 			if (PetAnim.GetInteger ("anim_tag") == Pet_State0) {
-				pet_state0_time += Time.deltaTime;
+				// Checked every sixth frame, so six frames' time is added.
+				pet_state0_time += Time.deltaTime * 6;
 				if (pet_state0_time >= 2) {
 					PetAnim.SetInteger ("anim_tag", 1);
 				}

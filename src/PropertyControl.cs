@@ -49,6 +49,7 @@ public class PropertyControl : MonoBehaviour {
 	private int height_x;
 	private int ver_y;
 	private float leiji_time;
+	private int k1,k2;
 	private List<Coroutine> mark_fades=new List<Coroutine>();
 	
 	private static GameManager gm { get { return JMFUtils.gm; } }
@@ -499,7 +500,6 @@ public class PropertyControl : MonoBehaviour {
 			}
 			break;
 		case (int)Commondata.PropertyStatus.HORIZONTAL:
-			int k1=0;
 			int leiji1=0;
 			// On entering a new row, the preview resets: old marker fades are stopped and the
 			// markers are hidden. The fade begins on the next frame.
@@ -507,6 +507,7 @@ public class PropertyControl : MonoBehaviour {
 			{
 				this.leiji_time=0.0f;
 				this.ver_y=v;
+				this.k1=0;
 				// Only the marker fades stop; CheckForDeletedParticles and booster coroutines run on.
 				foreach(Coroutine c in mark_fades){StopCoroutine(c);}
 				mark_fades.Clear();
@@ -523,7 +524,7 @@ public class PropertyControl : MonoBehaviour {
 					property_array[i].SetActive(false);	
 				}
 			}else if(this.leiji_time==0.0f){		
-				for (int i = 0; i < gm.boardWidth-1; i++) 
+				for (int i = 0; i < gm.boardWidth; i++) 
 				{
 					Board board = gm.board[i, v];	
 					if(board!=null && board.panel!=null && board.panel.defaultPanel!=null)
@@ -545,12 +546,12 @@ public class PropertyControl : MonoBehaviour {
 			}
 			break;
 		case (int)Commondata.PropertyStatus.VERTICAL:
-			int k2=0;
 			int leiji2=0;
 			if(this.height_x!=u)
 			{
 				this.leiji_time=0.0f;
 				this.height_x=u;
+				this.k2=0;
 				foreach(Coroutine c in mark_fades){StopCoroutine(c);}
 				mark_fades.Clear();
 				for (int i = gm.boardHeight-1; i >0; i--) 
