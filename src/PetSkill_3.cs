@@ -13,7 +13,7 @@ public class PetSkill_3 : PetsFather {
 
 	// Use this for initialization
 	void Start () {
-		// Reads Pet1Skill, pet 1's table, using pet 3's level.
+		// Reads Pet1Skill, the table pets 1 and 3 share (as the pet room shows), with pet 3's level.
 		Skill_Triger_Probability = PetGameData.Pet1Skill [PetGameData.AllPetsLv [2]-1];
 		Skill_Bomb ();
 	}
