@@ -49,6 +49,8 @@ public class PropertyControl : MonoBehaviour {
 	private int height_x;
 	private int ver_y;
 	private float leiji_time;
+	private int k1,k2;
+	private List<Coroutine> mark_fades=new List<Coroutine>();
 	
 	private static GameManager gm { get { return JMFUtils.gm; } }
 	
@@ -498,7 +500,6 @@ public class PropertyControl : MonoBehaviour {
 			}
 			break;
 		case (int)Commondata.PropertyStatus.HORIZONTAL:
-			int k1=0;
 			int leiji1=0;
 			// On entering a new row, the preview resets: old marker fades are stopped and the
 			// markers are hidden. The fade begins on the next frame.
@@ -506,9 +507,10 @@ public class PropertyControl : MonoBehaviour {
 			{
 				this.leiji_time=0.0f;
 				this.ver_y=v;
-				// StopAllCoroutines also cancels this component's CheckForDeletedParticles loop
-				// and any queued snow or booster coroutines, not just marker fades.
-				StopAllCoroutines();
+				this.k1=0;
+				// Only the marker fades stop; CheckForDeletedParticles and booster coroutines run on.
+				foreach(Coroutine c in mark_fades){StopCoroutine(c);}
+				mark_fades.Clear();
 				for (int i = 0; i < gm.boardWidth-1; i++) 
 				{
 					Board board = gm.board[i, v];
@@ -522,14 +524,14 @@ public class PropertyControl : MonoBehaviour {
 					property_array[i].SetActive(false);	
 				}
 			}else if(this.leiji_time==0.0f){		
-				for (int i = 0; i < gm.boardWidth-1; i++) 
+				for (int i = 0; i < gm.boardWidth; i++) 
 				{
 					Board board = gm.board[i, v];	
 					if(board!=null && board.panel!=null && board.panel.defaultPanel!=null)
 					{
 						property_array[i].SetActive(false);
 						property_array[i].transform.position=new Vector3(board.position.x,board.position.y,-80);
-						StartCoroutine(destroyInTimeRoutine(property_array[i],0.1f*leiji1));	
+						mark_fades.Add(StartCoroutine(destroyInTimeRoutine(property_array[i],0.1f*leiji1)));	
 						leiji1++;
 					}else{
 						property_array[i].SetActive(false);
@@ -544,13 +546,14 @@ public class PropertyControl : MonoBehaviour {
 			}
 			break;
 		case (int)Commondata.PropertyStatus.VERTICAL:
-			int k2=0;
 			int leiji2=0;
 			if(this.height_x!=u)
 			{
 				this.leiji_time=0.0f;
 				this.height_x=u;
-				StopAllCoroutines();
+				this.k2=0;
+				foreach(Coroutine c in mark_fades){StopCoroutine(c);}
+				mark_fades.Clear();
 				for (int i = gm.boardHeight-1; i >0; i--) 
 				{
 					Board board = gm.board[u, i];
@@ -573,7 +576,7 @@ public class PropertyControl : MonoBehaviour {
 						// boardHeight entries.
 						property_array[i].SetActive(false);
 						property_array[i].transform.position=new Vector3(board.position.x,board.position.y,-80);
-						StartCoroutine(destroyInTimeRoutine(property_array[i],0.1f*leiji2));	
+						mark_fades.Add(StartCoroutine(destroyInTimeRoutine(property_array[i],0.1f*leiji2)));	
 						leiji2++;
 					}else{
 						property_array[i].SetActive(false);
@@ -597,9 +600,9 @@ public class PropertyControl : MonoBehaviour {
 			return;
 		}
 		
-		// This stops every coroutine on this component, including particle cleanup and any booster
-		// sequence still running.
-		StopAllCoroutines();
+		// This stops the marker fades only, not particle cleanup or a booster sequence.
+		foreach(Coroutine c in mark_fades){StopCoroutine(c);}
+		mark_fades.Clear();
 		StopCoroutine("destroyInTimeRoutine");
 		for (int i = 0; i < property_array.Count; i++) {
 			property_array[i].SetActive(false);	

@@ -58,10 +58,19 @@ public class PetGuideTests
 			// The first outing is saved at once, so the next one is left to chance.
 			Assert.Equal(1, PetGameData.FirstTakePet[0]);
 			Assert.DoesNotContain(gm.board.Cast<Board>(), b => b.piece != null && b.piece.pd is LinePiece);
+			PetSkillProduceInGame psp = GameObject.Find("UI Root/PetSkill").GetComponent<PetSkillProduceInGame>();
+			Vector3 start = psp.TuoWeiEffect.transform.position;
 			// Three seconds in, a trail flies from the pet and the skill card shows, then the piece lands.
 			s.Run("wait 12");
 			Assert.Single(gm.board.Cast<Board>(), b => b.piece != null && b.piece.pd is LinePiece);
 			Assert.IsAssignableFrom<LinePiece>(JMFUtils.wc.selected_temp.piece.pd);
+			// The trail is back at its start; two trails landing 0.5 s apart leave neither card up.
+			Assert.Equal(start, psp.TuoWeiEffect.transform.position);
+			psp.gameObject.SendMessage("ResetEffect", 4, SendMessageOptions.DontRequireReceiver);
+			s.Run("wait 0.5");
+			psp.gameObject.SendMessage("ResetEffect", 5, SendMessageOptions.DontRequireReceiver);
+			s.Run("wait 5");
+			Assert.DoesNotContain(psp.SkillsImg, c => c.activeSelf);
 		}
 	}
 
@@ -113,6 +122,25 @@ public class PetGuideTests
 			Assert.Equal("0", counter.text);
 			// Pet 6 at level 5 brings 54 coins.
 			Assert.Equal(coins + 54, Commondata.coin_count);
+		}
+	}
+
+	[Fact]
+	public void ABonusPetAddsItsCoinsToTheWinReward()
+	{
+		using (HostSession s = Play(2, 3))
+		{
+			s.Run("wait 3");
+			WinningConditions wc = JMFUtils.wc;
+			for (int i = 0; i < wc.numToGet.Length; i++) gm.matchCount[i] = wc.numToGet[i];
+			Game.Move(s, Game.Best());
+			Assert.True(wc.isPlayerWon());
+			int coins = Commondata.coin_count;
+			for (int w = 0; w < 20 && !Game.On("UI Root/GameWinPanel"); w++) s.Run("wait 0.5");
+			s.Run("wait 5");
+			// A first win gives 200, and pet 4 at level 1 adds 200, counted up on the label.
+			Assert.Equal("400", Game.Label("GameWinPanel/Coins/Num"));
+			Assert.Equal(coins + 400, Commondata.coin_count);
 		}
 	}
 
