@@ -509,8 +509,7 @@ public class PropertyControl : MonoBehaviour {
 				this.ver_y=v;
 				this.k1=0;
 				// Only the marker fades stop; CheckForDeletedParticles and booster coroutines run on.
-				foreach(Coroutine c in mark_fades){StopCoroutine(c);}
-				mark_fades.Clear();
+				stopMarkFades();
 				for (int i = 0; i < gm.boardWidth-1; i++) 
 				{
 					Board board = gm.board[i, v];
@@ -552,8 +551,7 @@ public class PropertyControl : MonoBehaviour {
 				this.leiji_time=0.0f;
 				this.height_x=u;
 				this.k2=0;
-				foreach(Coroutine c in mark_fades){StopCoroutine(c);}
-				mark_fades.Clear();
+				stopMarkFades();
 				for (int i = gm.boardHeight-1; i >0; i--) 
 				{
 					Board board = gm.board[u, i];
@@ -601,12 +599,18 @@ public class PropertyControl : MonoBehaviour {
 		}
 		
 		// This stops the marker fades only, not particle cleanup or a booster sequence.
-		foreach(Coroutine c in mark_fades){StopCoroutine(c);}
-		mark_fades.Clear();
+		stopMarkFades();
 		StopCoroutine("destroyInTimeRoutine");
 		for (int i = 0; i < property_array.Count; i++) {
 			property_array[i].SetActive(false);	
 		}
+	}
+	
+	// Stops the preview markers' fades only; particle cleanup and booster coroutines run on.
+	private void stopMarkFades()
+	{
+		foreach(Coroutine c in mark_fades){StopCoroutine(c);}
+		mark_fades.Clear();
 	}
 	
 	private IEnumerator destroyInTimeRoutine(GameObject obj,float delay)
