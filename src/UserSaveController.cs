@@ -59,8 +59,8 @@ public class UserSaveController : Singleton<UserSaveController>
         string levelScore = string.Empty;
         for (int i = 1; i <= currentLevel; i++)
         {
-            int todaysNum = GameDataManager.Instance.getLevelStars(i);
-            levelScore = levelScore + todaysNum.ToString();
+            int stars = GameDataManager.Instance.getLevelStars(i);
+            levelScore = levelScore + stars.ToString();
         }
         user.level_score = levelScore;
 
@@ -106,8 +106,8 @@ public class UserSaveController : Singleton<UserSaveController>
         string levelScore = string.Empty;
         for (int i = 1; i <= currentLevel; i++)
         {
-            int todaysNum = GameDataManager.Instance.getLevelStars(i);
-            levelScore = levelScore + todaysNum.ToString();
+            int stars = GameDataManager.Instance.getLevelStars(i);
+            levelScore = levelScore + stars.ToString();
         }
         user.level_score = levelScore;
 
@@ -170,9 +170,7 @@ public class UserSaveController : Singleton<UserSaveController>
             if (r.StatusCode == HttpStatusCode.OK)
             {
                 JsonData jd = JsonMapper.ToObject<JsonData>(r.Data);
-                string jdjude = jd["data"].ToString();
-
-                if (jdjude == "Uninitialized JsonData")
+                if (jd["data"].ToString() == "Uninitialized JsonData")
                 {
                     CreateUserData();
                 }
@@ -199,10 +197,10 @@ public class UserSaveController : Singleton<UserSaveController>
     public void RecoverSet()
     {
         string inventory = jsonRecover["data"][0]["inventory"].ToString();
-        string[] strs = inventory.Split(new char[] { ',' });
+        string[] counts = inventory.Split(new char[] { ',' });
 
         string levelScore = jsonRecover["data"][0]["level_score"].ToString();
-        char[] temps = levelScore.ToCharArray();
+        char[] levelStars = levelScore.ToCharArray();
 
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
