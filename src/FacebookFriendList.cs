@@ -106,15 +106,15 @@ public class FacebookFriendList : MonoBehaviour
 		var friendsList = FacebookProfile.main.friendsList;
 
 		// With an empty list only the tip is shown and the grid is left untouched.
-		if (FacebookProfile.main.friendsList.Count > 0) {
+		if (friendsList.Count > 0) {
 		
-			foreach (var info in FacebookProfile.main.friendsList)
+			foreach (var info in friendsList)
 			{
 
 			
 				// Each row is a copy of the template placed under the template's own parent, so
 				// the grid lays it out beside the others.
-				Transform item = (Instantiate(friendInfo) as GameObject).transform;
+				Transform item = Instantiate(friendInfo).transform;
 				item.gameObject.SetActive(true);
 				item.parent = friendInfo.transform.parent;
 				item.localScale = Vector3.one;
@@ -248,37 +248,37 @@ public class FacebookFriendList : MonoBehaviour
 		FriendListFullPanel.SetActive(true);
 	}
 
-	void UserSaveController_OnGetUserCompleteAction (JsonData obj)
+	void UserSaveController_OnGetUserCompleteAction (JsonData userData)
 	{
 		UserSaveController.OnGetUserCompleteAction-=UserSaveController_OnGetUserCompleteAction;
 
 		loadinglbl.SetActive(false);
 		synclbl.SetActive(true);
 
-		string inventroy;
+		string inventory;
 
 
 
 		// Inventory is a comma-separated string of at least six integers, e.g. "5,3,0,2,1,100";
 		// fewer parts or a non-number throws here.
-		inventroy=(obj["data"][0]["inventory"]).ToString();
+		inventory=userData["data"][0]["inventory"].ToString();
 
 
-		string[] st=inventroy.Split(new char[]{','});
+		string[] counts=inventory.Split(new char[]{','});
 
-		GameDataManager.Instance.SyncData(int.Parse(st[0]),int.Parse(st[1]),int.Parse(st[2]),int.Parse(st[3]),int.Parse(st[4]),int.Parse(st[5]));
+		GameDataManager.Instance.SyncData(int.Parse(counts[0]),int.Parse(counts[1]),int.Parse(counts[2]),int.Parse(counts[3]),int.Parse(counts[4]),int.Parse(counts[5]));
 
 
-		string levelScore=((obj["data"][0]["level_score"]).ToString());
+		string levelScore=userData["data"][0]["level_score"].ToString();
 
 		// Each character of level_score is one level's entry, up to the current level, so the
 		// string length less one becomes the level count.
-		char[] cArray=(levelScore).ToCharArray();
+		char[] levelStars=levelScore.ToCharArray();
 
 
-		GameDataManager.Instance.SyncLevelData(cArray);
+		GameDataManager.Instance.SyncLevelData(levelStars);
 
-		GameDataManager.Instance.setLevelNum(cArray.Length - 1);
+		GameDataManager.Instance.setLevelNum(levelStars.Length - 1);
 
 		// Buttons are refreshed one every 0.05 seconds after a short wait, and the loading panel
 		// closes only when all are done.
@@ -316,10 +316,10 @@ public class FacebookFriendList : MonoBehaviour
 	IEnumerator RefashButtonState()
 	{
 		yield return new WaitForSeconds (0.1f);
-		ButtonSprite[] bs=FindObjectsOfType<ButtonSprite>();
-		for(int i=0;i<bs.Length;i++)
+		ButtonSprite[] buttons=FindObjectsOfType<ButtonSprite>();
+		for(int i=0;i<buttons.Length;i++)
 		{
-			bs[i].SyncButton();
+			buttons[i].SyncButton();
 			yield return new WaitForSeconds (0.05f);
 		}
 
@@ -363,29 +363,29 @@ public class FacebookFriendList : MonoBehaviour
 
 		var dict = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
 
-		string test = string.Empty;
+		string recipients = string.Empty;
 
 		object to;
 		dict.TryGetValue("to", out to);
-		test = to as string;
+		recipients = to as string;
 
-		Debug.Log("----RewardInviteFB-----" + test);
+		Debug.Log("----RewardInviteFB-----" + recipients);
 
 	
 		// A null "to" passes this check and would throw on Split; an empty string skips the
 		// reward.
-		if (test != string.Empty) {
+		if (recipients != string.Empty) {
 		
-			var tmp = test.Split(new char[]{','});
-			if(tmp.Length>0)
+			var invitedIds = recipients.Split(new char[]{','});
+			if(invitedIds.Length>0)
 			{
 				// Coins scale with the number of invited ids and are capped, e.g. with a bonus of
 				// 10 and a cap of 50, seven ids give 50.
-				int temp=GameData.coinBonusInvite*tmp.Length;
+				int rewardCoins=GameData.coinBonusInvite*invitedIds.Length;
 
-				if(temp>GameData.coinMaxInvite) temp=GameData.coinMaxInvite;
+				if(rewardCoins>GameData.coinMaxInvite) rewardCoins=GameData.coinMaxInvite;
 
-				GameDataManager.Instance.addConin_Count(temp);
+				GameDataManager.Instance.addConin_Count(rewardCoins);
 			}
 		}
 	}
@@ -442,13 +442,13 @@ public class FacebookFriendList : MonoBehaviour
 		
 		var dict = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
 		
-		string test = string.Empty;
+		string recipients = string.Empty;
 		
 		object to;
 		dict.TryGetValue("to", out to);
-		test = to as string;
+		recipients = to as string;
 
-		Debug.Log("----SendHeartFB-----" + test);
+		Debug.Log("----SendHeartFB-----" + recipients);
 
 	}
 
