@@ -213,8 +213,7 @@ public class GameDataManager : MonoBehaviour
     {
         // Stored in PlayerPrefs rather than the data file, so cleanAllData resets it through
         // setLevelNumber and PlayerPrefs.DeleteAll.
-        int level = PlayerPrefs.GetInt("MathThree_Level_Name",0);
-        return level;
+        return PlayerPrefs.GetInt("MathThree_Level_Name",0);
     }
 
     public void setLevelNumber(int level)
@@ -358,15 +357,15 @@ public class GameDataManager : MonoBehaviour
     /// </summary>
     public int getLevelStars(int level)
     {
-        int num;
+        int stars;
         if (level > 0 && GameData.level_infos.Count > level - 1)
         {
-            num = GameData.level_infos[level - 1][0];
+            stars = GameData.level_infos[level - 1][0];
         }
         else {
-            num = 0;
+            stars = 0;
         }
-        return num;
+        return stars;
     }
 
     public int GetLevelInfoCount() {
