@@ -283,13 +283,13 @@ public class LevelMapManager : ScriptableObject
 			xe2.InnerText = _wc.treasureEndsGame.ToString ();
 			leveltargetnode.AppendChild (xe2);
 			if (_wc.isTreasureGame) {
-				XmlNode spawnTTn = xmlDoc.CreateElement ("spawnTreasuerType");
-				leveltargetnode.AppendChild (spawnTTn);
+				XmlNode spawnTreasureTypeNode = xmlDoc.CreateElement ("spawnTreasuerType");
+				leveltargetnode.AppendChild (spawnTreasureTypeNode);
 				for (int i = 0; i < _wc.spawnTreasuerType.Length; i++) {
 					Element = "Element" + i;
 					XmlElement xe = xmlDoc.CreateElement (Element);
 					xe.InnerText = _wc.spawnTreasuerType [i].ToString ();
-					spawnTTn.AppendChild (xe);
+					spawnTreasureTypeNode.AppendChild (xe);
 				}
 			}
 			xe2 = xmlDoc.CreateElement ("numOfTreasures");
@@ -373,13 +373,13 @@ public class LevelMapManager : ScriptableObject
 				upMonsterGoalNode.AppendChild (xe);
 			}
 
-			XmlNode upMonsterTypeAry = xmlDoc.CreateElement ("upMonsterCollected");
-			leveltargetnode.AppendChild (upMonsterTypeAry);
+			XmlNode upMonsterCollectedNode = xmlDoc.CreateElement ("upMonsterCollected");
+			leveltargetnode.AppendChild (upMonsterCollectedNode);
 			for (int i = 0; i < _wc.upMonsterCollected.Length; i++) {
 				Element = "Element" + i;
 				XmlElement xe = xmlDoc.CreateElement (Element);
 				xe.InnerText = _wc.upMonsterCollected [i].ToString ();
-				upMonsterTypeAry.AppendChild (xe);
+				upMonsterCollectedNode.AppendChild (xe);
 			}
 		}	
 
@@ -612,8 +612,8 @@ public class LevelMapManager : ScriptableObject
 		// return null and the read fails before any board data is loaded.
 		XmlNode infornode = xmlDoc.GetElementsByTagName ("infor") [0]; //Read basic inforamtion
 		XmlAttributeCollection inforAttr = infornode.Attributes;
-		XmlNodeList levelList = null;
-		int levelCounter = 0;
+		XmlNodeList childNodes = null;
+		int childCount = 0;
 		_gm.boardWidth = int.Parse (inforAttr.GetNamedItem ("Width").Value);
 		_gm.boardHeight = int.Parse (inforAttr.GetNamedItem ("Height").Value);
 		_gm.NumOfActiveType = int.Parse (inforAttr.GetNamedItem ("NumOfActiveType").Value);
@@ -621,11 +621,11 @@ public class LevelMapManager : ScriptableObject
 		if (_gm.isRandomtype) {
 			// When random types are enabled, typeWeight is assumed to be the first child of infor,
 			// which matches the writer appending it there before any other child.
-			levelList = xmlDoc.GetElementsByTagName ("infor") [0].FirstChild.ChildNodes;
-			levelCounter = levelList.Count;
-			_gm.typeWeight = new int[levelCounter];
-			for (int i = 0; i < levelCounter; i++) {
-				_gm.typeWeight [i] = int.Parse (levelList [i].InnerText);
+			childNodes = xmlDoc.GetElementsByTagName ("infor") [0].FirstChild.ChildNodes;
+			childCount = childNodes.Count;
+			_gm.typeWeight = new int[childCount];
+			for (int i = 0; i < childCount; i++) {
+				_gm.typeWeight [i] = int.Parse (childNodes [i].InnerText);
 			}
 		}
 
@@ -766,11 +766,11 @@ public class LevelMapManager : ScriptableObject
 			}
 		}
 		_bl.multiPanelArray = multiPanelArray;
-		levelCounter = 0;
+		childCount = 0;
 		// Each cell gets its own WeightedLayout, so no two entries share one weights list.
 		for (int i = 0; i < colorWeightStr.Length; i++) {
 			BoardLayout.WeightedLayout newLayout = new BoardLayout.WeightedLayout ();
-			levelCounter = colorWeightStr [i].Length;
+			childCount = colorWeightStr [i].Length;
 			// Only the exact text "False" turns weights off for a cell. Any other value is treated
 			// as a weight list.
 			if (colorWeightStr [i].Equals ("False")) {
@@ -830,11 +830,11 @@ public class LevelMapManager : ScriptableObject
 		if (_wc.isGetTypesGame) {
 			_wc.typesRequiredWin = bool.Parse (leveltargetnode.SelectSingleNode ("typesRequiredWin").InnerText);
 			_wc.typeEndsGame = bool.Parse (leveltargetnode.SelectSingleNode ("typeEndsGame").InnerText);
-			levelList = leveltargetnode.SelectSingleNode ("numToGet").ChildNodes;
-			levelCounter = levelList.Count;
-			_wc.numToGet = new int[levelCounter];
-			for (int i = 0; i < levelCounter; i++) {
-				_wc.numToGet [i] = int.Parse (levelList [i].InnerText);
+			childNodes = leveltargetnode.SelectSingleNode ("numToGet").ChildNodes;
+			childCount = childNodes.Count;
+			_wc.numToGet = new int[childCount];
+			for (int i = 0; i < childCount; i++) {
+				_wc.numToGet [i] = int.Parse (childNodes [i].InnerText);
 			}
 		}
 
@@ -848,26 +848,26 @@ public class LevelMapManager : ScriptableObject
 		if (_wc.isTreasureGame) {
 			_wc.treasureRequiredWin = bool.Parse (leveltargetnode.SelectSingleNode ("treasureRequiredWin").InnerText);
 			_wc.treasureEndsGame = bool.Parse (leveltargetnode.SelectSingleNode ("treasureEndsGame").InnerText);
-			levelList = leveltargetnode.SelectSingleNode ("spawnTreasuerType").ChildNodes;
-			levelCounter = levelList.Count;
-			_wc.spawnTreasuerType = new int[levelCounter];
-			for (int i = 0; i < levelCounter; i++) {
-				_wc.spawnTreasuerType [i] = int.Parse (levelList [i].InnerText);
+			childNodes = leveltargetnode.SelectSingleNode ("spawnTreasuerType").ChildNodes;
+			childCount = childNodes.Count;
+			_wc.spawnTreasuerType = new int[childCount];
+			for (int i = 0; i < childCount; i++) {
+				_wc.spawnTreasuerType [i] = int.Parse (childNodes [i].InnerText);
 			}
 			_wc.numOfTreasures = int.Parse (leveltargetnode.SelectSingleNode ("numOfTreasures").InnerText);
 			_wc.maxOnScreen = int.Parse (leveltargetnode.SelectSingleNode ("maxOnScreen").InnerText);
 			_wc.chanceToSpawn = int.Parse (leveltargetnode.SelectSingleNode ("chanceToSpawn").InnerText);
 			
-			levelList = leveltargetnode.SelectSingleNode ("treasureGoal").ChildNodes;
-			levelCounter = levelList.Count;
+			childNodes = leveltargetnode.SelectSingleNode ("treasureGoal").ChildNodes;
+			childCount = childNodes.Count;
 			// Goal points are stored as "x,y" text and rebuilt as Vector2. For example "3,5"
 			// becomes (3, 5). The parse uses the current culture, which matters if the decimal
 			// separator is a comma.
-			_wc.treasureGoal = new List<Vector2> (levelCounter);
-			for (int i = 0; i < levelCounter; i++) {
+			_wc.treasureGoal = new List<Vector2> (childCount);
+			for (int i = 0; i < childCount; i++) {
 				_wc.treasureGoal.Add (
-					Vector2.right * float.Parse (levelList [i].InnerText.Split (',') [0]) +
-					Vector2.up * float.Parse (levelList [i].InnerText.Split (',') [1])
+					Vector2.right * float.Parse (childNodes [i].InnerText.Split (',') [0]) +
+					Vector2.up * float.Parse (childNodes [i].InnerText.Split (',') [1])
 				);
 			}
 		}
@@ -884,29 +884,29 @@ public class LevelMapManager : ScriptableObject
 			_wc.upMonsterRequiredWin = bool.Parse (leveltargetnode.SelectSingleNode ("upMonsterRequiredWin").InnerText);
 			_wc.upMonsterEndsGame = bool.Parse (leveltargetnode.SelectSingleNode ("upMonsterEndsGame").InnerText);
 
-			levelList = leveltargetnode.SelectSingleNode ("numOfupMonster").ChildNodes;
-			levelCounter = levelList.Count;
-			_wc.numOfupMonster = new bool[levelCounter];
-			for (int i = 0; i < levelCounter; i++) {
-				_wc.numOfupMonster [i] = bool.Parse (levelList [i].InnerText);
+			childNodes = leveltargetnode.SelectSingleNode ("numOfupMonster").ChildNodes;
+			childCount = childNodes.Count;
+			_wc.numOfupMonster = new bool[childCount];
+			for (int i = 0; i < childCount; i++) {
+				_wc.numOfupMonster [i] = bool.Parse (childNodes [i].InnerText);
 			}
 			_wc.upMonsterMaxOnScreen = int.Parse (leveltargetnode.SelectSingleNode ("upMonsterMaxOnScreen").InnerText);
 			_wc.upMonsterChanceToSpawn = int.Parse (leveltargetnode.SelectSingleNode ("upMonsterChanceToSpawn").InnerText);
 			
-			levelList = leveltargetnode.SelectSingleNode ("upMonsterGoal").ChildNodes;
-			levelCounter = levelList.Count;
-			_wc.upMonsterGoal = new List<Vector2> (levelCounter);
-			for (int i = 0; i < levelCounter; i++) {
+			childNodes = leveltargetnode.SelectSingleNode ("upMonsterGoal").ChildNodes;
+			childCount = childNodes.Count;
+			_wc.upMonsterGoal = new List<Vector2> (childCount);
+			for (int i = 0; i < childCount; i++) {
 				_wc.upMonsterGoal.Add (
-					Vector2.right * float.Parse (levelList [i].InnerText.Split (',') [0]) +
-					Vector2.up * float.Parse (levelList [i].InnerText.Split (',') [1])
+					Vector2.right * float.Parse (childNodes [i].InnerText.Split (',') [0]) +
+					Vector2.up * float.Parse (childNodes [i].InnerText.Split (',') [1])
 				);
 			}
-			levelList = leveltargetnode.SelectSingleNode ("upMonsterCollected").ChildNodes;
-			levelCounter = levelList.Count;
-			_wc.upMonsterCollected = new int[levelCounter];
-			for (int i = 0; i < levelCounter; i++) {
-				_wc.upMonsterCollected [i] = int.Parse (levelList [i].InnerText);
+			childNodes = leveltargetnode.SelectSingleNode ("upMonsterCollected").ChildNodes;
+			childCount = childNodes.Count;
+			_wc.upMonsterCollected = new int[childCount];
+			for (int i = 0; i < childCount; i++) {
+				_wc.upMonsterCollected [i] = int.Parse (childNodes [i].InnerText);
 			}
 		}
 
