@@ -175,33 +175,33 @@ public class SubmitAchievement : Singleton<SubmitAchievement> {
 		submitBeatDragonTimes();
 		submitPassLevelUseTenStep();
 		// Builds the run of consecutive passed levels stored as a comma list, e.g. "7,8" with
-		// presentLevel 9 gives "7,8,9" and time 3; a run the win has already ended with
+		// presentLevel 9 gives "7,8,9" and runLength 3; a run the win has already ended with
 		// presentLevel, e.g. "7,8,9", counts as it is; any gap restarts at 1.
 		int presentLevel = GameDataManager.Instance.getCurrentLevelNum() - 1;
 		string passFiveString = PlayerPrefs.GetString("PassFiveLevel", string.Empty);
-		int time = 0;
+		int runLength = 0;
 		if(passFiveString != string.Empty){
-			string[] presentFiveLevel = passFiveString.Split(',');
-			int arrayNums = presentFiveLevel.Length;
+			string[] passedLevels = passFiveString.Split(',');
+			int passedCount = passedLevels.Length;
 			// int.Parse throws if the last stored entry is not a number.
-			if(presentLevel - int.Parse(presentFiveLevel[arrayNums - 1]) == 1){
+			if(presentLevel - int.Parse(passedLevels[passedCount - 1]) == 1){
 				passFiveString += ",";
 				passFiveString += "" + presentLevel;
-				time = arrayNums + 1;
-			}else if(presentLevel == int.Parse(presentFiveLevel[arrayNums - 1])){
-				time = arrayNums;
+				runLength = passedCount + 1;
+			}else if(presentLevel == int.Parse(passedLevels[passedCount - 1])){
+				runLength = passedCount;
 			}else{
 				passFiveString = ""+ presentLevel;
-				time = 1;
+				runLength = 1;
 			}
 		}else{
 			passFiveString = ""+ presentLevel;
-			time = 1;
+			runLength = 1;
 		}
 		
 		// The win (GameUIManager.setThroughFiveConsecutiveNumber) keeps the list in PlayerPrefs,
 		// so only the step count leaves this method.
-		submitPassFiveLevel(time);
+		submitPassFiveLevel(runLength);
 		Leaderboards();
 	}
 
