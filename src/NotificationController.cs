@@ -46,9 +46,9 @@ public class NotificationController : MonoBehaviour {
             Repeat = true,
             RepeatInterval = TimeSpan.FromSeconds(86400)
         };
-        int Notification = NotificationManager.SendCustom(notificationParams);
+        int notificationId = NotificationManager.SendCustom(notificationParams);
         // The id is stored so the reminder can be cancelled later.
-        PlayerPrefs.SetInt("DailyRewardNotificationID",Notification);
+        PlayerPrefs.SetInt("DailyRewardNotificationID",notificationId);
         PlayerPrefs.SetInt("HasDailyRewardNotifi", 1);
     }
 
