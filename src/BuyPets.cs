@@ -24,10 +24,10 @@ public class BuyPets : MonoBehaviour {
 		ap.button_click.play_withoutGM(ap);
 		if (Commondata.coin_count >= 4000) {
 			GameDataManager.Instance.addConin_Count(-4000);
-			int temp = Random.Range(0, 100);
-			if(temp == 0) {
+			int roll = Random.Range(0, 100);
+			if(roll == 0) {
 				BuyPetId = Random.Range(9,11);
-			}else if(temp >0 && temp <= 75) {
+			}else if(roll >0 && roll <= 75) {
 				BuyPetId = Random.Range(0,4);
 			}else {
 				BuyPetId = Random.Range(4,9);
