@@ -8,22 +8,22 @@ public class ExitRandomAnimation : MonoBehaviour {
 
 	public void randomAnimation() {
 		Animation anim = gameObject.GetComponent<Animation>();
-		int num = Random.Range(0,3);
-		ChangeBannerBg(num);
-		GameData.current_exit_animation = num;
-		if(num == 0) {
+		int animationIndex = Random.Range(0,3);
+		ChangeBannerBg(animationIndex);
+		GameData.current_exit_animation = animationIndex;
+		if(animationIndex == 0) {
 			anim.Play("exitPanel");
-		}else if(num == 1) {
+		}else if(animationIndex == 1) {
 			anim.Play("exitPanel1");
 		}else {
 			anim.Play("exitPanel2");
 		}
-		banner_url.text = app_urls[num];
+		banner_url.text = app_urls[animationIndex];
 	}
 	
-	void ChangeBannerBg(int num) {
+	void ChangeBannerBg(int shownIndex) {
 		for(int i = 0; i< banners.Length; i++) {
-			if(num == i) {
+			if(shownIndex == i) {
 				banners[i].SetActive(true);
 			}else {
 				banners[i].SetActive(false);
