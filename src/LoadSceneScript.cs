@@ -12,10 +12,10 @@ public class LoadSceneScript : MonoBehaviour {
 	}
 
 	public void LoadGame() {
-		StartCoroutine(StartLoading_4(1));
+		StartCoroutine(StartLoading(1));
 	}
 
-	IEnumerator StartLoading_4(int scene) {
+	IEnumerator StartLoading(int scene) {
 		float displayProgress = 0;
 		float toProgress    = 0;
 		AsyncOperation op = SceneManager.LoadSceneAsync(scene);
@@ -39,8 +39,8 @@ public class LoadSceneScript : MonoBehaviour {
 		op.allowSceneActivation = true; 
 	}
 	
-	void SetLoadingPercentage(float silder_num) {
-		gameObject.GetComponent<UISlider>().value = silder_num;
+	void SetLoadingPercentage(float progress) {
+		gameObject.GetComponent<UISlider>().value = progress;
 	}
 
 
