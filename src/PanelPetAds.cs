@@ -30,16 +30,16 @@ public class PanelPetAds : MonoBehaviour {
 				if (GameData.petAds) {
 						GameData.petAds = false;
 						//init pet
-						int Indexpet = Random.Range (0, 11);
+						int petIndex = Random.Range (0, 11);
 
-						Debug.Log ("bgnum = " + Indexpet);
-						petBg.sprite2D = pets [Indexpet];
+						Debug.Log ("bgnum = " + petIndex);
+						petBg.sprite2D = pets [petIndex];
 						size = petBg.localSize;
-						Vector2 size1 = pets [Indexpet].rect.size;
+						Vector2 spriteSize = pets [petIndex].rect.size;
 						// Scales the sprite so it fills the widget at 1.5 times size, e.g. a
 						// 200x200 widget and a 100x100 sprite give a scale of 3.
-						petBg.transform.localScale = new Vector3 (size.x * 1.5f / size1.x, size.y * 1.5f / size1.y, 1.5f);
-						name.text = GameData.PetName [Indexpet];
+						petBg.transform.localScale = new Vector3 (size.x * 1.5f / spriteSize.x, size.y * 1.5f / spriteSize.y, 1.5f);
+						name.text = GameData.PetName [petIndex];
 				}
 		}
 
