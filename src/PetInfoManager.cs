@@ -50,11 +50,11 @@ public class PetInfoManager : MonoBehaviour {
 		ap.button_click.play_withoutGM (ap);
 
         //找到id所对应的对象取消它的选择状态
-        int temp = 0;
+        int index = 0;
         int petid = int.Parse(num);
         foreach(GameObject go in pets)
         {
-            if (temp == petid)
+            if (index == petid)
             {
                 go.SetActive(true);
             }
@@ -62,7 +62,7 @@ public class PetInfoManager : MonoBehaviour {
             {
                 go.SetActive(false);
             }
-            temp++;
+            index++;
 
         }
         PetGameData.current_show_pet_id = petid;
