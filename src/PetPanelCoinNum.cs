@@ -27,58 +27,58 @@ public class PetPanelCoinNum : MonoBehaviour {
 			return current_count.ToString();
 		} else if (current_count / 1000000 == 0) {
 
-			int str123 = current_count % 1000;
+			int units = current_count % 1000;
 
-			string str456;
+			string unitsText;
 
-			if (str123 < 10) {
+			if (units < 10) {
 
-				str456 = "00"+str123;
-			} else if (str123 < 100) {
+				unitsText = "00"+units;
+			} else if (units < 100) {
 
-				str456 = "0"+str123;
+				unitsText = "0"+units;
 
 			} else {
 
-				str456 = str123.ToString ();
+				unitsText = units.ToString ();
 			}
 
-			return (current_count / 1000) + "," + str456;
+			return (current_count / 1000) + "," + unitsText;
 
 
 		} else {
 
-			int str456t = (current_count%1000000) / 1000;
+			int thousands = (current_count%1000000) / 1000;
 
-			string str456;
+			string thousandsText;
 
-			if (str456t < 10) {
+			if (thousands < 10) {
 
-				str456 = "00"+str456t;
-			} else if (str456t < 100) {
+				thousandsText = "00"+thousands;
+			} else if (thousands < 100) {
 
-				str456 = "0"+str456t;
-
-			} else {
-
-				str456 = str456t.ToString ();
-			}
-
-			int str789t = (current_count%1000000) % 1000;
-
-			string str879;
-			if (str789t < 10) {
-
-				str879 = "00"+str789t;
-			} else if (str789t < 100) {
-
-				str879 = "0"+str789t;
+				thousandsText = "0"+thousands;
 
 			} else {
 
-				str879 = str789t.ToString ();
+				thousandsText = thousands.ToString ();
 			}
-			return (current_count / 1000000) + "," + str456 + "," + str879;
+
+			int units = (current_count%1000000) % 1000;
+
+			string unitsText;
+			if (units < 10) {
+
+				unitsText = "00"+units;
+			} else if (units < 100) {
+
+				unitsText = "0"+units;
+
+			} else {
+
+				unitsText = units.ToString ();
+			}
+			return (current_count / 1000000) + "," + thousandsText + "," + unitsText;
 			
 			
 		}
