@@ -97,7 +97,7 @@ public class LevelScneShopManager : MonoBehaviour {
      */
 	public void ChangePanelAndButton(int tag) {
 		GameObject current_btn = null;
-		float arror_btn_x = 0f;
+		float arrow_btn_x = 0f;
 		if (tag == tag_coins) {
 			tag = tag_package;
 			panel_coins1.SetActive(true);
@@ -106,60 +106,60 @@ public class LevelScneShopManager : MonoBehaviour {
 
 		//包裹
 		Vector3 effect_pos;
-		UIButton im_btn = button_package.GetComponent<UIButton>();
+		UIButton package_btn = button_package.GetComponent<UIButton>();
 		if (tag == tag_package) {
 			current_btn = button_package;
-			arror_btn_x = -75;
+			arrow_btn_x = -75;
 
 			panel_package.SetActive(true);
-			im_btn.normalSprite = selectBtnName;
-			im_btn.hoverSprite = selectBtnName;
-			im_btn.pressedSprite = selectBtnName;
-			im_btn.disabledSprite = selectBtnName;
+			package_btn.normalSprite = selectBtnName;
+			package_btn.hoverSprite = selectBtnName;
+			package_btn.pressedSprite = selectBtnName;
+			package_btn.disabledSprite = selectBtnName;
 			button_package.transform.localScale = new Vector3(1, 1.2f, 1.2f);
 		}
 		else {
 			panel_package.SetActive(false);
-			im_btn.normalSprite = normalBtnName;
-			im_btn.hoverSprite = normalBtnName;
-			im_btn.pressedSprite = normalBtnName;
-			im_btn.disabledSprite = normalBtnName;
+			package_btn.normalSprite = normalBtnName;
+			package_btn.hoverSprite = normalBtnName;
+			package_btn.pressedSprite = normalBtnName;
+			package_btn.disabledSprite = normalBtnName;
 			button_package.transform.localScale = new Vector3(1, 1f, 1f);
 		}
 		
 		//道具
-		UIButton bh_btn = button_booster.GetComponent<UIButton>();
+		UIButton booster_btn = button_booster.GetComponent<UIButton>();
 		if (tag == tag_booster) {
 			current_btn = button_booster;
-			arror_btn_x = 68f;
+			arrow_btn_x = 68f;
 			panel_booster.SetActive(true);
-			bh_btn.normalSprite = selectBtnName;
-			bh_btn.hoverSprite = selectBtnName;
-			bh_btn.pressedSprite = selectBtnName;
-			bh_btn.disabledSprite = selectBtnName;
+			booster_btn.normalSprite = selectBtnName;
+			booster_btn.hoverSprite = selectBtnName;
+			booster_btn.pressedSprite = selectBtnName;
+			booster_btn.disabledSprite = selectBtnName;
 			button_booster.transform.localScale = new Vector3(1, 1.2f, 1.2f);
 		}
 		else {
 			panel_booster.SetActive(false);
-			bh_btn.normalSprite = normalBtnName;
-			bh_btn.hoverSprite = normalBtnName;
-			bh_btn.pressedSprite = normalBtnName;
-			bh_btn.disabledSprite = normalBtnName;
+			booster_btn.normalSprite = normalBtnName;
+			booster_btn.hoverSprite = normalBtnName;
+			booster_btn.pressedSprite = normalBtnName;
+			booster_btn.disabledSprite = normalBtnName;
 			button_booster.transform.localScale = new Vector3(1, 1f, 1f);
 		}
 
 		//箭头
-		TweenPosition script = jian_tou.GetComponent<TweenPosition>();
-		script.from = new Vector3(past_btn_position.x,204,jian_tou.transform.position.z);
-		script.to = new Vector3(arror_btn_x,204,jian_tou.transform.position.z);
-		script.duration = 0.2f;
-		script.ResetToBeginning();
-		script.PlayForward();
+		TweenPosition arrowTween = jian_tou.GetComponent<TweenPosition>();
+		arrowTween.from = new Vector3(past_btn_position.x,204,jian_tou.transform.position.z);
+		arrowTween.to = new Vector3(arrow_btn_x,204,jian_tou.transform.position.z);
+		arrowTween.duration = 0.2f;
+		arrowTween.ResetToBeginning();
+		arrowTween.PlayForward();
 
 		//生成特效
 		effect_pos = current_btn.transform.position;
 
-		past_btn_position = script.to;
+		past_btn_position = arrowTween.to;
 		createEffect(0, effect_pos);
 	}
 
@@ -352,11 +352,11 @@ public class LevelScneShopManager : MonoBehaviour {
 	}
 
 	//生成特效
-	public void createEffect(int var, Vector3 effect_pos){
+	public void createEffect(int effectIndex, Vector3 effect_pos){
 		if(ParticleExamples == null || ParticleExamples.Length == 0){
 			return;
 		}
-		GameObject particleFab = Instantiate(ParticleExamples[var]) as GameObject;
+		GameObject particleFab = Instantiate(ParticleExamples[effectIndex]) as GameObject;
 		if(particleFab == null){
 			return;
 		}
