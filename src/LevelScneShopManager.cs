@@ -356,7 +356,7 @@ public class LevelScneShopManager : MonoBehaviour {
 		if(ParticleExamples == null || ParticleExamples.Length == 0){
 			return;
 		}
-		GameObject particleFab = Instantiate(ParticleExamples[effectIndex]) as GameObject;
+		GameObject particleFab = Instantiate(ParticleExamples[effectIndex]);
 		if(particleFab == null){
 			return;
 		}
@@ -365,7 +365,7 @@ public class LevelScneShopManager : MonoBehaviour {
 		ParticleSystem particles = particleFab.GetComponent<ParticleSystem>();
 		if(particles != null && particles.loop) {
 			//If the particle system loops, we need to destroy it when we switch particles, so we attach this handy script to handle that.
-			(particles).gameObject.AddComponent<Lifespan>();
+			particles.gameObject.AddComponent<Lifespan>();
 		}
 		particleFab.transform.localPosition = new Vector3(effect_pos.x,effect_pos.y,particleFab.transform.localPosition.z);
 		

@@ -48,7 +48,7 @@ public class UpgradePetCostCoin : MonoBehaviour {
 				GameDataManager.Instance.addConin_Count(-UpgradePetNeedMoney); 
 				// The effect is cloned at the template's own position, and the template is left in
 				// place.
-				GameObject upgradeEffect = (GameObject)Instantiate(UpgradeEffect,UpgradeEffect.transform.position,UpgradeEffect.transform.rotation);
+				GameObject upgradeEffect = Instantiate(UpgradeEffect,UpgradeEffect.transform.position,UpgradeEffect.transform.rotation);
 				upgradeEffect.SetActive (true);
 				GameDataManager.Instance.ChangePetLevel (PetGameData.current_show_pet_id);
 
