@@ -52,7 +52,7 @@ public class BoardPanel {
 	}
 
 	GameObject place(GameObject prefab, float z) {
-		GameObject go = (GameObject)Object.Instantiate(prefab);
+		GameObject go = Object.Instantiate(prefab);
 		go.transform.parent = master.gm.transform;
 		go.transform.position = master.position + new Vector3(0, 0, z);
 		JMFUtils.autoScale(go);

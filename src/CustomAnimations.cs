@@ -16,7 +16,7 @@ public class CustomAnimations : MonoBehaviour {
 			return;
 		}
 		Vector3 pos = type == animType.COUNTDOWNBOOM || type == animType.MAGICTIME ? gm.transform.position : gm.board[x, y].position;
-		GameObject fx = (GameObject)Instantiate(effects[i]);
+		GameObject fx = Instantiate(effects[i]);
 		fx.transform.position = pos + new Vector3(0, 0, -5);
 		fx.SetActive(true);
 	}

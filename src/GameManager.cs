@@ -186,7 +186,7 @@ public class GameManager : MonoBehaviour {
 		gp.master = b;
 		b.piece = gp;
 		GameObject prefab = pd.getSkin(slotNum);
-		gp.thisPiece = prefab != null ? (GameObject)Instantiate(prefab) : new GameObject(pd.GetType().Name);
+		gp.thisPiece = prefab != null ? Instantiate(prefab) : new GameObject(pd.GetType().Name);
 		gp.thisPiece.transform.parent = transform;
 		gp.thisPiece.transform.position = at;
 		JMFUtils.autoScale(gp.thisPiece);

@@ -1619,7 +1619,7 @@ public class GameUIManager : MonoBehaviour {
 
     public GameObject CreateSuggest()
     {
-        return GameObject.Instantiate(suggest_panel) as GameObject;
+        return GameObject.Instantiate(suggest_panel);
     }
 
     /*****************阿里相关动画************/

@@ -19,7 +19,7 @@ public class HUDPopUp : MonoBehaviour {
 		gameObject.SetActive (true);
 		// The text is set before cloning so the copy carries the score.
 		ScoreLabel.text = "+"+score.ToString ();
-		GameObject _g = (GameObject)GameObject.Instantiate (gameObject);
+		GameObject _g = GameObject.Instantiate (gameObject);
 		_g.transform.parent = gameObject.transform.parent;
 		_g.transform.position = gameObject.transform.position;
 		_g.transform.localScale = new Vector3 (0.05f, 0.05f, 1);

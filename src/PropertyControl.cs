@@ -361,7 +361,7 @@ public class PropertyControl : MonoBehaviour {
 		int slota_id = _board.piece.slotNum;
 		_board.reset(pda_id,slota_id);
 		
-		GameObject s_obj=(GameObject)Instantiate(snow_road);
+		GameObject s_obj=Instantiate(snow_road);
 		JMFUtils.autoScale(s_obj);
 		TweenAlpha ta=s_obj.GetComponent<TweenAlpha>();
 		ta.from=1f;
@@ -428,26 +428,26 @@ public class PropertyControl : MonoBehaviour {
 		case (int)Commondata.PropertyStatus.REFRESH:
 			break;
 		case (int)Commondata.PropertyStatus.ONE:
-			GameObject obj = (GameObject)Instantiate(property_di);
+			GameObject obj = Instantiate(property_di);
 			property_array.Add(obj);
 			break;
 			
 		case (int)Commondata.PropertyStatus.NINE:
 			// Nine markers are made for the 3x3 preview; edge cells leave the unused ones hidden.
 			for (int i = 0; i < 9; i++) {
-				GameObject obj1 = (GameObject)Instantiate(property_di);
+				GameObject obj1 = Instantiate(property_di);
 				property_array.Add(obj1);
 			}
 			break;
 		case (int)Commondata.PropertyStatus.HORIZONTAL:
 			for (int i = 0; i < gm.boardWidth; i++) {
-				GameObject obj2 = (GameObject)Instantiate(property_di1);
+				GameObject obj2 = Instantiate(property_di1);
 				property_array.Add(obj2);
 			}
 			break;
 		case (int)Commondata.PropertyStatus.VERTICAL:
 			for (int i = 0; i < gm.boardHeight; i++) {
-				GameObject obj3 = (GameObject)Instantiate(property_di1);
+				GameObject obj3 = Instantiate(property_di1);
 				property_array.Add(obj3);
 			}
 			break;
@@ -635,7 +635,7 @@ public class PropertyControl : MonoBehaviour {
 			// made.
 			effect = PoolManager.Pools["Particles"].Spawn( ParticleExamples[var].transform ).gameObject;	
 		}else{
-			effect = (GameObject)Instantiate(ParticleExamples[var]);
+			effect = Instantiate(ParticleExamples[var]);
 		}
 		effect.SetActive( true );
 		ParticleSystem thisPs = effect.GetComponent<ParticleSystem>();

@@ -73,7 +73,7 @@ public class SubBoardPanel {
 				// skin[1] through Abs.
 				this.subPanel=PoolManager.Pools[panelPoolName].Spawn(this.spnd.skin[Mathf.Min(this.spnd.skin.Length-1,Mathf.Abs(this.durability-1))].transform).gameObject;
 			}else{
-				this.subPanel=Object.Instantiate(this.spnd.skin[Mathf.Min(this.spnd.skin.Length-1,Mathf.Abs(this.durability-1))]) as GameObject;
+				this.subPanel=Object.Instantiate(this.spnd.skin[Mathf.Min(this.spnd.skin.Length-1,Mathf.Abs(this.durability-1))]);
 			}
 		}else{
 			Debug.Log("No panel skin available. Have you forgotten to skin the panel script?");
