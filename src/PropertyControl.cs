@@ -49,7 +49,7 @@ public class PropertyControl : MonoBehaviour {
 	private int height_x;
 	private int ver_y;
 	private float leiji_time;
-	private int k1,k2;
+	private int rowPieceCount,columnPieceCount;
 	private List<Coroutine> mark_fades=new List<Coroutine>();
 	
 	private static GameManager gm { get { return JMFUtils.gm; } }
@@ -220,7 +220,7 @@ public class PropertyControl : MonoBehaviour {
 	
 	private void HorizontalNotBuy(int tag)
 	{
-		bool flag=false;
+		bool anyCleared=false;
 		int k=0;
 		for (int i = 0; i < gm.boardWidth; i++) 
 		{
@@ -233,10 +233,10 @@ public class PropertyControl : MonoBehaviour {
 				// Cell i starts after 0.2*i seconds, following the sweep across the row. The score
 				// argument rises by 10 for each qualifying cell.
 				gm.destroyInTimeHorizontal(board,move_time_lucar*(gm.boardWidth-1),move_time_lucar*i,k*10);
-				flag=true;
+				anyCleared=true;
 			}
 		}
-		if(flag)
+		if(anyCleared)
 		{
 			GameDataManager.Instance.addPropertyNumH(-1);
 			gum.changePropertystatus((int)Commondata.PropertyStatus.HORIZONTAL);
@@ -263,7 +263,7 @@ public class PropertyControl : MonoBehaviour {
 	
 	private void VerticalBuy(int tag)
 	{		
-		bool flag=false;
+		bool columnHasPiece=false;
 		// The first pass only checks whether the column has any piece; if it has none, no booster
 		// is spent.
 		for (int j = gm.boardHeight-1; j >=0; j--) 
@@ -271,11 +271,11 @@ public class PropertyControl : MonoBehaviour {
 			Board board = gm.board[tag, j];
 			if(board!=null && board.piece!=null && board.piece.thisPiece!=null)
 			{
-				flag=true;
+				columnHasPiece=true;
 			}
 		}
 		
-		if(flag)
+		if(columnHasPiece)
 		{
 			for (int j = gm.boardHeight-1; j >=0; j--) 
 			{
@@ -356,24 +356,24 @@ public class PropertyControl : MonoBehaviour {
 		
 		// Random.Range with int bounds excludes the max, so the piece is replaced with
 		// pieceTypes[1] or [2] before it is cleared.
-		int pice_tag= UnityEngine.Random.Range(1,3);
-		PieceDefinition pda_id = gm.pieceTypes[pice_tag];
-		int slota_id = _board.piece.slotNum;
-		_board.reset(pda_id,slota_id);
+		int lineKind= UnityEngine.Random.Range(1,3);
+		PieceDefinition lineType = gm.pieceTypes[lineKind];
+		int slot = _board.piece.slotNum;
+		_board.reset(lineType,slot);
 		
-		GameObject s_obj=Instantiate(snow_road);
-		JMFUtils.autoScale(s_obj);
-		TweenAlpha ta=s_obj.GetComponent<TweenAlpha>();
+		GameObject road=Instantiate(snow_road);
+		JMFUtils.autoScale(road);
+		TweenAlpha ta=road.GetComponent<TweenAlpha>();
 		ta.from=1f;
 		ta.to=0f;
 		ta.duration=move_time_snowman*(gm.boardHeight-1);
 		ta.ResetToBeginning();
 		ta.PlayForward();
 		
-		s_obj.SetActive(true);
+		road.SetActive(true);
 
-		s_obj.transform.parent=_board.piece.thisPiece.gameObject.transform;
-		s_obj.transform.position = new Vector3(_board.position.x,_board.position.y+0.5f,5f);
+		road.transform.parent=_board.piece.thisPiece.gameObject.transform;
+		road.transform.position = new Vector3(_board.position.x,_board.position.y+0.5f,5f);
 		int tag=0;
 		// Slots 1 to 6 get their own snow effect; any other slot reuses snow5.
 		switch(_board.piece.slotNum+1)
@@ -428,27 +428,27 @@ public class PropertyControl : MonoBehaviour {
 		case (int)Commondata.PropertyStatus.REFRESH:
 			break;
 		case (int)Commondata.PropertyStatus.ONE:
-			GameObject obj = Instantiate(property_di);
-			property_array.Add(obj);
+			GameObject marker = Instantiate(property_di);
+			property_array.Add(marker);
 			break;
 			
 		case (int)Commondata.PropertyStatus.NINE:
 			// Nine markers are made for the 3x3 preview; edge cells leave the unused ones hidden.
 			for (int i = 0; i < 9; i++) {
-				GameObject obj1 = Instantiate(property_di);
-				property_array.Add(obj1);
+				GameObject nineMarker = Instantiate(property_di);
+				property_array.Add(nineMarker);
 			}
 			break;
 		case (int)Commondata.PropertyStatus.HORIZONTAL:
 			for (int i = 0; i < gm.boardWidth; i++) {
-				GameObject obj2 = Instantiate(property_di1);
-				property_array.Add(obj2);
+				GameObject rowMarker = Instantiate(property_di1);
+				property_array.Add(rowMarker);
 			}
 			break;
 		case (int)Commondata.PropertyStatus.VERTICAL:
 			for (int i = 0; i < gm.boardHeight; i++) {
-				GameObject obj3 = Instantiate(property_di1);
-				property_array.Add(obj3);
+				GameObject columnMarker = Instantiate(property_di1);
+				property_array.Add(columnMarker);
 			}
 			break;
 		}		
@@ -507,7 +507,7 @@ public class PropertyControl : MonoBehaviour {
 			{
 				this.leiji_time=0.0f;
 				this.ver_y=v;
-				this.k1=0;
+				this.rowPieceCount=0;
 				// Only the marker fades stop; CheckForDeletedParticles and booster coroutines run on.
 				stopMarkFades();
 				for (int i = 0; i < gm.boardWidth-1; i++) 
@@ -515,7 +515,7 @@ public class PropertyControl : MonoBehaviour {
 					Board board = gm.board[i, v];
 					if(board!=null && board.piece!=null && board.piece.thisPiece!=null)
 					{
-						k1++;
+						rowPieceCount++;
 					}
 				}
 			
@@ -537,7 +537,7 @@ public class PropertyControl : MonoBehaviour {
 					}
 				}
 				this.leiji_time+=Time.deltaTime;
-			}else if(this.leiji_time>0.5f+0.1f*k1){
+			}else if(this.leiji_time>0.5f+0.1f*rowPieceCount){
 				this.leiji_time+=Time.deltaTime;
 				this.leiji_time=0.0f;
 			}else{
@@ -550,14 +550,14 @@ public class PropertyControl : MonoBehaviour {
 			{
 				this.leiji_time=0.0f;
 				this.height_x=u;
-				this.k2=0;
+				this.columnPieceCount=0;
 				stopMarkFades();
 				for (int i = gm.boardHeight-1; i >0; i--) 
 				{
 					Board board = gm.board[u, i];
 					if(board!=null && board.piece!=null && board.piece.thisPiece!=null)
 					{
-						k2++;
+						columnPieceCount++;
 					}
 				}
 
@@ -581,7 +581,7 @@ public class PropertyControl : MonoBehaviour {
 					}
 				}
 				this.leiji_time+=Time.deltaTime;
-			}else if(this.leiji_time>0.5f+0.1f*k2){
+			}else if(this.leiji_time>0.5f+0.1f*columnPieceCount){
 				this.leiji_time+=Time.deltaTime;
 				this.leiji_time=0.0f;
 			}else{
@@ -613,29 +613,29 @@ public class PropertyControl : MonoBehaviour {
 		mark_fades.Clear();
 	}
 	
-	private IEnumerator destroyInTimeRoutine(GameObject obj,float delay)
+	private IEnumerator destroyInTimeRoutine(GameObject marker,float delay)
     {
 		yield return new WaitForSeconds(delay);
-		obj.SetActive(true);
-		TweenAlpha position = obj.GetComponent<TweenAlpha>();
-		position.from = 1.0f;
-		position.to = 0.0f;
-		position.duration = 0.5f;
-		position.ResetToBeginning();
-		position.PlayForward();
+		marker.SetActive(true);
+		TweenAlpha fade = marker.GetComponent<TweenAlpha>();
+		fade.from = 1.0f;
+		fade.to = 0.0f;
+		fade.duration = 0.5f;
+		fade.ResetToBeginning();
+		fade.PlayForward();
     }
 	
 	/************粒子效果************/	
-	public void createEffect(int var, Vector3 effect_pos)
+	public void createEffect(int effectTag, Vector3 effect_pos)
 	{
 		GameObject effect;
 		if( gm.usingPoolManager )
 		{
 			// Effects come from the "Particles" pool when pooling is on; otherwise a new copy is
 			// made.
-			effect = PoolManager.Pools["Particles"].Spawn( ParticleExamples[var].transform ).gameObject;	
+			effect = PoolManager.Pools["Particles"].Spawn( ParticleExamples[effectTag].transform ).gameObject;	
 		}else{
-			effect = Instantiate(ParticleExamples[var]);
+			effect = Instantiate(ParticleExamples[effectTag]);
 		}
 		effect.SetActive( true );
 		ParticleSystem thisPs = effect.GetComponent<ParticleSystem>();
