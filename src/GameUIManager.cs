@@ -1181,13 +1181,13 @@ public class GameUIManager : MonoBehaviour {
         {
             GameDataManager.Instance.setHeartTime(timestamp.ToString());
         }
-        if (GameDataManager.Instance.getHeartNum() < 5)
+        if (GameDataManager.Instance.getHeartNum() < ConfigData.maxLife)
         {
             // Each missing heart takes 600 seconds to refill. Example: 3 hearts gives 1200 seconds
             // from the stored heart timestamp, minus the seconds already elapsed since then.
-            int toatlTime = 600 * (5 - GameDataManager.Instance.getHeartNum());
+            int totalTime = ConfigData.every_heart_need_time * (ConfigData.maxLife - GameDataManager.Instance.getHeartNum());
             int lastTime = Convert.ToInt32(timestamp - long.Parse(GameDataManager.Instance.getHeartTime()));
-            DateTime loseHeartTime = DateTime.Now.AddSeconds(toatlTime - lastTime);
+            DateTime loseHeartTime = DateTime.Now.AddSeconds(totalTime - lastTime);
             int fullTime;
             // If the refill would finish between 20:00 and 08:00 local time, the notification
             // delay is pushed to the next 08:00. Otherwise the plain remaining seconds are used.
@@ -1195,16 +1195,16 @@ public class GameUIManager : MonoBehaviour {
             {
                 // Seconds left until midnight plus 8 hours gives the next 08:00, added to the
                 // remaining refill time.
-                fullTime = (24 * 60 * 60) - (loseHeartTime.Hour * 60 * 60) - (loseHeartTime.Minute * 60) - (loseHeartTime.Second) + (8 * 60 * 60) + (toatlTime - lastTime);
+                fullTime = (24 * 60 * 60) - (loseHeartTime.Hour * 60 * 60) - (loseHeartTime.Minute * 60) - (loseHeartTime.Second) + (8 * 60 * 60) + (totalTime - lastTime);
             }
             else if (loseHeartTime.Hour < 8)
             {
-                fullTime = (8 * 60 * 60) - (loseHeartTime.Hour * 60 * 60) - (loseHeartTime.Minute * 60) - (loseHeartTime.Second) + (toatlTime - lastTime);
+                fullTime = (8 * 60 * 60) - (loseHeartTime.Hour * 60 * 60) - (loseHeartTime.Minute * 60) - (loseHeartTime.Second) + (totalTime - lastTime);
 
             }
             else
             {
-                fullTime = toatlTime - lastTime;
+                fullTime = totalTime - lastTime;
             }
             NotificationController.main.HeartFullNitificotion(fullTime);
         }
@@ -1334,45 +1334,45 @@ public class GameUIManager : MonoBehaviour {
     {
         // Only levels 10, 20, 30, 39, 49, 54 and 57 unlock a mission, with indices 0 to 6 in that
         // order.
-        int itemnum = int.Parse(LvNum);
+        int levelNumber = int.Parse(LvNum);
         //music 
-        if (itemnum == 10)
+        if (levelNumber == 10)
         {
             GameDataManager.Instance.UnlockMission(0, 1);
 
         }
         //english
-        else if (itemnum == 20)
+        else if (levelNumber == 20)
         {
             GameDataManager.Instance.UnlockMission(1, 1);
 
         }
         //science
-        else if (itemnum == 30)
+        else if (levelNumber == 30)
         {
             GameDataManager.Instance.UnlockMission(2, 1);
 
         }
         //idiom
-        else if (itemnum == 39)
+        else if (levelNumber == 39)
         {
             GameDataManager.Instance.UnlockMission(3, 1);
 
         }
         //Math
-        else if (itemnum == 49)
+        else if (levelNumber == 49)
         {
             GameDataManager.Instance.UnlockMission(4, 1);
 
         }
         //Geography
-        else if (itemnum == 54)
+        else if (levelNumber == 54)
         {
             GameDataManager.Instance.UnlockMission(5, 1);
 
         }
         //History
-        else if (itemnum == 57)
+        else if (levelNumber == 57)
         {
             GameDataManager.Instance.UnlockMission(6, 1);
 
@@ -1442,7 +1442,7 @@ public class GameUIManager : MonoBehaviour {
         audioPlayer.button_click_ok.play();
         // A continue costs 1800 coins, and it is granted exactly like a watched video. The
         // deduction happens after the moves or time are applied.
-        if (Commondata.coin_count < 1800)
+        if (Commondata.coin_count < Constants.buy_movetime_need_coin)
         {
             NoMoreCoin.SetActive(true);
         }
@@ -1467,7 +1467,7 @@ public class GameUIManager : MonoBehaviour {
             {
                 wc.noMoreType = 0;
             }
-            GameDataManager.Instance.addConin_Count(-1800);
+            GameDataManager.Instance.addConin_Count(-Constants.buy_movetime_need_coin);
             changeCoinNumLabel();
             wc.isBuy = 1;
             gm.canMove = true;
@@ -1712,15 +1712,15 @@ public class GameUIManager : MonoBehaviour {
     {
         // The counter is read back from the label. When it reaches 0 the bear attacks and the
         // counter resets to wc.AttackCount.
-        int num = int.Parse(attack_left_Label.text);
-        num--;
-        if (num == 0)
+        int movesToAttack = int.Parse(attack_left_Label.text);
+        movesToAttack--;
+        if (movesToAttack == 0)
         {
             makeBearAnimationAttack();
             Bear_Attack();
-            num = wc.AttackCount; ;
+            movesToAttack = wc.AttackCount;
         }
-        attack_left_Label.text = num.ToString();
+        attack_left_Label.text = movesToAttack.ToString();
     }
 
     public void Bear_Attack()
@@ -1740,7 +1740,7 @@ public class GameUIManager : MonoBehaviour {
                 // space, so the effect flies over the right cell. z is zeroed for the UI plane.
                 Vector3 point = Camera.main.WorldToScreenPoint(gm.board[x, y].position);
                 point.z = 0;
-                Vector3 v3 = UICamera.currentCamera.ScreenToWorldPoint(point);
+                Vector3 target = UICamera.currentCamera.ScreenToWorldPoint(point);
 
                 GameObject go;
                 if (gm.usingPoolManager)
@@ -1760,7 +1760,7 @@ public class GameUIManager : MonoBehaviour {
                 go.transform.position = BearPos.transform.position;
                 // iTween calls attackend by name on this object, so renaming that method breaks
                 // the callback.
-                iTween.MoveTo(go, iTween.Hash("position", v3, "speed", 1.5f, "easetype", iTween.EaseType.easeOutCubic, "oncomplete", "attackend", "oncompletetarget", this.gameObject, "oncompleteparams", hs));
+                iTween.MoveTo(go, iTween.Hash("position", target, "speed", 1.5f, "easetype", iTween.EaseType.easeOutCubic, "oncomplete", "attackend", "oncompletetarget", this.gameObject, "oncompleteparams", hs));
             }
         }
 
@@ -1799,33 +1799,33 @@ public class GameUIManager : MonoBehaviour {
         // int.
         GameObject go = PropertyText_num[propertyTag - 1].transform.Find("Text").gameObject;
         TextMesh tm = go.GetComponent<TextMesh>();
-        int num = 0;
+        int count = 0;
         switch (propertyTag)
         {
             case 1:
-                num = PropertyData.property_num_ref;
+                count = PropertyData.property_num_ref;
                 break;
             case 2:
-                num = PropertyData.property_num_one;
+                count = PropertyData.property_num_one;
                 break;
             case 3:
-                num = PropertyData.property_num_nine;
+                count = PropertyData.property_num_nine;
                 break;
             case 4:
-                num = PropertyData.property_num_h;
+                count = PropertyData.property_num_h;
                 break;
             case 5:
-                num = PropertyData.property_num_v;
+                count = PropertyData.property_num_v;
                 break;
             default:
                 break;
         }
-        if (int.Parse(tm.text) != num)
+        if (int.Parse(tm.text) != count)
         {
-            tm.text = string.Empty + num;
+            tm.text = string.Empty + count;
         }
         // With items in stock the count is shown. With none, the coin price icon is shown instead.
-        if (num > 0)
+        if (count > 0)
         {
             PropertyCoin[propertyTag - 1].SetActive(false);
             PropertyText_num[propertyTag - 1].SetActive(true);
@@ -1847,17 +1847,17 @@ public class GameUIManager : MonoBehaviour {
 
     public string getCoinNumberFont()
     {
-        int num = Commondata.coin_count;
+        int coins = Commondata.coin_count;
         // Formats the coin count with comma thousands groups, padding inner groups to three
         // digits. Example: 1234567 becomes "1,234,567" and 1005 becomes "1,005". Below 1000 the
         // plain number is returned.
-        if (num / 1000 == 0)
+        if (coins / 1000 == 0)
         {
-            return num.ToString();
+            return coins.ToString();
         }
-        else if (num / 1000000 == 0)
+        else if (coins / 1000000 == 0)
         {
-            int hundred = num % 1000;
+            int hundred = coins % 1000;
             string strhundred;
             if (hundred < 10)
             {
@@ -1871,13 +1871,13 @@ public class GameUIManager : MonoBehaviour {
             {
                 strhundred = hundred.ToString();
             }
-            return (num / 1000 + "," + strhundred);
+            return (coins / 1000 + "," + strhundred);
         }
         else
         {
             // Middle group for values of a million or more. Example: for 2003040 thosand is 3,
             // which is padded to "003".
-            int thosand = (num % 1000000) / 1000;
+            int thosand = (coins % 1000000) / 1000;
             string strthosand;
             if (thosand < 10)
             {
@@ -1892,7 +1892,7 @@ public class GameUIManager : MonoBehaviour {
                 strthosand = thosand.ToString();
             }
 
-            int hundred = (num % 1000000) % 1000;
+            int hundred = (coins % 1000000) % 1000;
             string strhundred;
             if (hundred < 10)
             {
@@ -1906,7 +1906,7 @@ public class GameUIManager : MonoBehaviour {
             {
                 strhundred = hundred.ToString();
             }
-            return (num / 1000000 + "," + strthosand + "," + strhundred);
+            return (coins / 1000000 + "," + strthosand + "," + strhundred);
         }
     }
 
