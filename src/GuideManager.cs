@@ -40,7 +40,7 @@ public class GuideManager : MonoBehaviour
 
         // Levels below 62 are looked up directly in level_have_guide; from 62 on, guides exist
         // only for levels listed in have_guide_level and always use the game-layer kind.
-        if (Guidedata.current_level < 62)
+        if (Guidedata.current_level < GuideTypeData.levels)
         {
             // Indexing here assumes level_have_guide holds at least 62 entries.
             type = GuideTypeData.level_have_guide[current_level];
@@ -51,7 +51,7 @@ public class GuideManager : MonoBehaviour
 
             // The current_level check repeats the outer condition, so only guide_state decides
             // here.
-            if (Guidedata.guide_state && Guidedata.current_level < 62)
+            if (Guidedata.guide_state && Guidedata.current_level < GuideTypeData.levels)
             {
                 StartCoroutine("GuideUpdate");
             }
@@ -298,10 +298,10 @@ public class GuideManager : MonoBehaviour
             obj_thumb.SetActive(true);
         }
 
-        GameObject tempp_bg = obj_thumb.transform.Find("propertySprite").gameObject;
-        tempp_bg.SetActive(true);
+        GameObject propertySprite = obj_thumb.transform.Find("propertySprite").gameObject;
+        propertySprite.SetActive(true);
 
-        SpriteRenderer spriteRenders = tempp_bg.GetComponent<SpriteRenderer>();
+        SpriteRenderer spriteRenders = propertySprite.GetComponent<SpriteRenderer>();
 
         // Levels 6, 13, 19 and 26 (0-based 5, 12, 18, 25) each introduce one booster; the sprite
         // index and the status value passed to changePropertystatus go with that order.
@@ -359,32 +359,32 @@ public class GuideManager : MonoBehaviour
                 start_position = new Vector3(-4.94f, -20.2f, 0f);
                 exchange_position = startBoard.position;
 
-                GameObject temp_bg = obj_bg.transform.Find("bg_one").gameObject;
-                temp_bg.SetActive(true);
+                GameObject boosterBg = obj_bg.transform.Find("bg_one").gameObject;
+                boosterBg.SetActive(true);
             }
             else if (Guidedata.current_level == 12)
             {
                 start_position = new Vector3(0.65f, -20.2f, 0f);
                 exchange_position = startBoard.position;
 
-                GameObject temp_bg = obj_bg.transform.Find("bg_nine").gameObject;
-                temp_bg.SetActive(true);
+                GameObject boosterBg = obj_bg.transform.Find("bg_nine").gameObject;
+                boosterBg.SetActive(true);
             }
             else if (Guidedata.current_level == 18)
             {
                 start_position = new Vector3(6.52f, -20.2f, 0f);
                 exchange_position = startBoard.position;
 
-                GameObject temp_bg = obj_bg.transform.Find("bg_h").gameObject;
-                temp_bg.SetActive(true);
+                GameObject boosterBg = obj_bg.transform.Find("bg_h").gameObject;
+                boosterBg.SetActive(true);
             }
             else if (Guidedata.current_level == 25)
             {
                 start_position = new Vector3(12.13f, -20.2f, 0f);
                 exchange_position = startBoard.position;
 
-                GameObject temp_bg = obj_bg.transform.Find("bg_v").gameObject;
-                temp_bg.SetActive(true);
+                GameObject boosterBg = obj_bg.transform.Find("bg_v").gameObject;
+                boosterBg.SetActive(true);
             }
 
             TweenPosition tween = obj_thumb.GetComponent<TweenPosition>();
@@ -594,8 +594,8 @@ public class GuideManager : MonoBehaviour
                                 }
                             }
 
-                            SpriteRenderer[] renderers1 = JMFUtils.wc.snowMonsterObjectList[0].GetComponentsInChildren<SpriteRenderer>();
-                            foreach (SpriteRenderer frontPanelSprite in renderers1)
+                            SpriteRenderer[] monsterRenderers = JMFUtils.wc.snowMonsterObjectList[0].GetComponentsInChildren<SpriteRenderer>();
+                            foreach (SpriteRenderer frontPanelSprite in monsterRenderers)
                             {
                                 if (frontPanelSprite)
                                 {
@@ -616,7 +616,7 @@ public class GuideManager : MonoBehaviour
 
                 // For levels 62 and up that are not in have_guide_level, the coordinates stay 0,
                 // 0, so cell (0, 0) is raised.
-                if (Guidedata.current_level < 62)
+                if (Guidedata.current_level < GuideTypeData.levels)
                 {
                     current_x = GuideTypeData.guidegamelnewplay_point[current_level, Guidedata.current_guide_level, k, 0];
                     current_y = GuideTypeData.guidegamelnewplay_point[current_level, Guidedata.current_guide_level, k, 1];
@@ -695,8 +695,8 @@ public class GuideManager : MonoBehaviour
                             }
                         }
 
-                        SpriteRenderer[] renderers1 = JMFUtils.wc.snowMonsterObjectList[0].GetComponentsInChildren<SpriteRenderer>();
-                        foreach (SpriteRenderer frontPanelSprite in renderers1)
+                        SpriteRenderer[] monsterRenderers = JMFUtils.wc.snowMonsterObjectList[0].GetComponentsInChildren<SpriteRenderer>();
+                        foreach (SpriteRenderer frontPanelSprite in monsterRenderers)
                         {
                             if (frontPanelSprite)
                             {
@@ -711,7 +711,7 @@ public class GuideManager : MonoBehaviour
             // raised, together with its panels.
             if (Guidedata.current_level == 6 && Guidedata.current_guide_level == 1)
             {
-                Board boardTempId = gm.board[5, 5];
+                Board sampleBoard = gm.board[5, 5];
 
                 for (int i = 0; i < gm.boardWidth; i++)
                     for (int j = 0; j < gm.boardHeight; j++)
@@ -720,7 +720,7 @@ public class GuideManager : MonoBehaviour
 
                         if (tempBoard != null && tempBoard.piece != null && tempBoard.piece.thisPiece != null)
                         {
-                            if (boardTempId.piece.slotNum != tempBoard.piece.slotNum || boardTempId.piece.pd != tempBoard.piece.pd)
+                            if (sampleBoard.piece.slotNum != tempBoard.piece.slotNum || sampleBoard.piece.pd != tempBoard.piece.pd)
                             {
                                 continue;
                             }
@@ -817,8 +817,8 @@ public class GuideManager : MonoBehaviour
 
                         if (tempBoard != null && tempBoard.piece != null && tempBoard.piece.thisPiece != null && tempBoard.pd is SilverCoinPiece)
                         {
-                            SpriteRenderer renderer2 = tempBoard.piece.thisPiece.gameObject.GetComponent<SpriteRenderer>();
-                            renderer2.sortingOrder = tag;
+                            SpriteRenderer coinRenderer = tempBoard.piece.thisPiece.gameObject.GetComponent<SpriteRenderer>();
+                            coinRenderer.sortingOrder = tag;
 
                             if (tempBoard != null && tempBoard.panel != null && tempBoard.panel.defaultPanel != null)
                             {
