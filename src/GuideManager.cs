@@ -312,7 +312,7 @@ public class GuideManager : MonoBehaviour
             if (PropertyData.property_num_one == 0)
             {
                 GameDataManager.Instance.addPropertyNumOne(1);
-                gm.gum.changePropertystatus(2);
+                gm.gum.changePropertystatus((int)Commondata.PropertyStatus.ONE);
             }
             spriteRenders.sprite = property[0];
         }
@@ -321,7 +321,7 @@ public class GuideManager : MonoBehaviour
             if (PropertyData.property_num_nine == 0)
             {
                 GameDataManager.Instance.addPropertyNumNine(1);
-                gm.gum.changePropertystatus(3);
+                gm.gum.changePropertystatus((int)Commondata.PropertyStatus.NINE);
             }
             spriteRenders.sprite = property[1];
         }
@@ -330,7 +330,7 @@ public class GuideManager : MonoBehaviour
             if (PropertyData.property_num_h == 0)
             {
                 GameDataManager.Instance.addPropertyNumH(1);
-                gm.gum.changePropertystatus(4);
+                gm.gum.changePropertystatus((int)Commondata.PropertyStatus.HORIZONTAL);
             }
             spriteRenders.sprite = property[2];
         }
@@ -339,7 +339,7 @@ public class GuideManager : MonoBehaviour
             if (PropertyData.property_num_v == 0)
             {
                 GameDataManager.Instance.addPropertyNumV(1);
-                gm.gum.changePropertystatus(5);
+                gm.gum.changePropertystatus((int)Commondata.PropertyStatus.VERTICAL);
             }
             spriteRenders.sprite = property[3];
         }

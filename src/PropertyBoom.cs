@@ -95,10 +95,9 @@ public class PropertyBoom : MonoBehaviour {
 					currnt_tag=(int)Commondata.PropertyStatus.ONE;
 					sp_rend.sprite = property[0];
 					middle_sprites.SetActive (true);
-					// The argument is a Commondata.PropertyStatus value passed as a literal; the
-					// cases here and in CreatePropertyBootm must stay matched (ONE, NINE,
+					// The cases here and in CreatePropertyBootm must stay matched (ONE, NINE,
 					// HORIZONTAL, VERTICAL).
-					p_control.CreatePropertyBootm(2);
+					p_control.CreatePropertyBootm((int)Commondata.PropertyStatus.ONE);
 					middle_canmove=true;
 				}else{
 					// With no booster left, the press spends coins instead, and nothing is dragged
@@ -117,7 +116,7 @@ public class PropertyBoom : MonoBehaviour {
 					currnt_tag=(int)Commondata.PropertyStatus.NINE;
 					sp_rend.sprite = property[1];
 					middle_sprites.SetActive (true);
-					p_control.CreatePropertyBootm(3);
+					p_control.CreatePropertyBootm((int)Commondata.PropertyStatus.NINE);
 					middle_canmove=true;
 				}else{
 					NineCanBuy();
@@ -134,7 +133,7 @@ public class PropertyBoom : MonoBehaviour {
 					currnt_tag=(int)Commondata.PropertyStatus.HORIZONTAL;
 					sp_rend.sprite = property[2];
 					middle_sprites.SetActive (true);
-					p_control.CreatePropertyBootm(4);
+					p_control.CreatePropertyBootm((int)Commondata.PropertyStatus.HORIZONTAL);
 					middle_canmove=true;
 				}else{
 					HorizontalCanBuy();
@@ -152,7 +151,7 @@ public class PropertyBoom : MonoBehaviour {
 					currnt_tag=(int)Commondata.PropertyStatus.VERTICAL;
 					sp_rend.sprite = property[3];
 					middle_sprites.SetActive (true);
-					p_control.CreatePropertyBootm(5);
+					p_control.CreatePropertyBootm((int)Commondata.PropertyStatus.VERTICAL);
 					middle_canmove=true;
 				}else{
 					VerticalCanBuy();

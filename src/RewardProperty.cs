@@ -79,22 +79,22 @@ public class RewardProperty : MonoBehaviour {
             case 5:
                 GameDataManager.Instance.addPropertyNumOne(3);
                 PlayerPrefs.SetInt("pro_one", 1);
-                gum.changePropertystatus(2);
+                gum.changePropertystatus((int)Commondata.PropertyStatus.ONE);
                 break;
             case 12:
                 GameDataManager.Instance.addPropertyNumNine(3);
                 PlayerPrefs.SetInt("pro_nine", 1);
-                gum.changePropertystatus(3);
+                gum.changePropertystatus((int)Commondata.PropertyStatus.NINE);
                 break;
             case 18:
                 GameDataManager.Instance.addPropertyNumH(3);
                 PlayerPrefs.SetInt("pro_h", 1);
-                gum.changePropertystatus(4);
+                gum.changePropertystatus((int)Commondata.PropertyStatus.HORIZONTAL);
                 break;
             case 25:
                 GameDataManager.Instance.addPropertyNumV(3);
                 PlayerPrefs.SetInt("pro_v", 1);
-                gum.changePropertystatus(5);
+                gum.changePropertystatus((int)Commondata.PropertyStatus.VERTICAL);
                 break;
         }
     }
