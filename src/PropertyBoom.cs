@@ -62,10 +62,10 @@ public class PropertyBoom : MonoBehaviour {
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		if( BentRayCast(ray, out hitInfo) )
 		{
-			GameObject gd=hitInfo.collider.gameObject;
+			GameObject touched=hitInfo.collider.gameObject;
 			if(Commondata.pause)
 			{return;}
-			if((gm.gameState==GameState.GameActive) && (gd.name=="property_ref"))
+			if((gm.gameState==GameState.GameActive) && (touched.name=="property_ref"))
 			{
 				gm.DianjiTishikuang.SetActive(false);
 				// Clearing the selected piece coordinates to -1 drops any tile the player had
@@ -85,7 +85,7 @@ public class PropertyBoom : MonoBehaviour {
 					middle_canmove=false;
 				}
 			}
-			if((gm.gameState==GameState.GameActive) && (gd.name=="property_one"))
+			if((gm.gameState==GameState.GameActive) && (touched.name=="property_one"))
 			{
 				gm.DianjiTishikuang.SetActive(false);
 				Commondata.PieceX=-1;
@@ -106,7 +106,7 @@ public class PropertyBoom : MonoBehaviour {
 					middle_canmove=false;
 				}
 			}
-			if((gm.gameState==GameState.GameActive) && (gd.name=="property_nine"))
+			if((gm.gameState==GameState.GameActive) && (touched.name=="property_nine"))
 			{
 				gm.DianjiTishikuang.SetActive(false);
 				Commondata.PieceX=-1;
@@ -123,7 +123,7 @@ public class PropertyBoom : MonoBehaviour {
 					middle_canmove=false;
 				}
 			}
-			if((gm.gameState==GameState.GameActive) && (gd.name=="property_h"))
+			if((gm.gameState==GameState.GameActive) && (touched.name=="property_h"))
 			{
 				gm.DianjiTishikuang.SetActive(false);
 				Commondata.PieceX=-1;
@@ -141,7 +141,7 @@ public class PropertyBoom : MonoBehaviour {
 				}
 			}
 
-			if((gm.gameState==GameState.GameActive) && (gd.name=="property_v"))
+			if((gm.gameState==GameState.GameActive) && (touched.name=="property_v"))
 			{
 				gm.DianjiTishikuang.SetActive(false);
 				Commondata.PieceX=-1;
@@ -286,7 +286,7 @@ public class PropertyBoom : MonoBehaviour {
 		float step = 50.0f;
 		float dist;
 		Vector3 origin, target, dir;
-		Ray temp = new Ray();
+		Ray segment = new Ray();
 		for (int i = 0; i < steps; ++i)
 		{
 			// Calculate the current ray segment
@@ -296,13 +296,13 @@ public class PropertyBoom : MonoBehaviour {
 			// Calculate distance and normalized direction to origin
 			dir = target - origin;
 			dist = dir.magnitude;
-			temp.origin = origin;
+			segment.origin = origin;
 			// If two ends map to the same point, dist is 0 and this divide gives a non-finite
 			// direction.
-			temp.direction = dir / dist;
+			segment.direction = dir / dist;
 			
 			// Use regular raycast on the current segment
-			if (Physics.Raycast(temp, out hitInfo, dist))
+			if (Physics.Raycast(segment, out hitInfo, dist))
 				return true;
 		}
 		
