@@ -18,11 +18,11 @@ public class PetSkillProduceInGame : MonoBehaviour {
 	public WinningConditions WC;
 
 	private int 						skill_sign;
-	private Vector3 					temp_position;
+	private Vector3 					trailStart;
 
 	void Start(){
 		// Keeps a copy of the trail's start position, so ResetEffect can move it back there.
-		temp_position = TuoWeiEffect.gameObject.transform.position;
+		trailStart = TuoWeiEffect.gameObject.transform.position;
 	}
 
 	public void ProduceSkill(int skill_num){
@@ -46,7 +46,7 @@ public class PetSkillProduceInGame : MonoBehaviour {
 	private void ResetEffect(int skill_num){
 		TuoWeiEffect.SetActive (false);
 		// Moves the trail back to its start so the next ProduceSkill flies from the same spot.
-		TuoWeiEffect.gameObject.transform.position = temp_position;
+		TuoWeiEffect.gameObject.transform.position = trailStart;
 
 		// Shared field; UnactiveSkill hides the card by its own skill_num, so a second skill
 		// arriving before it finishes still hides the first card.
@@ -121,13 +121,13 @@ public class PetSkillProduceInGame : MonoBehaviour {
 		// 加炸彈
 		if (skill_num == 1) {
 			GameDataManager.Instance.addPropertyNumOne(1);
-			gm.gum.changePropertystatus (2);
+			gm.gum.changePropertystatus ((int)Commondata.PropertyStatus.ONE);
 		}
 
 		// 加converter
 		else if (skill_num == 3) {
 			GameDataManager.Instance.addPropertyNumNine (1);
-			gm.gum.changePropertystatus (3);
+			gm.gum.changePropertystatus ((int)Commondata.PropertyStatus.NINE);
 		}
 
 		// 加步数
@@ -153,13 +153,13 @@ public class PetSkillProduceInGame : MonoBehaviour {
 		// 加炮弹
 		else if (skill_num == 6) {
 			GameDataManager.Instance.addPropertyNumH(1);
-			gm.gum.changePropertystatus (5);
+			gm.gum.changePropertystatus ((int)Commondata.PropertyStatus.VERTICAL);
 		}
 
 		// 加刷新
 		else if (skill_num == 8) {
 			GameDataManager.Instance.addPropertyNumRef (1);
-			gm.gum.changePropertystatus (1);
+			gm.gum.changePropertystatus ((int)Commondata.PropertyStatus.REFRESH);
 		}
 	}
 }

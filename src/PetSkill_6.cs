@@ -29,28 +29,28 @@ public class PetSkill_6 : PetsFather {
 		}
 	}
 
-	private int RemoveCandies() {														// 記錄被消去的 糖果數
-		int tempNumber=0;
+	private int RemovedCandies() {														// 記錄被消去的 糖果數
+		int removed=0;
 		foreach(int i in gm.matchCount){
-			tempNumber += i;
+			removed += i;
 		}
-		return tempNumber;
+		return removed;
 	}
 	
 	private IEnumerator PetSkillUpdate(){
 		while(true){
 			yield return new WaitForSeconds (1f);
 			
-			if(RemoveCandies() >= Skill_Candy_Num && Skill_Triger_Already == false){
+			if(RemovedCandies() >= Skill_Candy_Num && Skill_Triger_Already == false){
 				Skill_Triger_Already =  true;
 				
 				SkillLabel.text = "0";
 				// Coins are added directly with no fly-in effect.
 				Skill_Booster();
-			}else if(RemoveCandies() >= Skill_Candy_Num){
+			}else if(RemovedCandies() >= Skill_Candy_Num){
 				SkillLabel.text = "0";
 			}else{
-				SkillLabel.text = ( Skill_Candy_Num - RemoveCandies()).ToString();
+				SkillLabel.text = ( Skill_Candy_Num - RemovedCandies()).ToString();
 			}
 		}
 	}
