@@ -37,8 +37,6 @@ public class BloodBar1 : MonoBehaviour {
 	public void setBoolBarStatus(){
 		bloodText = current_count + "/" + total_count;
 		blood_label.text = bloodText;
-		float num = float.Parse(current_count) / float.Parse(total_count);
-
-		silder.value = num;
+		silder.value = float.Parse(current_count) / float.Parse(total_count);
 	}
 }

@@ -9,12 +9,12 @@ public class BootmPropertyNUm : MonoBehaviour {
     private TextMesh text;
     public GameObject text_num;
     public GameObject coin;
-    int num;
+    int count;
     // Use this for initialization
     void Start () {
-        GameObject ob = text_num.transform.Find("Text").gameObject;
-        text = ob.GetComponent<TextMesh>();
-        num = 0;
+        GameObject label = text_num.transform.Find("Text").gameObject;
+        text = label.GetComponent<TextMesh>();
+        count = 0;
     }
 	
 	// Update is called once per frame
@@ -22,23 +22,23 @@ public class BootmPropertyNUm : MonoBehaviour {
         // Polls every sixth frame rather than every frame.
         if (Time.frameCount % 6 == 0) {
             if (gameObject.name == "property_ref") {
-                num = PropertyData.property_num_ref;
+                count = PropertyData.property_num_ref;
             } else if (gameObject.name == "property_one") {
-                num = PropertyData.property_num_one;
+                count = PropertyData.property_num_one;
             } else if (gameObject.name == "property_nine") {
-                num = PropertyData.property_num_nine;
+                count = PropertyData.property_num_nine;
             } else if (gameObject.name == "property_h") {
-                num = PropertyData.property_num_h;
+                count = PropertyData.property_num_h;
             } else if (gameObject.name == "property_v") {
-                num = PropertyData.property_num_v;
+                count = PropertyData.property_num_v;
             }
             // int.Parse throws if the text is not a number, so the TextMesh needs numeric starting
             // text.
-            if (int.Parse(text.text) != num) {
-                text.text = (string.Empty + num);
+            if (int.Parse(text.text) != count) {
+                text.text = (string.Empty + count);
             }
             // With zero boosters left the coin price icon replaces the count.
-            if (num > 0)
+            if (count > 0)
             {
                 coin.SetActive(false);
                 text_num.SetActive(true);

@@ -15,15 +15,15 @@ public class GameWinAddCoinSkill : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		int level = GameData.LevelPlayTime;
+		int playCount = GameData.LevelPlayTime;
 		
 		// Level-play count to coins: 1 gives 200, 2 gives 50, 3 gives 25, anything else (including
 		// 0) gives 20.
-		if (level == 1){
+		if (playCount == 1){
 			Coin_num = 200;
-		}else if(level == 2){
+		}else if(playCount == 2){
 			Coin_num = 50;
-		}else if(level == 3){
+		}else if(playCount == 3){
 			Coin_num = 25;
 		}else{
 			Coin_num =  20;

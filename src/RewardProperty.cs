@@ -107,9 +107,9 @@ public class RewardProperty : MonoBehaviour {
     /// Unknown levels fall back to index 0, so a level outside 5, 12, 18 and 25 shows the level 5
     /// icon.
     /// </summary>
-    private int getTag(int tag) {
+    private int getTag(int level) {
         int ret = 0;
-        switch (tag)
+        switch (level)
         {
             case 5:
                 ret = 0;

@@ -128,14 +128,12 @@ public class TargetGetFromGame : MonoBehaviour {
 				// with no "/required".
 				if(wc.isAttackBearGame && wc.isPlayerWon())
 				{
-					string str = (getCount).ToString();
-					target.transform.Find("count").GetComponent<UILabel>().text = str;
+					target.transform.Find("count").GetComponent<UILabel>().text = getCount.ToString();
 					arrayIndex++;
 				}
 				else
 				{
-					string str = (getCount).ToString() + "/" + (gm.gum.typeList[i][2]).ToString();
-					target.transform.Find("count").GetComponent<UILabel>().text = str;
+					target.transform.Find("count").GetComponent<UILabel>().text = getCount.ToString() + "/" + gm.gum.typeList[i][2].ToString();
 					arrayIndex++;
 				}
 
