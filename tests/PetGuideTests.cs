@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Pet skills in a level (job 31: a piece at the start, moves, a booster, coins) and the in-level
-/// tutorial (job 32: the first level's pages and guided swap, the booster tutorial), through the
+/// Pet skills in a level (a piece at the start, moves, a booster, coins) and the in-level
+/// tutorial (the first level's pages and guided swap, the booster tutorial), through the
 /// host's commands.
 /// </summary>
 public class PetGuideTests
