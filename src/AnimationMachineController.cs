@@ -31,29 +31,29 @@ public class AnimationMachineController : MonoBehaviour {
 				// Checked every sixth frame, so six frames' time is added.
 				pet_state0_time += Time.deltaTime * 6;
 				if (pet_state0_time >= 2) {
-					PetAnim.SetInteger ("anim_tag", 1);
+					PetAnim.SetInteger ("anim_tag", Pet_State1);
 				}
 			} else if (PetAnim.GetInteger ("anim_tag") == Pet_State1) {
 				if (PetAnim.GetCurrentAnimatorStateInfo (0).normalizedTime >= 0.7f) {
-					PetAnim.SetInteger ("anim_tag", 0);
+					PetAnim.SetInteger ("anim_tag", Pet_State0);
 					pet_state0_time = 0;
 				}
 			} else if (PetAnim.GetInteger ("anim_tag") == Pet_State2) { 
 				if (PetAnim.GetCurrentAnimatorStateInfo (0).normalizedTime >= 0.7f) {
-					PetAnim.SetInteger ("anim_tag", 0);
+					PetAnim.SetInteger ("anim_tag", Pet_State0);
 				}
 			} else {
-				PetAnim.SetInteger("anim_tag",0);
+				PetAnim.SetInteger("anim_tag",Pet_State0);
 			}
 		}
 	}
 	
 	public void ChangePetAnim() {
-		PetAnim.SetInteger("anim_tag",2);
+		PetAnim.SetInteger("anim_tag",Pet_State2);
 	}
 
 	public void ChangePetAnimIdel2() {
-		PetAnim.SetInteger("anim_tag",1);
+		PetAnim.SetInteger("anim_tag",Pet_State1);
 	}
 	
 	public void PlayPetFlySound() {
