@@ -52,10 +52,10 @@ public class GEAControlr : MonoBehaviour
         }
     }
 
-    System.Collections.IEnumerator playStarMuisc(int time)
+    System.Collections.IEnumerator playStarMuisc(int star)
     {
-        yield return new WaitForSeconds(1f + time * 0.5f);
-        Star_on[time].gameObject.SetActive(true);
+        yield return new WaitForSeconds(1f + star * 0.5f);
+        Star_on[star].gameObject.SetActive(true);
         audioPlayer.transitionsStar.play_withoutGM(audioPlayer);
     }
 

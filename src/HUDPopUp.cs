@@ -19,16 +19,16 @@ public class HUDPopUp : MonoBehaviour {
 		gameObject.SetActive (true);
 		// The text is set before cloning so the copy carries the score.
 		ScoreLabel.text = "+"+score.ToString ();
-		GameObject _g = GameObject.Instantiate (gameObject);
-		_g.transform.parent = gameObject.transform.parent;
-		_g.transform.position = gameObject.transform.position;
-		_g.transform.localScale = new Vector3 (0.05f, 0.05f, 1);
-		_g.gameObject.SetActive (true);
+		GameObject popup = GameObject.Instantiate (gameObject);
+		popup.transform.parent = gameObject.transform.parent;
+		popup.transform.position = gameObject.transform.position;
+		popup.transform.localScale = new Vector3 (0.05f, 0.05f, 1);
+		popup.gameObject.SetActive (true);
 		// The rise lasts 2 s, but the copy is destroyed after 0.7 s, so only the start of the rise
 		// is seen.
-		iTween.MoveTo (_g, iTween.Hash ("y", _g.transform.position.y + 0.1, "time",2f, "easeType", iTween.EaseType.easeOutCirc));
+		iTween.MoveTo (popup, iTween.Hash ("y", popup.transform.position.y + 0.1, "time",2f, "easeType", iTween.EaseType.easeOutCirc));
 		// This coroutine runs on the template, so the template must stay active until it fires.
-		StartCoroutine ("HideScore", _g);
+		StartCoroutine ("HideScore", popup);
 	}
 		
 	IEnumerator HideScore(GameObject scoreHUDObj) {
