@@ -2,12 +2,12 @@ public class PropertyData
 {
 
     public static int property_num_one = 0;
-    /// <summary>
-    /// No storage key constant exists for property_num_ref.
-    /// </summary>
     public static int property_num_nine = 0;
     public static int property_num_h = 0;
     public static int property_num_v = 0;
+    /// <summary>
+    /// No storage key constant exists for property_num_ref.
+    /// </summary>
     public static int property_num_ref = 0;
 
     /// <summary>
