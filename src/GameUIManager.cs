@@ -696,80 +696,80 @@ public class GameUIManager : MonoBehaviour {
 
         for (int i = 0; i < typeList.Count; i++)
         {
-            GameObject tempGo = grouplist[i];
-            UISprite tempSp = tempGo.GetComponent<UISprite>();
+            GameObject slot = grouplist[i];
+            UISprite slotSprite = slot.GetComponent<UISprite>();
 
-            var ch = typeList[i][0];
+            var kind = typeList[i][0];
             var index = typeList[i][1];
 
-            if (ch == 1)
+            if (kind == 1)
             {
-                tempSp.spriteName = normalpiece_skin[index].spriteName;
+                slotSprite.spriteName = normalpiece_skin[index].spriteName;
                 changeTopTargetTypeLable(i, wc.numToGet[index]);
             }
-            else if (ch == 2)
+            else if (kind == 2)
             {
-                tempSp.spriteName = randomMonster_skin.spriteName;
+                slotSprite.spriteName = randomMonster_skin.spriteName;
                 changeTopTargetTypeLable(i, wc.randomMonsterNeed);
             }
-            else if (ch == 3)
+            else if (kind == 3)
             {
-                tempSp.spriteName = Treasure_skin[index].spriteName;
+                slotSprite.spriteName = Treasure_skin[index].spriteName;
                 changeTopTargetTypeLable(i, wc.spawnTreasuerType[index]);
             }
-            else if (ch == 4)
+            else if (kind == 4)
             {
-                tempSp.spriteName = shade_skin.spriteName;
+                slotSprite.spriteName = shade_skin.spriteName;
                 changeTopTargetTypeLable(i, wc.shadesRequiredNeed);
             }
-            else if (ch == 5)
+            else if (kind == 5)
             {
-                tempSp.spriteName = boss_skin.spriteName;
+                slotSprite.spriteName = boss_skin.spriteName;
                 changeTopTargetTypeLable(i, 1);
             }
-            else if (ch == 6)
+            else if (kind == 6)
             {
-                tempSp.spriteName = upMonster_skin[index].spriteName;
+                slotSprite.spriteName = upMonster_skin[index].spriteName;
                 changeTopTargetTypeLable(i, wc.upMonsterCollected[index]);
             }
-            else if (ch == 7)
+            else if (kind == 7)
             {
-                tempSp.spriteName = lollipop_skin.spriteName;
+                slotSprite.spriteName = lollipop_skin.spriteName;
                 changeTopTargetTypeLable(i, wc.lollipopNeed);
             }
-            else if (ch == 8)
+            else if (kind == 8)
             {
-                tempSp.spriteName = Christmastree_skin.spriteName;
+                slotSprite.spriteName = Christmastree_skin.spriteName;
                 changeTopTargetTypeLable(i, wc.christmasTreeRequiredNeed);
             }
-            else if (ch == 9)
+            else if (kind == 9)
             {
-                tempSp.spriteName = colorJelly_skin.spriteName;
+                slotSprite.spriteName = colorJelly_skin.spriteName;
                 changeTopTargetTypeLable(i, wc.needColorJelly);
             }
-            else if (ch == 10)
+            else if (kind == 10)
             {
-                tempSp.spriteName = specialHV_skin.spriteName;
+                slotSprite.spriteName = specialHV_skin.spriteName;
                 changeTopTargetTypeLable(i, wc.SpecialHVNeed);
             }
-            else if (ch == 11)
+            else if (kind == 11)
             {
-                tempSp.spriteName = specialBoom_skin.spriteName;
+                slotSprite.spriteName = specialBoom_skin.spriteName;
                 changeTopTargetTypeLable(i, wc.SpecialBoomNeed);
             }
-            else if (ch == 12)
+            else if (kind == 12)
             {
-                tempSp.spriteName = specialRainbow_skin.spriteName;
+                slotSprite.spriteName = specialRainbow_skin.spriteName;
                 changeTopTargetTypeLable(i, wc.SpecialRainbowNeed);
             }
-            else if (ch == 13)
+            else if (kind == 13)
             {
-                tempSp.spriteName = silverCoin_skin.spriteName;
+                slotSprite.spriteName = silverCoin_skin.spriteName;
                 changeTopTargetTypeLable(i, wc.silverCoinNeed);
             }
-            else if (ch == 14)
+            else if (kind == 14)
             {
-                tempSp.spriteName = chocolate_skin.spriteName;
+                slotSprite.spriteName = chocolate_skin.spriteName;
                 changeTopTargetTypeLable(i, wc.chocolateNeed);
             }
         }
