@@ -22,8 +22,8 @@ public class HeartPanelManager : MonoBehaviour {
 
     void OnEnable() {
         heart_num.text = GameDataManager.Instance.getHeartNum().ToString();
-        // The "+N" uses a fixed 5 rather than ConfigData.maxLife; at 2 lives it shows "+3".
-        addLives.text = "+" + (5 - GameDataManager.Instance.getHeartNum()).ToString();
+        // The "+N" is the lives missing up to ConfigData.maxLife; at 2 lives it shows "+3".
+        addLives.text = "+" + (ConfigData.maxLife - GameDataManager.Instance.getHeartNum()).ToString();
 
         SetHeartSprite();
     }
@@ -32,15 +32,14 @@ public class HeartPanelManager : MonoBehaviour {
     {
         heartPanel.SetActive(false);
 
-        // The coin check and the charge use a literal 3000, the same value as
-        // ConfigData.buyHeartCoin.
-        if (Commondata.coin_count >= 3000)
+        // The coin check and the charge both use ConfigData.buyHeartCoin.
+        if (Commondata.coin_count >= ConfigData.buyHeartCoin)
         {
             GameDataManager.Instance.setHeartNum(ConfigData.maxLife);
             topHeartLbl.text = ConfigData.maxLife.ToString();
             // A refill time of "0" stops the timer, since lives are full.
             GameDataManager.Instance.setHeartTime("0");
-            GameDataManager.Instance.addConin_Count(-3000);
+            GameDataManager.Instance.addConin_Count(-ConfigData.buyHeartCoin);
             if (shildPanel != null)
             {
                 shildPanel.SetActive(false);

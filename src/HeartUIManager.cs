@@ -13,7 +13,7 @@ public class HeartUIManager : MonoBehaviour {
     // Use this for initialization
     void Start () {
         heart_num.text = GameDataManager.Instance.getHeartNum().ToString();
-        if (GameDataManager.Instance.getHeartNum() < 5)
+        if (GameDataManager.Instance.getHeartNum() < ConfigData.maxLife)
         {
             SetHeartSprite();
             StartCoroutine("HeartNumNotFull");
@@ -33,7 +33,7 @@ public class HeartUIManager : MonoBehaviour {
     /// countHeartTime can run from both.
     /// </summary>
     IEnumerator HeartNumNotFull() {
-        while (GameDataManager.Instance.getHeartNum() < 5)
+        while (GameDataManager.Instance.getHeartNum() < ConfigData.maxLife)
         {
             countHeartTime();
             yield return new WaitForSeconds(1);
@@ -44,7 +44,7 @@ public class HeartUIManager : MonoBehaviour {
 	void Update () {
         if (Time.frameCount % 6 == 0)
         {
-            if (GameDataManager.Instance.getHeartNum() < 5)
+            if (GameDataManager.Instance.getHeartNum() < ConfigData.maxLife)
             {
                 countHeartTime();
             }
@@ -69,7 +69,7 @@ public class HeartUIManager : MonoBehaviour {
         int gap_time = System.Convert.ToInt32(current_time - long.Parse(GameDataManager.Instance.getHeartTime()));
         // The label counts down to full lives, not to the next life: at 3 lives the wait is 1200
         // seconds.
-        int need_time = ConfigData.every_heart_need_time * (5 - GameDataManager.Instance.getHeartNum());
+        int need_time = ConfigData.every_heart_need_time * (ConfigData.maxLife - GameDataManager.Instance.getHeartNum());
         string timer_str = ConvertTime(gap_time, need_time);
         if (timer_str.Equals("00:00"))
         {
@@ -89,7 +89,7 @@ public class HeartUIManager : MonoBehaviour {
 
     private void AddOneHeart()
     {
-        if (GameDataManager.Instance.getHeartNum() < 5)
+        if (GameDataManager.Instance.getHeartNum() < ConfigData.maxLife)
         {
             GameDataManager.Instance.setHeartNum(GameDataManager.Instance.getHeartNum() + 1);
             GameDataManager.Instance.setHeartTime((long.Parse(GameDataManager.Instance.getHeartTime()) + ConfigData.every_heart_need_time).ToString());

@@ -253,8 +253,8 @@ public class PanelManager : MonoBehaviour
 
     public void OpenHeartPanel()
     {
-        // The heart panel opens only when hearts are below 5.
-        if (GameDataManager.Instance.getHeartNum() < 5)
+        // The heart panel opens only when hearts are below the maximum.
+        if (GameDataManager.Instance.getHeartNum() < ConfigData.maxLife)
         {
             GameData.isPanelOpen = true;
             heartPanel.SetActive(true);
