@@ -109,8 +109,8 @@ public class ButtonSprite : MonoBehaviour
         if (GameDataManager.Instance.getHeartNum() <= 0)
         {  //没有体力  
             GameObject goParent = GameObject.Find("UI Root");
-            GameObject PanelPlay = goParent.transform.Find("PanelHeart").gameObject;
-            PanelPlay.SetActive(true);
+            GameObject heartPanel = goParent.transform.Find("PanelHeart").gameObject;
+            heartPanel.SetActive(true);
             return;
         }
 
@@ -135,8 +135,8 @@ public class ButtonSprite : MonoBehaviour
         // in.
         yield return new WaitForSeconds(0.5f);
         GameObject goParent = GameObject.Find("UI Root");
-        GameObject PanelPlay = goParent.transform.Find("PanelPlay").gameObject;
-        global::PanelPlay panelScript = PanelPlay.GetComponent<global::PanelPlay>();
+        GameObject playPanel = goParent.transform.Find("PanelPlay").gameObject;
+        PanelPlay panelScript = playPanel.GetComponent<PanelPlay>();
         panelScript.setPanelLevelNum();
         panelScript.PlayMoveIn();
     }

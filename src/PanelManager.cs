@@ -195,10 +195,10 @@ public class PanelManager : MonoBehaviour
     {
         // Waits a second for the map to finish loading before the play panel slides in.
         yield return new WaitForSeconds(1.0f);
-        GameObject rect1 = GameObject.Find("UI Root");
-        GameObject planplay = rect1.transform.Find("PanelPlay").gameObject;
+        GameObject uiRoot = GameObject.Find("UI Root");
+        GameObject playPanel = uiRoot.transform.Find("PanelPlay").gameObject;
         
-        PanelPlay panelScript = planplay.GetComponent<PanelPlay>();
+        PanelPlay panelScript = playPanel.GetComponent<PanelPlay>();
         panelScript.setPanelLevelNum();
         panelScript.PlayMoveIn();
     }
