@@ -16,23 +16,23 @@ public class LuckySpin : MonoBehaviour {
     public GameObject guangquan;
     public GameObject spinCoin;
     public static bool isStop = true;
-    private float arengeSpeed;
+    private float arrowAngle;
     public static float addSpeed;
     public static float nowTime;
     public static bool isRotation;
     private bool isResult;
-    private float startArenge;
+    private float stepStartAngle;
     public static float SaveAnge;
     public AudioPlayer ap;
     public UILabel spinLabel;
 
     private PanelLucky panelLucky;
 
-    private int num;
+    private int prizeNum;
 
     void Start()
     {
-        arengeSpeed = ArrowIcon.localEulerAngles.z;
+        arrowAngle = ArrowIcon.localEulerAngles.z;
         
         // Starting step of 30 degrees per frame; the slowdown takes one away for each 30 degrees
         // turned.
@@ -67,23 +67,23 @@ public class LuckySpin : MonoBehaviour {
             isStop = true;
             isResult = false;
             SaveAnge = UnityEngine.Random.Range(-180, 180);
-            arengeSpeed = SaveAnge;
-            ArrowIcon.localEulerAngles = new Vector3(0,0,-arengeSpeed);
-            startArenge = arengeSpeed;
+            arrowAngle = SaveAnge;
+            ArrowIcon.localEulerAngles = new Vector3(0,0,-arrowAngle);
+            stepStartAngle = arrowAngle;
         }
         if (isRotation)
         {
-            ArrowIcon.localEulerAngles = new Vector3(0, 0, -arengeSpeed);
-            arengeSpeed += addSpeed;
+            ArrowIcon.localEulerAngles = new Vector3(0, 0, -arrowAngle);
+            arrowAngle += addSpeed;
         }
         // The step reaches zero after about 1 + 2 + … + 30 frames, roughly 465 frames, then the
         // result is taken once.
         if (isStop)
         {
-            if (arengeSpeed - startArenge > 30)
+            if (arrowAngle - stepStartAngle > 30)
             {
                 addSpeed--;
-                startArenge = arengeSpeed;
+                stepStartAngle = arrowAngle;
             }
             if (addSpeed == 0 && !isResult)
             {
@@ -96,71 +96,71 @@ public class LuckySpin : MonoBehaviour {
 
     void ResultLastTurtable()
     {
-        float a = ArrowIcon.localEulerAngles.z;
+        float angle = ArrowIcon.localEulerAngles.z;
         // Euler z lies in 0 to 360; it is shifted to -180 to 180 to match the eight 45 degree
         // prizes.
-        if (a >= 180)
+        if (angle >= 180)
         {
-            a = a - 360;
+            angle = angle - 360;
         }
-        GetRandomArenge(a);
+        GetRandomArenge(angle);
         
     }
-    private int GetRandomArenge(float n)
+    private int GetRandomArenge(float angle)
     {
         // Only the coin prizes change the label; all other prizes show "x1".
-        string a = "x1";
-        if (n >= 0 && n < 45)
+        string prizeLabel = "x1";
+        if (angle >= 0 && angle < 45)
         {
-            num = 1;
+            prizeNum = 1;
             GameDataManager.Instance.addConin_Count(500);
             panelLucky.setCoinLabel();
-            a = "x500";
+            prizeLabel = "x500";
         }
-        else if (n >= 45 && n < 90)
+        else if (angle >= 45 && angle < 90)
         {
-            num = 8;
+            prizeNum = 8;
             GameDataManager.Instance.addPropertyNumRef(1);
         }
-        else if (n >= 90 && n < 135)
+        else if (angle >= 90 && angle < 135)
         {
-            num = 7;
+            prizeNum = 7;
             GameDataManager.Instance.addPropertyNumOne(1);
         }
-        else if (n >= 135 && n < 180)
+        else if (angle >= 135 && angle < 180)
         {
-            num = 6;
+            prizeNum = 6;
             GameDataManager.Instance.addPropertyNumV(1);
         }
-        else if (n >= -180 && n < -135)
+        else if (angle >= -180 && angle < -135)
         {
-            num = 5;
+            prizeNum = 5;
             GameDataManager.Instance.addPropertyNumH(1);
         }
-        else if (n >= -135 && n < -90)
+        else if (angle >= -135 && angle < -90)
         {
-            num = 4;
+            prizeNum = 4;
             GameDataManager.Instance.addPropertyNumNine(1);
             GameDataManager.Instance.addPropertyNumH(1);
             GameDataManager.Instance.addPropertyNumOne(1);
         }
-        else if (n >= -90 && n < -45)
+        else if (angle >= -90 && angle < -45)
         {
-            num = 3;
+            prizeNum = 3;
             GameDataManager.Instance.addConin_Count(1000);
             panelLucky.setCoinLabel();
-            a = "x1000";
+            prizeLabel = "x1000";
         }
-        else if (n >= -45 && n < 0)
+        else if (angle >= -45 && angle < 0)
         {
-            num = 2;
+            prizeNum = 2;
             GameDataManager.Instance.addPropertyNumNine(1);
         }
         shieldLayer.gameObject.SetActive(true);
         ap.Lucky_get.play_withoutGM(ap);
-        // Lucky must follow the order of num, 1 to 8, with each sprite matching its prize.
-        LuckySprite.transform.Find("Sprite").GetComponent<UISprite>().spriteName = Lucky[num-1].name;
-        LuckySprite.transform.Find("Label").GetComponent<UILabel>().text = a;
+        // Lucky must follow the order of prizeNum, 1 to 8, with each sprite matching its prize.
+        LuckySprite.transform.Find("Sprite").GetComponent<UISprite>().spriteName = Lucky[prizeNum-1].name;
+        LuckySprite.transform.Find("Label").GetComponent<UILabel>().text = prizeLabel;
         LuckySprite.gameObject.SetActive(true);
         iTween.ScaleTo(LuckySprite.gameObject, iTween.Hash("scale", new Vector3(1, 1, 1), "time", 3));
         particleLucky.gameObject.SetActive(true);
@@ -168,7 +168,7 @@ public class LuckySpin : MonoBehaviour {
         spinCoin.gameObject.SetActive(true);
         spinCoin.transform.Find("num").GetComponent<UILabel>().text = "x" + 1000 * PlayerPrefs.GetInt("DayIsLucky");
         StartCoroutine("HidePanel");
-        return num;
+        return prizeNum;
     }
      IEnumerator HidePanel() {
         // The result popup and shield stay for three seconds, the same as the scale tween.
