@@ -24,17 +24,17 @@ public class CoinNumber : MonoBehaviour {
 
     public string getCoinNumberFont()
     {
-        int num = Commondata.coin_count;
-        oldCoinNum = num;
+        int coinCount = Commondata.coin_count;
+        oldCoinNum = coinCount;
         // Below 1000 the plain number is shown, e.g. 999 gives "999".
-        if (num/1000 == 0)
+        if (coinCount/1000 == 0)
         {
-            return (num.ToString());
+            return (coinCount.ToString());
         }
-        else if (num/1000000 == 0)
+        else if (coinCount/1000000 == 0)
         {
             // Lower groups are padded to three digits: 12005 gives "12,005".
-            int i = num % 1000;
+            int i = coinCount % 1000;
             string c_s;
             if (i<10)
             {
@@ -48,13 +48,13 @@ public class CoinNumber : MonoBehaviour {
             {
                 c_s = i.ToString();
             }
-            return (num / 1000) + "," + c_s;
+            return (coinCount / 1000) + "," + c_s;
         }
         else
         {
             // The thousands group of a million-scale value: 3045067 gives m = 45, shown as
             // "3,045,067".
-            int m = (num % 1000000)/1000;//百万一下的位数,千位上的数
+            int m = (coinCount % 1000000)/1000;//百万一下的位数,千位上的数
 
             string c_m;
             if (m < 10)
@@ -70,7 +70,7 @@ public class CoinNumber : MonoBehaviour {
                 c_m = m.ToString();
             }
 
-            int i = num % 1000000 % 1000;
+            int i = coinCount % 1000000 % 1000;
 
             string c_ij;
             if (i < 10)
@@ -85,7 +85,7 @@ public class CoinNumber : MonoBehaviour {
             {
                 c_ij = i.ToString();
             }
-            return (num / 1000000 + "," + c_m + "," + c_ij);
+            return (coinCount / 1000000 + "," + c_m + "," + c_ij);
         }
     }
    

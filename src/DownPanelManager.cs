@@ -56,16 +56,16 @@ public class DownPanelManager : MonoBehaviour {
     /// passed.
     /// </summary>
     public void setSnowLblText() {//设置SnowLbl上的数字
-        int levelNumebr = SnowMissionGameData.snowNumber.Count;
-        int number = 0;//记录当前雪花值领取的个数
-        int tsnownum = PlayerPrefs.GetInt("SnowTotalNumber",0);
-        int ssnownom = PlayerPrefs.GetInt("SnowRewardNomber",0);
-        for (int i = ssnownom; i < levelNumebr; i++)
+        int thresholdCount = SnowMissionGameData.snowNumber.Count;
+        int claimableCount = 0;//记录当前雪花值领取的个数
+        int snowTotal = PlayerPrefs.GetInt("SnowTotalNumber",0);
+        int claimedRewards = PlayerPrefs.GetInt("SnowRewardNomber",0);
+        for (int i = claimedRewards; i < thresholdCount; i++)
         {
             // The total must be strictly above a threshold for it to count; equal does not.
-            if (tsnownum > SnowMissionGameData.snowNumber[i])
+            if (snowTotal > SnowMissionGameData.snowNumber[i])
             {
-                number++;
+                claimableCount++;
 
             }
             else
@@ -74,14 +74,14 @@ public class DownPanelManager : MonoBehaviour {
             }
             
         }
-        if (number == 0)
+        if (claimableCount == 0)
         {
             SnowLbl.gameObject.SetActive(false);
         }
         else {
             SnowLbl.gameObject.SetActive(true);
             // The badge is hidden when nothing is claimable and shows the count otherwise.
-            SnowLbl.transform.Find("Label").gameObject.GetComponent<UILabel>().text = number.ToString();
+            SnowLbl.transform.Find("Label").gameObject.GetComponent<UILabel>().text = claimableCount.ToString();
         }
 
     }
@@ -91,23 +91,23 @@ public class DownPanelManager : MonoBehaviour {
     /// claimed.
     /// </summary>
     public void setCookieLblText() {
-        int num = GameDataManager.Instance.getCurrentLevelNum();
-        int number = 0;
+        int currentLevel = GameDataManager.Instance.getCurrentLevelNum();
+        int claimableCount = 0;
         // Checks exactly seven missions, so MissionLockNeedLevel and GetMissionReward need at
         // least seven entries.
         for (int i = 0; i < 7; i++)
         {
-            if (num > GameData.MissionLockNeedLevel[i] && GameData.GetMissionReward[i]==0) {
-                number++;
+            if (currentLevel > GameData.MissionLockNeedLevel[i] && GameData.GetMissionReward[i]==0) {
+                claimableCount++;
             }
         }
-        if (number == 0)
+        if (claimableCount == 0)
         {
             CookieLbl.gameObject.SetActive(false);
         }
         else {
             CookieLbl.gameObject.SetActive(true);
-            CookieLbl.transform.Find("Label").gameObject.GetComponent<UILabel>().text = number.ToString();
+            CookieLbl.transform.Find("Label").gameObject.GetComponent<UILabel>().text = claimableCount.ToString();
 
         }
     }

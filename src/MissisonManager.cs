@@ -14,7 +14,7 @@ public class MissisonManager : MonoBehaviour
     /// <summary>
     /// Seconds in one day.
     /// </summary>
-    int m = 86400;
+    int secondsPerDay = 86400;
     // Use this for initialization
     void Start()
     {
@@ -25,20 +25,20 @@ public class MissisonManager : MonoBehaviour
     public void MissionDataInit()
     {
         // Ticks are 100 ns, so dividing by 10,000,000 gives seconds since the first launch.
-        long time =(DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("MissionData", "0"))) / 10000000;
+        long secondsPassed =(DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("MissionData", "0"))) / 10000000;
 
 
-        // Whole days elapsed. For example, 3 days and 5 hours is 277,200 s, which gives num 3.
-        int num =int.Parse(time.ToString()) / m;
-        // Missions 0..num are marked started, capped at index 6. Mission num is the one unlocked
-        // by time. With num 3, missions 0 to 3 start and mission 3 unlocks.
-        for (int i = 0; i <= num; i++)
+        // Whole days elapsed. For example, 3 days and 5 hours is 277,200 s, which gives 3.
+        int daysPassed =int.Parse(secondsPassed.ToString()) / secondsPerDay;
+        // Missions 0..daysPassed are marked started, capped at index 6. Mission daysPassed is the
+        // one unlocked by time. With 3 days, missions 0 to 3 start and mission 3 unlocks.
+        for (int i = 0; i <= daysPassed; i++)
         {
             if (i < 7)
             {
                 GameData.MissionStartOrNot[i] = 1;
             }
-            if (i == num && num < 7)
+            if (i == daysPassed && daysPassed < 7)
             {
                 GameData.MissionLockOrNot[i] = 1;
             }
@@ -94,15 +94,15 @@ public class MissisonManager : MonoBehaviour
     /// </summary>
     public void BuyMission(string Mission_Num_str)
     {
-        int num = int.Parse(Mission_Num_str);
-        if (Commondata.coin_count >= GameData.UnlockMissionCoin[num])
+        int missionIndex = int.Parse(Mission_Num_str);
+        if (Commondata.coin_count >= GameData.UnlockMissionCoin[missionIndex])
         {
-            MissionList[num].SetActive(false);
-            GameDataManager.Instance.addConin_Count(-GameData.UnlockMissionCoin[num]);
-            GameDataManager.Instance.UnlockMission(num, 1);
-            CookieList[num].transform.Find("time").gameObject.SetActive(true);
-            CookieList[num].transform.Find("ButtonReward").gameObject.SetActive(false);
-            CookieList[num].transform.Find("level").transform.localPosition = new Vector3(-4, -18f, 0);
+            MissionList[missionIndex].SetActive(false);
+            GameDataManager.Instance.addConin_Count(-GameData.UnlockMissionCoin[missionIndex]);
+            GameDataManager.Instance.UnlockMission(missionIndex, 1);
+            CookieList[missionIndex].transform.Find("time").gameObject.SetActive(true);
+            CookieList[missionIndex].transform.Find("ButtonReward").gameObject.SetActive(false);
+            CookieList[missionIndex].transform.Find("level").transform.localPosition = new Vector3(-4, -18f, 0);
         }
         else
         {
