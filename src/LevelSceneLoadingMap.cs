@@ -95,10 +95,10 @@ public class LevelSceneLoadingMap : MonoBehaviour {
     /// Marks the map loaded before instantiating it, so visibility callbacks during the load do not
     /// spawn it twice; a missing resource makes the cast null and throws.
     /// </summary>
-    void LoadMap(int str)
+    void LoadMap(int mapNum)
     {
-        setMap(str, true);
-        GameObject map = Instantiate(Resources.Load("LevelSceneMap/Map" + str.ToString())) as GameObject;
+        setMap(mapNum, true);
+        GameObject map = Instantiate(Resources.Load("LevelSceneMap/Map" + mapNum.ToString())) as GameObject;
         map.transform.localScale = map.transform.localScale;
         map.transform.parent = transform;
         map.transform.localPosition = map.transform.position;

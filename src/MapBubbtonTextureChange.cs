@@ -37,48 +37,48 @@ public class MapBubbtonTextureChange : MonoBehaviour
             string forName = "" + i;
             // Buttons are found by name, which must be the plain level number; a missing object
             // throws here.
-            GameObject temp = GameObject.Find(forName);
-            UIButtonExtended bs = temp.GetComponent<UIButtonExtended>();
-            GameObject backgroundObject = temp.transform.Find ("Background").gameObject;
-            UISprite usp = backgroundObject.GetComponent<UISprite> ();
+            GameObject levelButton = GameObject.Find(forName);
+            UIButtonExtended button = levelButton.GetComponent<UIButtonExtended>();
+            GameObject backgroundObject = levelButton.transform.Find ("Background").gameObject;
+            UISprite backgroundSprite = backgroundObject.GetComponent<UISprite> ();
             if (levelType == 1)
             {
                 // Index 1 is the locked sprite and index 0 the unlocked one; all four button
                 // states use the same sprite.
                 if (nowLevel < int.Parse(forName))
                 {
-                    usp.spriteName = button_sprite_normal[1].name;
-                    bs.normalSprite = button_sprite_normal[1].name;
-                    bs.hoverSprite = button_sprite_normal[1].name;
-                    bs.pressedSprite = button_sprite_normal[1].name;
-                    bs.disabledSprite = button_sprite_normal[1].name;
+                    backgroundSprite.spriteName = button_sprite_normal[1].name;
+                    button.normalSprite = button_sprite_normal[1].name;
+                    button.hoverSprite = button_sprite_normal[1].name;
+                    button.pressedSprite = button_sprite_normal[1].name;
+                    button.disabledSprite = button_sprite_normal[1].name;
                 }
                 else
                 {
-                    usp.spriteName = button_sprite_normal[0].name;
-                    bs.normalSprite = button_sprite_normal[0].name;
-                    bs.hoverSprite = button_sprite_normal[0].name;
-                    bs.pressedSprite = button_sprite_normal[0].name;
-                    bs.disabledSprite = button_sprite_normal[0].name;
+                    backgroundSprite.spriteName = button_sprite_normal[0].name;
+                    button.normalSprite = button_sprite_normal[0].name;
+                    button.hoverSprite = button_sprite_normal[0].name;
+                    button.pressedSprite = button_sprite_normal[0].name;
+                    button.disabledSprite = button_sprite_normal[0].name;
                 }
             }
             else if (levelType == 2)
             {
                 if (nowLevel < int.Parse(forName))
                 {
-                    usp.spriteName = button_sprite_boss[1].name;
-                    bs.normalSprite = button_sprite_boss[1].name;
-                    bs.hoverSprite = button_sprite_boss[1].name;
-                    bs.pressedSprite = button_sprite_boss[1].name;
-                    bs.disabledSprite = button_sprite_boss[1].name;
+                    backgroundSprite.spriteName = button_sprite_boss[1].name;
+                    button.normalSprite = button_sprite_boss[1].name;
+                    button.hoverSprite = button_sprite_boss[1].name;
+                    button.pressedSprite = button_sprite_boss[1].name;
+                    button.disabledSprite = button_sprite_boss[1].name;
                 }
                 else
                 {
-                    usp.spriteName = button_sprite_boss[0].name;
-                    bs.normalSprite = button_sprite_boss[0].name;
-                    bs.hoverSprite = button_sprite_boss[0].name;
-                    bs.pressedSprite = button_sprite_boss[0].name;
-                    bs.disabledSprite = button_sprite_boss[0].name;
+                    backgroundSprite.spriteName = button_sprite_boss[0].name;
+                    button.normalSprite = button_sprite_boss[0].name;
+                    button.hoverSprite = button_sprite_boss[0].name;
+                    button.pressedSprite = button_sprite_boss[0].name;
+                    button.disabledSprite = button_sprite_boss[0].name;
                 }
             }
         }

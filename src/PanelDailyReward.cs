@@ -32,9 +32,9 @@ public class PanelDailyReward : MonoBehaviour
         }
         // days counts rewards already claimed, so today's slot is days plus 1, e.g. 2 claimed
         // marks slot 3.
-        int forCnt = rewardData.days + 1;
-		GameObject obj = rewardSprite.transform.Find("" + forCnt).gameObject;
-		particleDailyReward.transform.position = obj.transform.position;
+        int todaySlot = rewardData.days + 1;
+		GameObject slot = rewardSprite.transform.Find("" + todaySlot).gameObject;
+		particleDailyReward.transform.position = slot.transform.position;
 
 		imgCbx = checkBox.GetComponent<UIButtonExtended>();
 
@@ -98,12 +98,12 @@ public class PanelDailyReward : MonoBehaviour
 		rewardData.day = System.DateTime.Today.DayOfYear;
 		rewardData.year = System.DateTime.Today.Year;
 		
-		int forCnt = rewardData.days;
-        GameObject obj = rewardSprite.transform.Find("" + forCnt).gameObject;
-		obj.GetComponent<Animation>().Play("DailyAward");
-		GameObject objSpt = obj.transform.Find("Sprite").gameObject;
-		objSpt.SetActive(true);
-		iTween.ScaleFrom(objSpt, iTween.Hash("scale", new Vector3(5, 5, 5), "time", 1.0f));
+		int claimedSlot = rewardData.days;
+        GameObject slot = rewardSprite.transform.Find("" + claimedSlot).gameObject;
+		slot.GetComponent<Animation>().Play("DailyAward");
+		GameObject slotSprite = slot.transform.Find("Sprite").gameObject;
+		slotSprite.SetActive(true);
+		iTween.ScaleFrom(slotSprite, iTween.Hash("scale", new Vector3(5, 5, 5), "time", 1.0f));
 		rewardData.Set_isReward();
         if (GameData.Sound_state)
         {

@@ -7,7 +7,7 @@ public class PanelGift : MonoBehaviour
 {
     public GameObject GameMap;
     public GameObject[] giftPanels;
-    int num = -1;
+    int shownPanel = -1;
 
 	public void GiftPanelShow()
     {
@@ -18,12 +18,12 @@ public class PanelGift : MonoBehaviour
     public void selectPanel()
     {
         // The upper bound is exclusive, so 3 picks any of panels 0 to 2.
-        num = Random.Range(0, 3);
-        Debug.Log("num: " + num);
+        shownPanel = Random.Range(0, 3);
+        Debug.Log("num: " + shownPanel);
         Debug.Log("panels.Length: " + giftPanels.Length);
         for (int i = 0; i < 3; i++)
         {
-            if (i == num)
+            if (i == shownPanel)
             {
                 giftPanels[i].gameObject.SetActive(true);
                 iTween.MoveFrom(giftPanels[i].gameObject, iTween.Hash("y", 720, "time", 0.5f));
@@ -38,11 +38,11 @@ public class PanelGift : MonoBehaviour
 
 	public void CLoseLayer()
     {
-        // num stays -1 when no panel is showing, so closing twice does nothing more.
-        if (num >= 0 && num < 3)
+        // shownPanel stays -1 when no panel is showing, so closing twice does nothing more.
+        if (shownPanel >= 0 && shownPanel < 3)
         {
-            iTween.MoveTo(giftPanels[num].gameObject, iTween.Hash("y", -750, "time", 0.5f));
-            num = -1;
+            iTween.MoveTo(giftPanels[shownPanel].gameObject, iTween.Hash("y", -750, "time", 0.5f));
+            shownPanel = -1;
         }
         this.gameObject.SetActive(false);
 	}
