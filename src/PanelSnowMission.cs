@@ -85,17 +85,17 @@ public class PanelSnowMission : MonoBehaviour {
 	}
 	public void showSprite()
 	{
-		int NumberPages;
-		int rewardPages;
+		int snowGoal;
+		int rewardSpriteIndex;
 		
-		int SnowTotalNumber = PlayerPrefs.GetInt("SnowTotalNumber",0);
+		int snowTotal = PlayerPrefs.GetInt("SnowTotalNumber",0);
 		// The saved reward step indexes snowNumber, rewardSprite and spriteNumber, so it must stay
 		// below their length.
-		int pages = PlayerPrefs.GetInt("SnowRewardNomber",0);
-		NumberPages = SnowMissionGameData.snowNumber[pages];
+		int rewardStep = PlayerPrefs.GetInt("SnowRewardNomber",0);
+		snowGoal = SnowMissionGameData.snowNumber[rewardStep];
 		
 		// Reaching the goal exactly is enough to claim.
-		if(SnowTotalNumber >= NumberPages)
+		if(snowTotal >= snowGoal)
 		{
 			CollectBtn.gameObject.SetActive(false);
 			RewardBtn.gameObject.SetActive(true);
@@ -108,11 +108,11 @@ public class PanelSnowMission : MonoBehaviour {
 			textlbl.text = collectStr;
 		}
 		
-		rewardPages = SnowMissionGameData.rewardSprite[pages];
-		SnowSprite.transform.Find("Sprite").GetComponent<UISprite>().spriteName  = sprites[rewardPages].name;
-		SnowSprite.transform.Find("Label").GetComponent<UILabel>().text = "x" + SnowMissionGameData.spriteNumber[pages].ToString();
+		rewardSpriteIndex = SnowMissionGameData.rewardSprite[rewardStep];
+		SnowSprite.transform.Find("Sprite").GetComponent<UISprite>().spriteName  = sprites[rewardSpriteIndex].name;
+		SnowSprite.transform.Find("Label").GetComponent<UILabel>().text = "x" + SnowMissionGameData.spriteNumber[rewardStep].ToString();
 
-		num.text = SnowMissionGameData.snowNumber[pages].ToString();
+		num.text = SnowMissionGameData.snowNumber[rewardStep].ToString();
 		iTween.ScaleFrom(SnowSprite.gameObject,iTween.Hash("scale",new Vector3(0,0,0),"time",0.8F));
 
 		particleSnow.gameObject.SetActive(true);
@@ -161,8 +161,8 @@ public class PanelSnowMission : MonoBehaviour {
 
 	private void Getreward()
 	{
-		int pages = PlayerPrefs.GetInt("SnowRewardNomber",0);
-		switch(pages)
+		int rewardStep = PlayerPrefs.GetInt("SnowRewardNomber",0);
+		switch(rewardStep)
 		{
 		case 1:
 			GameDataManager.Instance.addPropertyNumOne(1);
