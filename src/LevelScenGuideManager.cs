@@ -13,7 +13,6 @@ public class LevelScenGuideManager : MonoBehaviour
 
     void Start()
     {
-        GameDataManager.Instance.getLevelNumber();
         // Only values 5, 8 and 11 show a hint, and each is skipped once its seen flag is set.
         switch (GameDataManager.Instance.getLevelNumber())
         {

@@ -12,8 +12,7 @@ public class SnowNumber : MonoBehaviour
 	
 	public int getSnowNumber ()
 	{
-			int snowNum = PlayerPrefs.GetInt ("SnowTotalNumber", 0);
-			return snowNum;
+			return PlayerPrefs.GetInt ("SnowTotalNumber", 0);
 	}
 	
 }

@@ -133,8 +133,7 @@ public class TargetManager : MonoBehaviour {
 			image.spriteName = skin[tarData.pieceNames[i]-1].spriteName;
 			// An amount of zero shows no count text.
 			if(tarData.piecePerNumbers[i]!=0){
-				string text="x "+tarData.piecePerNumbers[i];
-				TargetTypeUILable[i].text=text;
+				TargetTypeUILable[i].text="x "+tarData.piecePerNumbers[i];
 			}else{
 				TargetTypeUILable[i].text=string.Empty;
 			}
