@@ -117,24 +117,24 @@ public class HeartUIManager : MonoBehaviour {
         return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
     }
 
-    public string ConvertTime(int timec,int need_time)
+    public string ConvertTime(int passed_time,int need_time)
     {
-        int t = need_time - timec;
+        int left_time = need_time - passed_time;
         string time_m = "0";
         string time_s = "0";
         // A negative remaining time shows as "00:00", and the label then shows MAX.
-        if (t >= 0)
+        if (left_time >= 0)
         {
-            time_m = (t / 60).ToString();
-            time_s = (t % 60).ToString();
+            time_m = (left_time / 60).ToString();
+            time_s = (left_time % 60).ToString();
         }
         if (int.Parse(time_m) < 10)
         {
-            time_m = "0" + time_m.ToString();
+            time_m = "0" + time_m;
         }
         if (int.Parse(time_s) < 10)
         {
-            time_s = "0" + time_s.ToString();
+            time_s = "0" + time_s;
         }
         return time_m + ":" + time_s;
     }

@@ -24,7 +24,7 @@ public class PanelLucky : MonoBehaviour
         ap.bgmPlayer.volume = 0.5f;
         GameData.isPanelOpen = true;
         this.gameObject.SetActive(true);
-        coinLbl.text = setCoinNumberFont();
+        coinLbl.text = getCoinNumberFont();
         if (Guidedata.guide_state)
         {
             Guidedata.guide_state_selectlayer_waiting = true;
@@ -95,12 +95,12 @@ public class PanelLucky : MonoBehaviour
     }
     public void setCoinLabel()
     {
-        coinLbl.text = setCoinNumberFont();
+        coinLbl.text = getCoinNumberFont();
     }
     /// <summary>
     /// Adds thousands commas, e.g. 1234567 gives "1,234,567" and 5007 gives "5,007".
     /// </summary>
-    private string setCoinNumberFont()
+    private string getCoinNumberFont()
     {
         int value = Commondata.coin_count;
         if (value / 1000 == 0)
