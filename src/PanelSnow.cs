@@ -42,7 +42,7 @@ public class PanelSnow : MonoBehaviour
 		/// <summary>
 		/// Index of the page being shown, kept between 0 and pages when a swipe ends.
 		/// </summary>
-		private int z;
+		private int currentPage;
 
 		/// <summary>
 		/// Number of stars still missing over all listed levels, plus 3 for the extra button past
@@ -98,8 +98,8 @@ public class PanelSnow : MonoBehaviour
 		{
 				// Each entry of level_infos is a list whose first element is the star count of
 				// that level.
-				int LevelNum = data.level_infos.Count;
-				int j = 0, i = 0;
+				int levelCount = data.level_infos.Count;
+				int column = 0, row = 0;
 				total = 0;
 				// A second opening rebuilds the list, so the old buttons and page dots go first.
 				foreach (Transform old in btnPanel.transform) {
@@ -108,36 +108,36 @@ public class PanelSnow : MonoBehaviour
 				for (; pages > 0; pages--) {
 						Destroy (transform.Find ("di" + pages.ToString ()).gameObject);
 				}
-				for (int picnum = 0; picnum<LevelNum; picnum ++) {
+				for (int picnum = 0; picnum<levelCount; picnum ++) {
 						List<int> level = data.level_infos [picnum];
 						int star = level [0];
 			
 			
 						// Only levels with fewer than 3 stars get a button.
 						if (star < 3) {
-								GameObject obj = Instantiate (snowLevel, new Vector2 (480 * pages - 172 + j * 115, 90 - i * 80), snowLevel.transform.rotation)as GameObject;
+								GameObject levelButton = Instantiate (snowLevel, new Vector2 (480 * pages - 172 + column * 115, 90 - row * 80), snowLevel.transform.rotation);
 
-								obj.transform.parent = btnPanel.transform;
+								levelButton.transform.parent = btnPanel.transform;
 				
-								obj.gameObject.SetActive (true);
+								levelButton.gameObject.SetActive (true);
 						
 								// The spawn position is replaced here by a local one: 105 units
 								// per column and 100 per row, shifted by 480 per page, e.g. page
 								// 1, column 2, row 1 gives (525, 0).
-								obj.transform.localPosition = new Vector3 (480 * pages - 165 + j * 105, 100 - i * 100, 0);
+								levelButton.transform.localPosition = new Vector3 (480 * pages - 165 + column * 105, 100 - row * 100, 0);
 
-								obj.transform.localScale = new Vector3 (1, 1, 1);
+								levelButton.transform.localScale = new Vector3 (1, 1, 1);
 				
 								// The object name holds the 1-based level number, which
 								// buttonClicked and SnowLevelButtonSprite parse back with
 								// int.Parse.
-								obj.gameObject.name = (picnum + 1).ToString ();
+								levelButton.gameObject.name = (picnum + 1).ToString ();
 				
-								obj.transform.Find ("Label").GetComponent<UILabel> ().text = (picnum + 1).ToString ();
+								levelButton.transform.Find ("Label").GetComponent<UILabel> ().text = (picnum + 1).ToString ();
 				
 								// find snow sprie
-								UISprite sprite1 = obj.transform.Find ("snow1").GetComponent<UISprite> ();
-								UISprite sprite2 = obj.transform.Find ("snow2").GetComponent<UISprite> ();
+								UISprite sprite1 = levelButton.transform.Find ("snow1").GetComponent<UISprite> ();
+								UISprite sprite2 = levelButton.transform.Find ("snow2").GetComponent<UISprite> ();
 						
 								if (star == 1) {
 										sprite1.gameObject.transform.localPosition = new Vector3 (0, -43, 0);
@@ -152,24 +152,24 @@ public class PanelSnow : MonoBehaviour
 								}
 
 				
-								j++;
+								column++;
 				
 								// After 4 buttons the column resets and the next row starts.
-								if (j > 3) {
-										j = 0;
-										i++;
+								if (column > 3) {
+										column = 0;
+										row++;
 								}
 				
 								// After 3 rows a new page begins and a page dot is added.
-								if (i > 2) {
-										j = 0;
-										i = 0;
+								if (row > 2) {
+										column = 0;
+										row = 0;
 										pages++;
 
-										GameObject diobj = Instantiate (di, new Vector2 (-40 + 45 * pages, -162), di.transform.rotation)as GameObject;
+										GameObject pageDot = Instantiate (di, new Vector2 (-40 + 45 * pages, -162), di.transform.rotation);
 					
-										diobj.transform.parent = this.gameObject.transform;
-										diobj.gameObject.name = "di" + pages.ToString ();
+										pageDot.transform.parent = this.gameObject.transform;
+										pageDot.gameObject.name = "di" + pages.ToString ();
 
 				}
 				// Adds the stars missing from this level, e.g. a 1-star level adds 2.
@@ -178,24 +178,24 @@ public class PanelSnow : MonoBehaviour
 			}
 				// An extra button for the level after the last listed one, shown with no snow and
 				// counted as 3 missing stars.
-				GameObject obj1 = Instantiate (snowLevel, new Vector2 (480 * pages - 165 + j * 105, 100 - i * 100), snowLevel.transform.rotation)as GameObject;
-				obj1.transform.parent = btnPanel.transform;
+				GameObject nextLevelButton = Instantiate (snowLevel, new Vector2 (480 * pages - 165 + column * 105, 100 - row * 100), snowLevel.transform.rotation);
+				nextLevelButton.transform.parent = btnPanel.transform;
 
-				obj1.gameObject.SetActive (true);
+				nextLevelButton.gameObject.SetActive (true);
 						
-				obj1.transform.localPosition = new Vector3 (480 * pages - 165 + j * 105, 100 - i * 100, 0);
+				nextLevelButton.transform.localPosition = new Vector3 (480 * pages - 165 + column * 105, 100 - row * 100, 0);
 				
-				obj1.transform.localScale = new Vector3 (1, 1, 1);
+				nextLevelButton.transform.localScale = new Vector3 (1, 1, 1);
 						
-				obj1.gameObject.name = (LevelNum + 1).ToString ();
+				nextLevelButton.gameObject.name = (levelCount + 1).ToString ();
 						
-				obj1.transform.Find ("Label").GetComponent<UILabel> ().text = (LevelNum + 1).ToString ();
+				nextLevelButton.transform.Find ("Label").GetComponent<UILabel> ().text = (levelCount + 1).ToString ();
 						
 				// find snow sprie
-				UISprite sprite11 = obj1.transform.Find ("snow1").GetComponent<UISprite> ();
-				UISprite sprite21 = obj1.transform.Find ("snow2").GetComponent<UISprite> ();
-				sprite11.gameObject.SetActive (false);
-				sprite21.gameObject.SetActive (false);
+				UISprite nextSnow1 = nextLevelButton.transform.Find ("snow1").GetComponent<UISprite> ();
+				UISprite nextSnow2 = nextLevelButton.transform.Find ("snow2").GetComponent<UISprite> ();
+				nextSnow1.gameObject.SetActive (false);
+				nextSnow2.gameObject.SetActive (false);
 				total += 3;
 				snowNum.text = total.ToString ();
 				
@@ -279,31 +279,31 @@ public class PanelSnow : MonoBehaviour
 								// Converts the world move back into panel units with the same
 								// 0.0025 factor used for dragging.
 								float distance = (pressendPoint.x - beginPoint.x) / 0.0025f;
-								int from = z;
+								int from = currentPage;
 
 								if (distance > 0) {
 										// A move beyond 240 units changes the page; shorter moves
 										// snap back to the current page.
 										if (distance > max_x) {
-												z--;
-												if (z < 0) {
-														z = 0;
+												currentPage--;
+												if (currentPage < 0) {
+														currentPage = 0;
 												}
 										}
 
 										// Moves the panel so the total shift from where the drag
 										// began is 480 units per page changed.
-										btnPanel.transform.Translate (((from - z) * 480 - distance) * 0.0025f, 0, 0);
+										btnPanel.transform.Translate (((from - currentPage) * 480 - distance) * 0.0025f, 0, 0);
 					
 								} else {
 								
 										if (distance < min_x) {
-												z++;
-												if (z > pages) {
-														z = pages;
+												currentPage++;
+												if (currentPage > pages) {
+														currentPage = pages;
 												}
 										}
-										btnPanel.transform.Translate (((from - z) * 480 - distance) * 0.0025f, 0, 0);
+										btnPanel.transform.Translate (((from - currentPage) * 480 - distance) * 0.0025f, 0, 0);
 					
 								}
 
@@ -311,12 +311,12 @@ public class PanelSnow : MonoBehaviour
 								// missing, Find returns null and the access throws.
 								for (int n=0; n<=pages; n++) {
 										string fs = "di" + n.ToString ();
-										GameObject obj = transform.Find (fs).gameObject;
-										if (n == z) {
+										GameObject dot = transform.Find (fs).gameObject;
+										if (n == currentPage) {
 												// The current page dot is shown at 70 percent alpha.
-												obj.gameObject.GetComponent<UI2DSprite> ().color = new Color (1, 1, 1, 0.7f);
+												dot.gameObject.GetComponent<UI2DSprite> ().color = new Color (1, 1, 1, 0.7f);
 										} else {
-												obj.gameObject.GetComponent<UI2DSprite> ().color = new Color (1, 1, 1, 1);
+												dot.gameObject.GetComponent<UI2DSprite> ().color = new Color (1, 1, 1, 1);
 										}
 								}
 						}
@@ -348,43 +348,43 @@ public class PanelSnow : MonoBehaviour
 						pressendPoint = new Vector2 (btnPanel.transform.position.x, btnPanel.transform.position.y);
 						
 						float distance = (pressendPoint.x - beginPoint.x) / 0.0025f;
-						int from = z;
+						int from = currentPage;
 						
 
 						
 						if (distance > 0) {
 								if (distance > max_x) {
-										z--;
-										if (z < 0) {
-												z = 0;
+										currentPage--;
+										if (currentPage < 0) {
+												currentPage = 0;
 										}
 								}
 								
-								btnPanel.transform.Translate (((from - z) * 480 - distance) * 0.0025f, 0, 0);
+								btnPanel.transform.Translate (((from - currentPage) * 480 - distance) * 0.0025f, 0, 0);
 							
 							
 						} else {
 								
 								if (distance < min_x) {
-										z++;
-										if (z > pages) {
-												z = pages;
+										currentPage++;
+										if (currentPage > pages) {
+												currentPage = pages;
 										}
 								}
-								btnPanel.transform.Translate (((from - z) * 480 - distance) * 0.0025f, 0, 0);
+								btnPanel.transform.Translate (((from - currentPage) * 480 - distance) * 0.0025f, 0, 0);
 								
 						
 						}
 						for (int n=0; n<=pages; n++) {
 								string fs = "di" + n.ToString ();
-								GameObject obj = transform.Find (fs).gameObject;
-								if (n == z) {
+								GameObject dot = transform.Find (fs).gameObject;
+								if (n == currentPage) {
 										// The mouse path looks for UISprite, while the touch path
 										// looks for UI2DSprite, so the page dots need the
 										// component the platform uses.
-										obj.gameObject.GetComponent<UISprite> ().color = new Color (1, 1, 1, 0.7f);
+										dot.gameObject.GetComponent<UISprite> ().color = new Color (1, 1, 1, 0.7f);
 								} else {
-										obj.gameObject.GetComponent<UISprite> ().color = new Color (1, 1, 1, 1);
+										dot.gameObject.GetComponent<UISprite> ().color = new Color (1, 1, 1, 1);
 								}
 						}
 		
