@@ -4,13 +4,13 @@ public class ButtonClickScript : MonoBehaviour {
 
 	Vector3 target;
 	Vector3 down;
-	float predela;
+	float lastDelta;
 	private Camera myCamera;
 	private int current_level;
 	private GameObject current_level_go;
-	private Transform CarmerPos;
+	private Transform cameraTransform;
 	private Vector3 Current_Level_v3=new Vector3();
-	private float carmertolevetsub;
+	private float cameraToLevelOffset;
 
 	public Transform startTransform;
 	public Transform endTransform;
@@ -18,16 +18,16 @@ public class ButtonClickScript : MonoBehaviour {
 
 	private Vector3 current;
 	private Vector3 cur_ScreenToWorld;
-	private float dela;
+	private float delta;
 	// Use this for initialization
 	void Start ()
 	{
 		myCamera = GetComponent<Camera>();
-		CarmerPos = gameObject.transform;
+		cameraTransform = gameObject.transform;
 		// current_level is zero-based, so the next level's button is named current_level+1.
 		current_level = GameDataManager.Instance.getCurrentLevelNum()-1;
 
-		carmertolevetsub = transform.position.z - distance;
+		cameraToLevelOffset = transform.position.z - distance;
 
 		// Once every level is done there is no button past the last one, so the last level is
 		// targeted instead.
@@ -39,18 +39,18 @@ public class ButtonClickScript : MonoBehaviour {
 		{
 			current_level_go = GameObject.Find(current_level.ToString()).gameObject;
 		}
-		Current_Level_v3 = CarmerPos.position;
+		Current_Level_v3 = cameraTransform.position;
 		// The end test uses the placement's offset of 20, so the camera never goes past the end
 		// bound.
-		if(current_level_go.transform.position.z+carmertolevetsub+20 > endTransform.position.z)
+		if(current_level_go.transform.position.z+cameraToLevelOffset+20 > endTransform.position.z)
 		{
 			Current_Level_v3.z = endTransform.position.z;	
-		}else if(current_level_go.transform.position.z+carmertolevetsub+15 < startTransform.position.z){
+		}else if(current_level_go.transform.position.z+cameraToLevelOffset+15 < startTransform.position.z){
 			Current_Level_v3.z = startTransform.position.z;		
 		}else{
-			Current_Level_v3.z = current_level_go.transform.position.z+carmertolevetsub+20;		
+			Current_Level_v3.z = current_level_go.transform.position.z+cameraToLevelOffset+20;		
 		}
-		CarmerPos.position= Current_Level_v3;
+		cameraTransform.position= Current_Level_v3;
 		
 	}
 	/// <summary>
@@ -86,19 +86,19 @@ public class ButtonClickScript : MonoBehaviour {
 			
 			// Vertical drag in world units is scaled by 1000 onto the camera's z; down.y then
 			// advances by the same amount, so each frame applies only new movement.
-			dela=cur_ScreenToWorld.y-down.y;
-			current.z+=dela*1000;
+			delta=cur_ScreenToWorld.y-down.y;
+			current.z+=delta*1000;
 			// An unchanged delta returns without moving, which also skips a repeated identical
 			// step.
-			if(dela==predela)
+			if(delta==lastDelta)
 			{
 				return;
 			}
 			current=new Vector3(current.x,current.y,Mathf.Clamp(current.z,startTransform.position.z,endTransform.position.z));
 				
 			transform.position=current;
-			predela=dela;
-			down.y+=dela;
+			lastDelta=delta;
+			down.y+=delta;
 		}
 		}
 		else if (Input.GetMouseButton(0))

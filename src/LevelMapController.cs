@@ -91,21 +91,21 @@ public class LevelMapController : MonoBehaviour {
         }
        
     }
-    void LoadMap(string str)
+    void LoadMap(string mapNum)
     {
-        StartCoroutine(LoadingMap("LevelSceneMap/Map"+str));
+        StartCoroutine(LoadingMap("LevelSceneMap/Map"+mapNum));
     }
-    IEnumerator LoadingMap(string myurl) {
-        ResourceRequest rr = Resources.LoadAsync(myurl);
+    IEnumerator LoadingMap(string resourcePath) {
+        ResourceRequest request = Resources.LoadAsync(resourcePath);
         // The flag is set before loading finishes and cleared after; the wait loop polls once per
         // frame until progress reaches 1.
-        rr.allowSceneActivation = false;
-        while (rr.progress < 1)
+        request.allowSceneActivation = false;
+        while (request.progress < 1)
         {
             yield return new WaitForEndOfFrame();
         }
-        rr.allowSceneActivation = true;
-        GameObject map = Instantiate(rr.asset) as GameObject;
+        request.allowSceneActivation = true;
+        GameObject map = Instantiate(request.asset) as GameObject;
         map.transform.localScale = map.transform.localScale;
         map.transform.parent = transform.parent;
         // Copies the prefab's world position into its local position so it sits at its authored
