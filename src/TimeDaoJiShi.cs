@@ -9,7 +9,7 @@ public class TimeDaoJiShi : MonoBehaviour
 {
 	long startTime;
 	long nowTime;
-	long fixedTime = 86400;
+	long secondsLeft = 86400;
 
 	public int missionNum;
 
@@ -26,7 +26,7 @@ public class TimeDaoJiShi : MonoBehaviour
 
 		nowTime = DateTime.Now.Ticks/10000000;
 
-		if (nowTime - startTime >= fixedTime) {
+		if (nowTime - startTime >= secondsLeft) {
 			Debug.Log ("daojishijiesu");
 
 			PlayerPrefs.SetString ("time" + missionNum.ToString (), "0");
@@ -44,8 +44,8 @@ public class TimeDaoJiShi : MonoBehaviour
 	void CountDown ()
 	{
 		nowTime = DateTime.Now.Ticks/10000000;
-		fixedTime = 86400 - (nowTime - startTime);
-		if (fixedTime <= 0) {
+		secondsLeft = 86400 - (nowTime - startTime);
+		if (secondsLeft <= 0) {
 			Debug.Log ("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~daojishijiesu");
 			CancelInvoke ("CountDown");
 
@@ -56,7 +56,7 @@ public class TimeDaoJiShi : MonoBehaviour
 		} else {
 			// The label shows hours:minutes:seconds without padding. For example, 3725 seconds
 			// left shows "1:2:5".
-			gameObject.GetComponent<UILabel> ().text = ((fixedTime / 60 - fixedTime / 86400 * 24 * 60) / 60) + ":" + (fixedTime / 60) % 60 + ":" + (fixedTime) % 60;	
+			gameObject.GetComponent<UILabel> ().text = ((secondsLeft / 60 - secondsLeft / 86400 * 24 * 60) / 60) + ":" + (secondsLeft / 60) % 60 + ":" + (secondsLeft) % 60;	
 		}
 	}
 

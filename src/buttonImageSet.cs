@@ -14,8 +14,8 @@ public class buttonImageSet : MonoBehaviour {
     public int number;
     public string prefabName;
     public string prefabNameButtons;
-    private GameObject imageTemp;
-    private GameObject buttonsTemp;
+    private GameObject imageInstance;
+    private GameObject buttonsInstance;
     public Transform buttonParent;
     public bool firstVisible = true;
 
@@ -39,24 +39,24 @@ public class buttonImageSet : MonoBehaviour {
         }
         
         // Loads only once; an empty prefab name means this section has no background.
-        if (imageTemp == null && !prefabName.Equals(string.Empty))
+        if (imageInstance == null && !prefabName.Equals(string.Empty))
         {
             Object forRes = Resources.Load(prefabName) as GameObject;
-            imageTemp = Instantiate(forRes) as GameObject;
-            imageTemp.transform.SetParent(transform);
-            imageTemp.transform.localScale = Vector3.one;
-            imageTemp.transform.localPosition = Vector3.zero;
+            imageInstance = Instantiate(forRes) as GameObject;
+            imageInstance.transform.SetParent(transform);
+            imageInstance.transform.localScale = Vector3.one;
+            imageInstance.transform.localPosition = Vector3.zero;
         }
-        if (buttonsTemp == null && !prefabNameButtons.Equals(string.Empty))
+        if (buttonsInstance == null && !prefabNameButtons.Equals(string.Empty))
         {
             Object forRes = Resources.Load(prefabNameButtons) as GameObject;
-            buttonsTemp = Instantiate(forRes) as GameObject;
+            buttonsInstance = Instantiate(forRes) as GameObject;
             
             // Buttons go under buttonParent rather than this object, so they can sit in a separate
             // layer from the background.
-            buttonsTemp.transform.SetParent(buttonParent);
-            buttonsTemp.transform.localScale = Vector3.one;
-            buttonsTemp.transform.localPosition = Vector3.zero;
+            buttonsInstance.transform.SetParent(buttonParent);
+            buttonsInstance.transform.localScale = Vector3.one;
+            buttonsInstance.transform.localPosition = Vector3.zero;
         }
 
     }
@@ -68,13 +68,13 @@ public class buttonImageSet : MonoBehaviour {
         if (number<=0)
         {
             number = 0;
-            if (imageTemp) {
-                Destroy(imageTemp);
-                imageTemp = null;
+            if (imageInstance) {
+                Destroy(imageInstance);
+                imageInstance = null;
             }
-            if (buttonsTemp) {
-                Destroy(buttonsTemp);
-                buttonsTemp = null;
+            if (buttonsInstance) {
+                Destroy(buttonsInstance);
+                buttonsInstance = null;
             }
         }
     }
@@ -86,22 +86,22 @@ public class buttonImageSet : MonoBehaviour {
 
     public void SetImage()
     {
-        if (imageTemp == null && !prefabName.Equals(string.Empty))
+        if (imageInstance == null && !prefabName.Equals(string.Empty))
         {
             Object forRes = Resources.Load(prefabName) as GameObject;
-            imageTemp = Instantiate(forRes) as GameObject;
-            imageTemp.transform.SetParent(transform);
-            imageTemp.transform.localScale = Vector3.one;
-            imageTemp.transform.localPosition = Vector3.zero;
+            imageInstance = Instantiate(forRes) as GameObject;
+            imageInstance.transform.SetParent(transform);
+            imageInstance.transform.localScale = Vector3.one;
+            imageInstance.transform.localPosition = Vector3.zero;
         }
-        if (buttonsTemp == null && !prefabNameButtons.Equals(string.Empty))
+        if (buttonsInstance == null && !prefabNameButtons.Equals(string.Empty))
         {
             Object forRes = Resources.Load(prefabNameButtons) as GameObject;
-            buttonsTemp = Instantiate(forRes) as GameObject;
+            buttonsInstance = Instantiate(forRes) as GameObject;
 
-            buttonsTemp.transform.SetParent(buttonParent);
-            buttonsTemp.transform.localScale = Vector3.one;
-            buttonsTemp.transform.localPosition = Vector3.zero;
+            buttonsInstance.transform.SetParent(buttonParent);
+            buttonsInstance.transform.localScale = Vector3.one;
+            buttonsInstance.transform.localPosition = Vector3.zero;
         }
         // The first load switches this object on; later calls leave its active state as it is.
         if (firstVisible)
