@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The level map and its panels (jobs 8-19, 23, 24), reached from the start page through home.
+/// The level map and its panels, reached from the start page through home.
 /// </summary>
 public class MapTests
 {
