@@ -103,10 +103,10 @@ public class LuckySpin : MonoBehaviour {
         {
             angle = angle - 360;
         }
-        GetRandomArenge(angle);
+        GetPrizeAtAngle(angle);
         
     }
-    private int GetRandomArenge(float angle)
+    private int GetPrizeAtAngle(float angle)
     {
         // Only the coin prizes change the label; all other prizes show "x1".
         string prizeLabel = "x1";
