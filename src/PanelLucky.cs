@@ -147,7 +147,7 @@ public class PanelLucky : MonoBehaviour
                 }
 
                 int mid = (value % 1000000) % 1000;
-                string mid_str; ;
+                string mid_str;
                 if (mid < 10)
                 {
                     mid_str = "00" + mid;
