@@ -13,7 +13,7 @@ public class HeartUIManager : MonoBehaviour {
     // Use this for initialization
     void Start () {
         heart_num.text = GameDataManager.Instance.getHeartNum().ToString();
-        if (GameDataManager.Instance.getHeartNum() < 5)
+        if (GameDataManager.Instance.getHeartNum() < ConfigData.maxLife)
         {
             SetHeartSprite();
             StartCoroutine("HeartNumNotFull");
@@ -33,7 +33,7 @@ public class HeartUIManager : MonoBehaviour {
     /// countHeartTime can run from both.
     /// </summary>
     IEnumerator HeartNumNotFull() {
-        while (GameDataManager.Instance.getHeartNum() < 5)
+        while (GameDataManager.Instance.getHeartNum() < ConfigData.maxLife)
         {
             countHeartTime();
             yield return new WaitForSeconds(1);
@@ -44,7 +44,7 @@ public class HeartUIManager : MonoBehaviour {
 	void Update () {
         if (Time.frameCount % 6 == 0)
         {
-            if (GameDataManager.Instance.getHeartNum() < 5)
+            if (GameDataManager.Instance.getHeartNum() < ConfigData.maxLife)
             {
                 countHeartTime();
             }
@@ -69,7 +69,7 @@ public class HeartUIManager : MonoBehaviour {
         int gap_time = System.Convert.ToInt32(current_time - long.Parse(GameDataManager.Instance.getHeartTime()));
         // The label counts down to full lives, not to the next life: at 3 lives the wait is 1200
         // seconds.
-        int need_time = ConfigData.every_heart_need_time * (5 - GameDataManager.Instance.getHeartNum());
+        int need_time = ConfigData.every_heart_need_time * (ConfigData.maxLife - GameDataManager.Instance.getHeartNum());
         string timer_str = ConvertTime(gap_time, need_time);
         if (timer_str.Equals("00:00"))
         {
@@ -89,7 +89,7 @@ public class HeartUIManager : MonoBehaviour {
 
     private void AddOneHeart()
     {
-        if (GameDataManager.Instance.getHeartNum() < 5)
+        if (GameDataManager.Instance.getHeartNum() < ConfigData.maxLife)
         {
             GameDataManager.Instance.setHeartNum(GameDataManager.Instance.getHeartNum() + 1);
             GameDataManager.Instance.setHeartTime((long.Parse(GameDataManager.Instance.getHeartTime()) + ConfigData.every_heart_need_time).ToString());
@@ -117,24 +117,24 @@ public class HeartUIManager : MonoBehaviour {
         return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
     }
 
-    public string ConvertTime(int timec,int need_time)
+    public string ConvertTime(int passed_time,int need_time)
     {
-        int t = need_time - timec;
+        int left_time = need_time - passed_time;
         string time_m = "0";
         string time_s = "0";
         // A negative remaining time shows as "00:00", and the label then shows MAX.
-        if (t >= 0)
+        if (left_time >= 0)
         {
-            time_m = (t / 60).ToString();
-            time_s = (t % 60).ToString();
+            time_m = (left_time / 60).ToString();
+            time_s = (left_time % 60).ToString();
         }
         if (int.Parse(time_m) < 10)
         {
-            time_m = "0" + time_m.ToString();
+            time_m = "0" + time_m;
         }
         if (int.Parse(time_s) < 10)
         {
-            time_s = "0" + time_s.ToString();
+            time_s = "0" + time_s;
         }
         return time_m + ":" + time_s;
     }
