@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The board (jobs 25 and 26: start a level, swap and match toward the goals) and its match rules,
+/// The board (start a level, swap and match toward the goals) and its match rules,
 /// through the host's board, swap and tap commands.
 /// </summary>
 public class BoardTests

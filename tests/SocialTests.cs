@@ -11,7 +11,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Facebook, the cloud save and Google Play on the map (jobs 20-22), against the save server
+/// Facebook, the cloud save and Google Play on the map, against the save server
 /// stand-in on a free port.
 /// </summary>
 public class SocialTests : IDisposable

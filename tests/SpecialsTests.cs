@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Special pieces, blockers and boosters on the board (jobs 27-30), through the host's swap and
+/// Special pieces, blockers and boosters on the board, through the host's swap and
 /// tap commands. The extra levels: 14 balloons, 17 countdown bombs, 30 the bear and the boss,
 /// 39 a snow monster, 50 walls, 51 a timer.
 /// </summary>

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Playing a level to its end (jobs 33-36): from the map onto the board through the host, then
+/// Playing a level to its end: from the map onto the board through the host, then
 /// pause, continue, win and lose; and the win and lose rules of the goal kinds the shipped levels
 /// use (colour pieces, random monsters, the move limit).
 /// </summary>
